@@ -1,0 +1,7 @@
+namespace DispatcherClient
+{
+    public class LogoutResponse
+    {
+        public string UserName { get; set; }
+    }
+}
