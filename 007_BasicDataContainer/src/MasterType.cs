@@ -8,6 +8,8 @@ namespace BasicDataContainer
         DigitMaster = 0,
         RepeaterMaster = 1,
         AnalogMaster = 2,
-        RepeaterAnalogMaster = 3
+        RepeaterAnalogMaster = 3,
+        Digit = DigitMaster,
+        Repeater = RepeaterMaster
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using MessageCenter;
 using DrareRio;
 using ClientConfig;
+using CommandName = BusinessCenter.GlobalCommandName;
+using PluginName = BusinessCenter.GlobalCommandName;
 
 namespace BusinessCenter
 {
@@ -572,7 +574,7 @@ namespace BusinessCenter
         /// </summary>
         /// <param name="pObj">数据</param>
         /// <returns>发送结果</returns>
-        public int SendBusinessData(IBusinessData pObj, int SocketType)
+        public int SendBusinessData(IBusinessData pObj, int SocketType = 0)
         {            
             // Returns 1 when some parser produced XML and it was handed to Send, and 0 otherwise.
             try
@@ -662,7 +664,7 @@ namespace BusinessCenter
             // configuration.
             string outresult = string.Format(xmlResultBase, "ProductName",
                                                                   "Version",
-                                                                  CommandName.HeartBeat,
+                                                                  CommandName.SocketHearbeat,
                                                                   GlobalCommandName.GUID,
                                                                   DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             return outresult;

@@ -117,3 +117,50 @@ namespace BusinessCenter
         CancelMute
     }
 }
+
+namespace BusinessCenter
+{
+    /// <summary>
+    /// Log priority of GetWriteLogFileContent: a lower value is more important
+    /// </summary>
+    public enum LogLevel
+    {
+        Fatal = 0,
+        Error = 1,
+        Warning = 2,
+        Info = 3,
+        Debug = 4,
+    }
+
+    /// <summary>
+    /// Log priorities used as int constants (WantToSee: always written)
+    /// </summary>
+    public static class WriteLogType
+    {
+        public const int WantToSee = 0;
+        public const int Error = 1;
+        public const int Warnning = 2;
+        public const int Info = 3;
+        public const int Normal = 4;
+    }
+
+    /// <summary>
+    /// Status values of DrareRio.SocketTCPStatusEventArgs
+    /// </summary>
+    public enum SocketStatus
+    {
+        Connected = 0,
+        DisConnected = 1,
+        Reconnect = 2,
+        SendHearbeatDatagram = 3,
+    }
+
+    /// <summary>
+    /// The socket a business data came from or goes to (BusinessData.SocketType)
+    /// </summary>
+    public enum SocketType
+    {
+        CommandSocket = 0,
+        DataSocket = 1,
+    }
+}

@@ -43,7 +43,7 @@ namespace BusinessCenter
         /// <param name="LogLevel"></param>
         /// <param name="content"></param>
         /// <param name="cmdName"></param>
-        public WriteLogFileBusinessData(DateTime dtTime, String pluginName, Int32 LogLevel, String content, String cmdName = BusinessCenter.GlobalCommandName.WriteLogFile)
+        public WriteLogFileBusinessData(DateTime dtTime, String pluginName, Int32 LogLevel, String content, String cmdName = GlobalCommandName.WriteLogFile)
         {
             _dateTime = dtTime;
             _pluginName = pluginName;

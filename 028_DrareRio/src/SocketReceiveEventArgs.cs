@@ -8,7 +8,9 @@ namespace DrareRio
     public enum SocketTransmissionType
     {
         TCPCommandSocket = 0,
-        TCPDataSocket
+        TCPDataSocket,
+        Command = TCPCommandSocket,
+        Data = TCPDataSocket
     }
 
     public class SocketReceiveEventArgs : EventArgs
