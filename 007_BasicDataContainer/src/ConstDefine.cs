@@ -32,7 +32,23 @@ namespace BasicDataContainer
         /// <summary>
         /// 其他设备
         /// </summary>
-        OtherEquipment
+        OtherEquipment,
+
+        // Other spellings of the members above, as the dispatch plug-in (013) names them.
+        DIGITALMASTER = DigitMaster,
+        ET_DIGITALMASTER = DigitMaster,
+        PoliceNormal = DigitMaster,
+        REPEATERMASTER = RepeaterMaster,
+        PoliceRepeater = RepeaterMaster,
+        SwitchingBoard = AnalogMaster,
+        DIGITALRADIO = Device,
+        DEVICE = Device,
+        Radio = Device,
+        RadioType = Device,
+        ET_MOBILESTATION = Device,
+        DIGITALTALKGROUP = TalkGroup,
+        GROUP_LIST = TalkGroup,
+        Null = OtherEquipment
     }
     /// <summary>
     /// 设备状态
@@ -62,6 +78,10 @@ namespace BasicDataContainer
         /// <summary>
         /// 有绑定视频的在线
         /// </summary>
-        Refresh
+        Refresh,
+
+        // Other spellings, as the dispatch plug-in (013) names them.
+        OFFLINE = Offline,
+        Normal = Online
     }
 }

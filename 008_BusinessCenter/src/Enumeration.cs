@@ -11,18 +11,48 @@ namespace BusinessCenter
         AudioLinkCall = 1,
         SIPPhoneCall = 2,
         DispatcherCall = 3,
+
+        // Other spellings, as the dispatch plug-in (013) names them.
+        Normal = PrivateNetworkCall,
+        CallKindNormal = PrivateNetworkCall,
+        CK_Master = PrivateNetworkCall,
+        CK_TELEPHONE = SIPPhoneCall,
+        CK_SIP = SIPPhoneCall,
+        SIPCall = SIPPhoneCall,
+        private_call = SIPPhoneCall,
+        CK_DISPATCHER = DispatcherCall,
+        CK_Dispatcher = DispatcherCall,
+        DispatchCall = DispatcherCall,
+        PTT = DispatcherCall,
     }
     #endregion
 
+    /// <summary>
+    /// Where a call goes when the panel that holds it closes (CallPanelCloseEvent).
+    /// </summary>
     public enum CallPanelType
     {
         MiniCallPanel,
         MasterCallPanel,
         PopUpCallPanel,
+
+        // Other spellings, as the dispatch plug-in (013) names them: a closing main or pop-up
+        // panel hands its call to the mini strip, a mini panel opened from the strip to a
+        // pop-up.
+        CPT_SMALlCALLPANEL = MiniCallPanel,
+        MiniPanel = MiniCallPanel,
+        CallPanelMobile = MiniCallPanel,
+        InterCom = MiniCallPanel,
+        SIPPanel = MiniCallPanel,
+        GroupCallPanel = MiniCallPanel,
+        PhonePanel = MiniCallPanel,
+        CPT_MASTERCALLPANEL = MasterCallPanel,
+        CPT_POPUPCALLPANEL = PopUpCallPanel,
+        OutSideOfCallPanel = PopUpCallPanel,
     }
 
     /// <summary>
-    /// Value 5 is unassigned, so UnKnow is 6, not 5. Casting 5 gives an unnamed value.
+    /// The call types of a call's status (the numbers go to and come from the server).
     /// </summary>
     public enum CallType
     {
@@ -31,7 +61,40 @@ namespace BusinessCenter
         AllCall = 2,        
         UrgentCall = 3,
         RemoteMonitor = 4,
+        /// <summary>
+        /// A call of a dispatcher or a telephone, not of a radio.
+        /// </summary>
+        Sip = 5,
         UnKnow=6,
+
+        // Other spellings, as the dispatch plug-in (013) names them.
+        Private = PrivateCall,
+        Individual = PrivateCall,
+        CALL_TYPE_INDIVIDUAL = PrivateCall,
+        Normal = PrivateCall,
+        CallRadio = PrivateCall,
+        CallTypeRadio = PrivateCall,
+        RadioCall = PrivateCall,
+        UnitCall = PrivateCall,
+        voice = PrivateCall,
+        Group = GroupCall,
+        CallTypeGroup = GroupCall,
+        CallTypeAll = AllCall,
+        CallPanel = AllCall,
+        Broadcast = AllCall,
+        EmergencyCall = UrgentCall,
+        Emergency = UrgentCall,
+        RT_Emergency = UrgentCall,
+        CallTypeCombined = UrgentCall,
+        M99Call = UrgentCall,
+        PreEmptive = UrgentCall,
+        Monitor = RemoteMonitor,
+        CallTypeSip = Sip,
+        Dispatcher = Sip,
+        InterComCall = Sip,
+        RT_SipCallIn = Sip,
+        None = UnKnow,
+        NoneCall = UnKnow,
     }
 
     /// <summary>
@@ -114,7 +177,35 @@ namespace BusinessCenter
         AirConfig,
         StandAlone,
         Mute,
-        CancelMute
+        CancelMute,
+
+        // Other spellings, as the dispatch plug-in (013) names them.
+        CHECKONLINE = CheckOnline,
+        UNITCALL = Call,
+        Online = Call,
+        ShortMessage = SendMessage,
+        Disable = KillEquipment,
+        WakeUp = WakeUpEquipment,
+        QueryLocation = GPSLocation,
+        TrackingStart = StartTracking,
+        TrackingStop = StopTracking,
+        TrackingReset = ResetTracking,
+        ShowRadioOnMap = ShowOnMap,
+        UnShowOnMap = HideOnMap,
+        HideRadioOnMap = HideOnMap,
+        ShowOnMapCenter = CenteredOnMap,
+        OutMap = CenteredOnMap,
+        MasterCommand = CancelCommand,
+        KICKOUT = DisconnectDispatcher,
+        DispatchOnLine = DisconnectDispatcher,
+        MONITOR = RemoteMonitor,
+        ALERTCALL = AlertCall,
+        DispatcherCall = AddTalkMaster,
+        AddToMission = AddTalkMaster,
+        SIP_LINE_DG = AddTalkMaster,
+        StandAloneWork = StandAlone,
+        MuteIN = Mute,
+        MuteOUT = CancelMute
     }
 }
 
@@ -130,6 +221,7 @@ namespace BusinessCenter
         Warning = 2,
         Info = 3,
         Debug = 4,
+        LOG_LEVEL_DEBUG = Debug,
     }
 
     /// <summary>

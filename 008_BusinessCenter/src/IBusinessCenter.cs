@@ -25,7 +25,7 @@ namespace BusinessCenter
         /// <param name="pObj"></param>
         /// <param name="SocketType"></param>
         /// <returns></returns>
-        int SendBusinessData(IBusinessData pObj, int SocketType);
+        int SendBusinessData(IBusinessData pObj, int SocketType = 0);
 
         //注册业务处理器
         void RegisterProcessor(IBusinessProcessor pProcessor);

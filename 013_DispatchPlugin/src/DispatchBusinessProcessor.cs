@@ -201,7 +201,7 @@ namespace DispatchPlugin
             }
             // The mode is always reported as digital here. MessageProcess_SwitchChannel passes the
             // mode it received instead.
-            _pSink.OnSwitchChannel(c.CurrentZoneID, c.CurrentChannelID, result, c.MasterGUID, MasterType.TypeDigital, false);
+            _pSink.OnSwitchChannel(c.CurrentZoneID, c.CurrentChannelID, result, c.MasterGUID, MasterType.DigitMaster, false);
             return true;
         }
 

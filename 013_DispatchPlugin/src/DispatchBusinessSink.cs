@@ -910,7 +910,7 @@ namespace DispatchPlugin
                                 // Codec, encryption and record level are read only from a digital
                                 // repeater. For any other master they stay 0 and are passed to the
                                 // audio engine that way.
-                                if (dmrMaster != null && dmrMaster.MasterType == MasterType.DigitalRepeater)
+                                if (dmrMaster != null && dmrMaster.MasterType == MasterType.RepeaterMaster)
                                 {
                                     IVolume volume = dmrMaster.GetVolume();
                                     if (volume != null)
@@ -979,7 +979,7 @@ namespace DispatchPlugin
                     case 1://忙态
                         {
                             IDMRDigitMaster dmrMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(masterGuid) as IDMRDigitMaster;
-                            if (dmrMaster != null && dmrMaster.MasterType == MasterType.DigitalRepeater)
+                            if (dmrMaster != null && dmrMaster.MasterType == MasterType.RepeaterMaster)
                             {
                                 // These values are read but not used afterwards.
                                 int channelID = dmrMaster.CurrentChannelID;
@@ -1283,7 +1283,7 @@ namespace DispatchPlugin
                         // Codec and record level are read as in the report path.
                         int codeType = 0, encryptType = 0, recordValue = 0;
                         IDMRDigitMaster dmrMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(masterGuid) as IDMRDigitMaster;
-                        if (dmrMaster != null && dmrMaster.MasterType == MasterType.DigitalRepeater)
+                        if (dmrMaster != null && dmrMaster.MasterType == MasterType.RepeaterMaster)
                         {
                             IVolume volume = dmrMaster.GetVolume();
                             if (volume != null)
@@ -1986,11 +1986,11 @@ namespace DispatchPlugin
                 BasicDataContainer.IDMRDigitMaster tmpMaster = null;
                 // Only digital masters and digital repeaters are handled, and a repeater is
                 // reduced to its inner digital master. Other types return early.
-                if (pMaster.MasterType == BasicDataContainer.MasterType.DigitalMaster)
+                if (pMaster.MasterType == BasicDataContainer.MasterType.DigitMaster)
                 {
                     tmpMaster = pMaster as BasicDataContainer.IDMRDigitMaster;
                 }
-                else if (pMaster.MasterType == BasicDataContainer.MasterType.DigitalRepeater)
+                else if (pMaster.MasterType == BasicDataContainer.MasterType.RepeaterMaster)
                 {
                     BasicDataContainer.IDMRRepeaterMaster repeater = pMaster as BasicDataContainer.IDMRRepeaterMaster;
                     // The repeater's inner digital master is used for the tree.

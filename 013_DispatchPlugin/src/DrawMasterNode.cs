@@ -188,7 +188,7 @@ namespace DispatchPlugin
 				else if (masterObj is IDMRDigitMaster)
 				{
 					var digitMaster = masterObj as IDMRDigitMaster;
-					if (digitMaster.MasterType == MasterType.Slave)
+					if (digitMaster.MasterType == MasterType.DigitMaster)
 					{
 						_equipNodeType = EquipmentType.PoliceNormal;
 						_showImage = online ? ImageName.dv_police_on : ImageName.dv_police_off;

@@ -1350,12 +1350,12 @@ namespace DispatchPlugin
                         // IP, the configured sound card and the current channel.
                         if (_bSoundMute)
                         {
-                            int rett = VOIPClientLib.VOIP_DeleteAcceptAddress(_pCallStatusParam.cmdGUID);
+                            bool rett = VOIPClientLib.VOIP_DeleteAcceptAddress(_pCallStatusParam.cmdGUID);
                         }
                         else
                         {
                             int sountChannel = (_soundDirection == SoundDirection.LeftSound) ? 1 : 2;
-                            int ret=VOIPClientLib.VOIP_AddAcceptAddress(_pCallStatusParam.cmdGUID, _SrcRTPPort,
+                            bool ret=VOIPClientLib.VOIP_AddAcceptAddress(_pCallStatusParam.cmdGUID, _SrcRTPPort,
                                GlobalDispatch.GetInstance.GetServerIP(),
                                AppConfig.GetInstance.SoundCardID,
                                sountChannel,

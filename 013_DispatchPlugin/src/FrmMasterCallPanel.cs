@@ -106,7 +106,7 @@ namespace DispatchPlugin
         private CallType _callSendType = CallType.CallPanel;
         private string _callSendAlias = string.Empty;
         private string _CurrentChannelAlias = string.Empty;
-        private MasterType _CurrentMasterType = MasterType.ANALOG;
+        private MasterType _CurrentMasterType = MasterType.AnalogMaster;
         private string _callMasterTip = string.Empty;
         private Rectangle _callMasterTipRect = new Rectangle(84, 144, 300, 30);
 
@@ -227,7 +227,7 @@ namespace DispatchPlugin
                 _pEquipment = dmrMaster;
                 string callPanelName = _pEquipment.GetEquipmentName();
                 Font f = AppConfig.GetInstance.BigFontBold;
-                if (dmrMaster.MasterType == MasterType.DIGITIAL)
+                if (dmrMaster.MasterType == MasterType.RepeaterMaster)
                 {
                     IDMRDigitMaster dmrDigitMaster = dmrMaster as IDMRDigitMaster;
                     string repeaterAlias = dmrDigitMaster.RepeaterAlias;
@@ -278,7 +278,7 @@ namespace DispatchPlugin
         /// </summary>
         private void SetChannelImage(int isFlag)
         {
-            if (_CurrentMasterType == MasterType.ANALOG || _CurrentMasterType == MasterType.Analog)
+            if (_CurrentMasterType == MasterType.AnalogMaster || _CurrentMasterType == MasterType.RepeaterAnalogMaster)
             {
                 if (isFlag == 2)
                 {
@@ -604,7 +604,7 @@ namespace DispatchPlugin
                         // Target choice opens only while idle with no held session, and only on
                         // digital masters; analog masters stay on All Call. At most one chooser
                         // exists at a time.
-                        if (_CurrentMasterType != MasterType.ANALOG && _CurrentMasterType != MasterType.Analog)
+                        if (_CurrentMasterType != MasterType.AnalogMaster && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                         {
                             if (_ucChooseInfo == null)
                             {
@@ -1270,7 +1270,7 @@ namespace DispatchPlugin
                 IDMRDigitMaster IHDM = this._pEquipment as IDMRDigitMaster;
                 // Codec and encryption come from the current channel only on a digital master with
                 // RTP enabled. In every other case all three are sent as 0.
-                if (null != IHDM && this._pEquipment.MasterType == MasterType.DIGITIAL)
+                if (null != IHDM && this._pEquipment.MasterType == MasterType.RepeaterMaster)
                 {
                     if (IHDM.RTPEnable)
                     {
@@ -2252,7 +2252,7 @@ namespace DispatchPlugin
                     SetChannelImage(0);
 
                     string callPanelName = digitMaster.GetEquipmentName();
-                    if (digitMaster.MasterType == MasterType.DIGITIAL)
+                    if (digitMaster.MasterType == MasterType.RepeaterMaster)
                     {
                         IDMRDigitMaster dmrDigitMaster = digitMaster;
                         string repeaterAlias = dmrDigitMaster.RepeaterAlias;
@@ -2260,7 +2260,7 @@ namespace DispatchPlugin
                     }
                     Font f = AppConfig.GetInstance.BigFontBold;
                     _callPanelName = InterceptString(callPanelName, "", f, 270);
-                    if (_CurrentMasterType == MasterType.ANALOG || _CurrentMasterType == MasterType.Analog)
+                    if (_CurrentMasterType == MasterType.AnalogMaster || _CurrentMasterType == MasterType.RepeaterAnalogMaster)
                     {
                         _choosedCallType = CallType.CallPanel;
                         _choosedRadioGuid = string.Empty;
@@ -2478,7 +2478,7 @@ namespace DispatchPlugin
                                     int encryptType = 0;
                                     int encryptKeyID = 0;
                                     IDMRDigitMaster dGMaster = _pEquipment as IDMRDigitMaster;
-                                    if (dGMaster != null && dGMaster.MasterType == MasterType.DIGITIAL)
+                                    if (dGMaster != null && dGMaster.MasterType == MasterType.RepeaterMaster)
                                     {
                                         if (dGMaster.GetVolume() != null)
                                         {
@@ -3030,7 +3030,7 @@ namespace DispatchPlugin
                 // On digital masters, all call and group targets need a known group and a private
                 // target needs a known radio. Any other type needs All Call both known and in the
                 // master's group list.
-                if (_CurrentMasterType != MasterType.ANALOG && _CurrentMasterType != MasterType .Analog)
+                if (_CurrentMasterType != MasterType.AnalogMaster && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {
                     IDMRDigitMaster digitMaster = _pEquipment as IDMRDigitMaster;
                     int groupCount = digitMaster.GetGroupCount();
@@ -3094,7 +3094,7 @@ namespace DispatchPlugin
         {
             try
             {
-                if (_CurrentMasterType != MasterType.ANALOG && _CurrentMasterType != MasterType.Analog)
+                if (_CurrentMasterType != MasterType.AnalogMaster && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {
 
                     int groupCount = pDigitMaster.GetGroupCount();

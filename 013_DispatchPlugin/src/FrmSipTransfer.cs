@@ -123,7 +123,7 @@ namespace DispatchPlugin
             _cbxGroup = new ComBoxControl();
             #region 选择主台
             this._cbxMaster.ControlHeight = 24;
-            this._cbxMaster.DataType = 0U;
+            this._cbxMaster.DataType = 0;
             this._cbxMaster.Location = new System.Drawing.Point(12, 86);
             this._cbxMaster.Name = "_cbxMaster";
             this._cbxMaster.NodeColor = System.Drawing.Color.FromArgb(((int)(((byte)(115)))), ((int)(((byte)(119)))), ((int)(((byte)(147)))));
@@ -159,7 +159,7 @@ namespace DispatchPlugin
             #endregion
             #region 选择呼叫对象
             this._cbxGroup.ControlHeight = 24;
-            this._cbxGroup.DataType = 0U;
+            this._cbxGroup.DataType = 0;
             this._cbxGroup.Location = new System.Drawing.Point(12, 119);
             this._cbxGroup.Name = "_cbxGroup";
             this._cbxGroup.NodeColor = System.Drawing.Color.FromArgb(((int)(((byte)(115)))), ((int)(((byte)(119)))), ((int)(((byte)(147)))));

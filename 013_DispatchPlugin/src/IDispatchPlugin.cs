@@ -414,6 +414,21 @@ namespace DispatchPlugin
         ImageGroupMute = 39,
         ImageUnGroupMute = 40,
 
+        // Other spellings of the images above, as the node drawers name them.
+        TrackingIn = ImageTrack,
+        TrackingOut = ImageUnTrack,
+        OnMapIn = ImageMap,
+        OnMapOut = ImageUnMap,
+        Show = ImageMap,
+        NotShow = ImageUnMap,
+        MuteSpeak = ImageGroupMute,
+        mutegroup = ImageGroupMute,
+        CancelMuteSpeak = ImageUnGroupMute,
+        mutegroup_no = ImageUnGroupMute,
+        dv_police_on = MRD_online,
+        dv_police_off = MRD_offline,
+        dv_repeater_on = RP_online,
+        dv_repeater_off = RP_offline,
     }
 
     /// <summary>
@@ -618,6 +633,15 @@ namespace DispatchPlugin
         /// <summary>
         /// 右声道
         /// </summary>
-        RightSound
+        RightSound,
+
+        // Other spellings, as the panels name them.
+        SoundLeft = LeftSound,
+        L = LeftSound,
+        left = LeftSound,
+        Earphone = LeftSound,
+        SoundRight = RightSound,
+        R = RightSound,
+        MicroPhone = RightSound
     }
 }

@@ -24,7 +24,7 @@ namespace DispatchPlugin
 
         private object _lock = new object();
 
-        private UCTreeScrollbarV _treeViewScrollbar = new UCTreeScrollbarV();
+        private ControlFactroy.CustomScrollbarV _treeViewScrollbar = new ControlFactroy.CustomScrollbarV();
 
         private string _selecedGuid = string.Empty;
 

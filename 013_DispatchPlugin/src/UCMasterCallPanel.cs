@@ -54,7 +54,7 @@ namespace DispatchPlugin
 
         private string _CurrentChannelAlias = string.Empty;
 
-        private MasterType _CurrentMasterType = MasterType.RadioDigitalMaster_Slave;
+        private MasterType _CurrentMasterType = MasterType.AnalogMaster;
         private int _CurrentChannelID;
         private int _CurrentZoneID;
 
@@ -168,7 +168,7 @@ namespace DispatchPlugin
             _allCallName = GlobalDispatch.GetInstance.AllCallName;
             _pEquipment = dmrMaster;
             string equipmentName = _pEquipment.GetEquipmentName();
-            if (dmrMaster.MasterType == MasterType.RadioDigitalMaster)
+            if (dmrMaster.MasterType == MasterType.RepeaterMaster)
             {
                 IDMRDigitMaster pMaster = dmrMaster as IDMRDigitMaster;
                 string repeaterAlias = pMaster.RepeaterAlias;
@@ -255,7 +255,7 @@ namespace DispatchPlugin
         {
             // Slave masters always show the analog channel icons. Flag 0 is normal, 1 is disabled,
             // 2 is offline.
-            if (_CurrentMasterType == MasterType.RadioDigitalMaster_Slave || _CurrentMasterType == MasterType.RadioAnalogMaster_Slave)
+            if (_CurrentMasterType == MasterType.AnalogMaster || _CurrentMasterType == MasterType.RepeaterAnalogMaster)
             {
                 if (isFlag == 2)
                 {
@@ -568,8 +568,8 @@ namespace DispatchPlugin
                     // never on slave masters, which always use All Call.
                     if (_rectGroup.Contains(pt) && _callPanelStatus == CallPanelStatus.CallNormal && SessionID == 0)
                     {
-                        if (_CurrentMasterType != MasterType.RadioDigitalMaster_Slave
-                           && _CurrentMasterType != MasterType.RadioAnalogMaster_Slave
+                        if (_CurrentMasterType != MasterType.AnalogMaster
+                           && _CurrentMasterType != MasterType.RepeaterAnalogMaster
                            && _ucChooseInfo == null)
                         {
                             _ucChooseInfo = new UCChooseInfo();
@@ -1250,7 +1250,7 @@ namespace DispatchPlugin
                 IDMRDigitMaster pRepeater = _pEquipment as IDMRDigitMaster;
                 // Encryption and codec values are read only for a digital master with RTP enabled.
                 // In every other case, zeros are sent.
-                if (pRepeater != null && _pEquipment.MasterType == MasterType.RadioDigitalMaster && pRepeater.RTPEnable)
+                if (pRepeater != null && _pEquipment.MasterType == MasterType.RepeaterMaster && pRepeater.RTPEnable)
                 {
                     int channelID = _pEquipment.CurrentChannelID;
                     int zoneID = _pEquipment.CurrentZoneID;
@@ -2052,7 +2052,7 @@ namespace DispatchPlugin
                     _CurrentChannelAlias = digitalMaster.GetChannelAlias(_CurrentZoneID, _CurrentChannelID);
                     SetChannelImage(0);
                     string equipmentName = digitalMaster.GetEquipmentName();
-                    if (digitalMaster.MasterType == MasterType.RadioDigitalMaster)
+                    if (digitalMaster.MasterType == MasterType.RepeaterMaster)
                     {
                         IDMRDigitMaster pMaster = digitalMaster;
                         string repeaterAlias = pMaster.RepeaterAlias;
@@ -2061,7 +2061,7 @@ namespace DispatchPlugin
                     Font fontSp = AppConfig.GetInstance.BigFontBold;
                     _callPanelName = InterceptString(equipmentName, "", fontSp, 270);
 
-                    if (_CurrentMasterType == MasterType.RadioDigitalMaster_Slave || _CurrentMasterType == MasterType.RadioAnalogMaster_Slave)
+                    if (_CurrentMasterType == MasterType.AnalogMaster || _CurrentMasterType == MasterType.RepeaterAnalogMaster)
                     {
                         _choosedCallType = BusinessCenter.CallType.CallTypeAll;
                         _choosedRadioGuid = string.Empty;
@@ -2274,7 +2274,7 @@ namespace DispatchPlugin
                                 IDMRDigitMaster pRepeater = _pEquipment as IDMRDigitMaster;
                                 // Volume and encryption settings come only from a digital master.
                                 // Other masters are added with zeros.
-                                if (pRepeater != null && pRepeater.MasterType == MasterType.RadioDigitalMaster)
+                                if (pRepeater != null && pRepeater.MasterType == MasterType.RepeaterMaster)
                                 {
                                     IVolume digitVolume = pRepeater.GetVolume();
                                     if (digitVolume != null)
@@ -2761,7 +2761,7 @@ namespace DispatchPlugin
             {
                 int ALLCall = GlobalDispatch.GetInstance.AllCallNumber;
                 // On slave masters, only the all-call number counts as an existing target.
-                if (_CurrentMasterType != MasterType.RadioDigitalMaster_Slave && _CurrentMasterType != MasterType.RadioAnalogMaster_Slave)
+                if (_CurrentMasterType != MasterType.AnalogMaster && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {
                     IDMRDigitMaster digiMaster = _pEquipment as IDMRDigitMaster;
                     int groupCount = digiMaster.GetGroupCount();
@@ -2829,8 +2829,8 @@ namespace DispatchPlugin
             try
             {
                 // Slave masters always use All Call.
-                if (_CurrentMasterType != MasterType.RadioDigitalMaster_Slave
-                    && _CurrentMasterType != MasterType.RadioAnalogMaster_Slave)
+                if (_CurrentMasterType != MasterType.AnalogMaster
+                    && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {
                     int groupCount = pDigitMaster.GetGroupCount();
                     List<int> groupIDs = pDigitMaster.GetGroupIDs();

@@ -22,68 +22,68 @@ namespace DispatchPlugin
 
         #region Event
 
-        private Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> _createCallPanel;
+        private Action<PanelType, IDMRMaster, CallType, String, bool> _createCallPanel;
         /// <summary>
         /// The add and remove accessors swap the delegate with a compare-and-swap loop, so
         /// subscribers on different threads do not lose each other's handlers. The loop retries
         /// until no other thread has changed the field between the read and the swap.
         /// </summary>
-        public event Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> OnCreateCallPanel
+        public event Action<PanelType, IDMRMaster, CallType, String, bool> OnCreateCallPanel
         {
             add
             {
-                Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> handler = _createCallPanel;
-                Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> comparand;
+                Action<PanelType, IDMRMaster, CallType, String, bool> handler = _createCallPanel;
+                Action<PanelType, IDMRMaster, CallType, String, bool> comparand;
                 do
                 {
                     comparand = handler;
                     // CompareExchange returns the value it found. If that differs from comparand,
                     // another thread won, so the loop runs again on the newer delegate.
-                    handler = System.Threading.Interlocked.CompareExchange<Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool>>(ref _createCallPanel, comparand + value, comparand);
+                    handler = System.Threading.Interlocked.CompareExchange<Action<PanelType, IDMRMaster, CallType, String, bool>>(ref _createCallPanel, comparand + value, comparand);
                 }
                 while (handler != comparand);
             }
             remove
             {
-                Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> handler = _createCallPanel;
-                Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool> comparand;
+                Action<PanelType, IDMRMaster, CallType, String, bool> handler = _createCallPanel;
+                Action<PanelType, IDMRMaster, CallType, String, bool> comparand;
                 do
                 {
                     comparand = handler;
                     // Removal uses the same retry loop. Removing a handler that was never added
                     // leaves the delegate unchanged, so the swap succeeds at once.
-                    handler = System.Threading.Interlocked.CompareExchange<Action<DispatchPlugin.PanelType, IDMRMaster, CallType, String, bool>>(ref _createCallPanel, comparand - value, comparand);
+                    handler = System.Threading.Interlocked.CompareExchange<Action<PanelType, IDMRMaster, CallType, String, bool>>(ref _createCallPanel, comparand - value, comparand);
                 }
                 while (handler != comparand);
             }
         }
 
-        private Action<DispatchPlugin.PanelType, String> _addTalkMasterEvent;
+        private Action<PanelType, String> _addTalkMasterEvent;
         /// <summary>
         /// This is raised to open a talk panel for a master, the dispatcher intercom or a SIP line.
         /// The string is the GUID that keys that panel.
         /// </summary>
-        public event Action<DispatchPlugin.PanelType, String> OnAddTalkMasterEvent
+        public event Action<PanelType, String> OnAddTalkMasterEvent
         {
             add
             {
-                Action<DispatchPlugin.PanelType, String> handler = _addTalkMasterEvent;
-                Action<DispatchPlugin.PanelType, String> comparand;
+                Action<PanelType, String> handler = _addTalkMasterEvent;
+                Action<PanelType, String> comparand;
                 do
                 {
                     comparand = handler;
-                    handler = System.Threading.Interlocked.CompareExchange<Action<DispatchPlugin.PanelType, String>>(ref _addTalkMasterEvent, comparand + value, comparand);
+                    handler = System.Threading.Interlocked.CompareExchange<Action<PanelType, String>>(ref _addTalkMasterEvent, comparand + value, comparand);
                 }
                 while (handler != comparand);
             }
             remove
             {
-                Action<DispatchPlugin.PanelType, String> handler = _addTalkMasterEvent;
-                Action<DispatchPlugin.PanelType, String> comparand;
+                Action<PanelType, String> handler = _addTalkMasterEvent;
+                Action<PanelType, String> comparand;
                 do
                 {
                     comparand = handler;
-                    handler = System.Threading.Interlocked.CompareExchange<Action<DispatchPlugin.PanelType, String>>(ref _addTalkMasterEvent, comparand - value, comparand);
+                    handler = System.Threading.Interlocked.CompareExchange<Action<PanelType, String>>(ref _addTalkMasterEvent, comparand - value, comparand);
                 }
                 while (handler != comparand);
             }
@@ -425,10 +425,10 @@ namespace DispatchPlugin
             this._searchControl.TabIndex = 0;
             this._searchControl.TabStop = false;
             this._searchControl.TreeDoubleClick = false;
-            this._searchControl.SetNormalImage = DispatchPlugin.Resource.dropdown1;
-            this._searchControl.SetInputNormalImage = DispatchPlugin.Resource.dropdown1;
-            this._searchControl.SetDownImage = DispatchPlugin.Resource.dropdown1;
-            this._searchControl.SetOnImage = DispatchPlugin.Resource.dropdown1;
+            this._searchControl.SetNormalImage = Resource.dropdown1;
+            this._searchControl.SetInputNormalImage = Resource.dropdown1;
+            this._searchControl.SetDownImage = Resource.dropdown1;
+            this._searchControl.SetOnImage = Resource.dropdown1;
             this._searchControl.Height = 24;
             // The parent is set to this panel directly, and the control is later added to
             // MainPanel as well. The last assignment decides the real parent.
@@ -1116,7 +1116,7 @@ namespace DispatchPlugin
                         IDMRDigitMaster pDMRMaster = pSource.Value;
                         DrawMasterNode drawMaster = new DrawMasterNode(pSource.Key);
                         drawMaster.EquipmentNodeType = EquipmentType.DIGITALMASTER;
-                        if (pDMRMaster.MasterType == MasterType.REPEATER)
+                        if (pDMRMaster.MasterType == MasterType.RepeaterMaster)
                         {
                             drawMaster.EquipmentNodeType = EquipmentType.REPEATERMASTER;
                             drawMaster.RepeaterMasterAlias = pDMRMaster.RepeaterAlias;
@@ -2269,7 +2269,7 @@ namespace DispatchPlugin
                 IDMRDigitMaster dmrMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(masterGuid) as IDMRDigitMaster;
                 if (dmrMaster != null)
                 {
-                    if (dmrMaster.MasterType == MasterType.REPEATER)
+                    if (dmrMaster.MasterType == MasterType.RepeaterMaster)
                     {
                         IVolume voimner = dmrMaster.GetVolume();
                         if (voimner != null)
@@ -3511,13 +3511,13 @@ namespace DispatchPlugin
 
                     switch (pMaster.MasterType)
                     {
-                        case MasterType.TRUNK:
-                        case MasterType.REPEATER:
-                            if (pMaster.MasterType == MasterType.TRUNK)
+                        case MasterType.DigitMaster:
+                        case MasterType.RepeaterMaster:
+                            if (pMaster.MasterType == MasterType.DigitMaster)
                             {
                                 drawMaster.EquipmentNodeType = EquipmentType.DIGITALMASTER;
                             }
-                            else if (pMaster.MasterType == MasterType.REPEATER)
+                            else if (pMaster.MasterType == MasterType.RepeaterMaster)
                             {
                                 drawMaster.EquipmentNodeType = EquipmentType.REPEATERMASTER;
                             }

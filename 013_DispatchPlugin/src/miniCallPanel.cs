@@ -225,7 +225,7 @@ namespace DispatchPlugin
                     int nEnct = 0;
 
                     IDMRDigitMaster dMRMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(_masterGuid) as IDMRDigitMaster;
-                    if ((dMRMaster != null) && (dMRMaster.MasterType == MasterType.MasterDigital))
+                    if ((dMRMaster != null) && (dMRMaster.MasterType == MasterType.RepeaterMaster))
                     {
                         IVolume volume = dMRMaster.GetVolume();
                         if (volume != null)
@@ -375,7 +375,7 @@ namespace DispatchPlugin
                 // This dereferences dMRMaster without a null check. An unknown MasterGUID throws,
                 // and the empty catch swallows it, so the name and state are left unchanged.
                 IDMRMaster dMRMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(callRecordReport.MasterGUID) as IDMRMaster;
-                if (dMRMaster.MasterType == MasterType.MasterDigital)
+                if (dMRMaster.MasterType == MasterType.RepeaterMaster)
                 {
                     IDMRDigitMaster digitMaster = dMRMaster as IDMRDigitMaster;
                     string repeaterAlias = digitMaster.RepeaterAlias;
@@ -556,7 +556,7 @@ namespace DispatchPlugin
                     IDMRMaster dMRMaster = EquipmentList.GetIntance.GetDMRMasterByMasterGuid(callRecordMonitor.MasterGUID) as IDMRMaster;
                     if (dMRMaster != null)
                     {
-                        if (dMRMaster.MasterType == MasterType.MasterDigital)
+                        if (dMRMaster.MasterType == MasterType.RepeaterMaster)
                         {
                             IDMRDigitMaster digitMaster = dMRMaster as IDMRDigitMaster;
                             string repeaterAlias = digitMaster.RepeaterAlias;

@@ -74,7 +74,7 @@ namespace DispatchPlugin
             set;
         }
 
-        private MasterType _mode = MasterType.UNDEFINED_TYPE;
+        private MasterType _mode = MasterType.DigitMaster;
         public MasterType Mode
         {
             get { return _mode; }
@@ -89,13 +89,13 @@ namespace DispatchPlugin
         {
             switch (_mode)
             {
-                case MasterType.MasterTypeLocal:
+                case MasterType.RepeaterMaster:
                     return "1"; ;
-                case MasterType.MasterTypeIPSC:
+                case MasterType.AnalogMaster:
                     return "2";
-                case MasterType.MasterTypePeer:
+                case MasterType.RepeaterAnalogMaster:
                     return "3";
-                case MasterType.UNDEFINED_TYPE:
+                case MasterType.DigitMaster:
                 default:
                     return "0";
             }
@@ -111,27 +111,27 @@ namespace DispatchPlugin
             {
                 case "0":
                     {
-                        _mode = MasterType.UNDEFINED_TYPE;
+                        _mode = MasterType.DigitMaster;
                     }
                     break;
                 case "1":
                     {
-                        _mode = MasterType.MasterTypeLocal;
+                        _mode = MasterType.RepeaterMaster;
                     }
                     break;
                 case "2":
                     {
-                        _mode = MasterType.MasterTypeIPSC;
+                        _mode = MasterType.AnalogMaster;
                     }
                     break;
                 case "3":
                     {
-                        _mode = MasterType.MasterTypePeer;
+                        _mode = MasterType.RepeaterAnalogMaster;
                     }
                     break;
                 default:
                     {
-                        _mode = MasterType.UNDEFINED_TYPE;
+                        _mode = MasterType.DigitMaster;
                     }
                     break;
             }
