@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace DispatchPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// Skinned vertical scrollbar drawn entirely from images: the up arrow at the top, the down
@@ -11,13 +11,19 @@ namespace DispatchPlugin
     /// between them. The thumb position is held in pixels in moThumbTop, measured from the bottom
     /// of the up arrow, and Value is derived from that position.
     /// </summary>
-    public class UCScrollbarV : Panel
+    public class CustomScrollbarV : Panel
     {
         public Image UpArrowImage { get; set; }
         public Image DownArrowImage { get; set; }
         public Image ThumbBottomImage { get; set; }
         public Image ThumbTopImage { get; set; }
         public Image ThumbMiddleImage { get; set; }
+        /// <summary>
+        /// Kept for callers that skin the thumb with span pieces; the thumb is drawn from the top,
+        /// middle and bottom images only.
+        /// </summary>
+        public Image ThumbTopSpanImage { get; set; }
+        public Image ThumbBottomSpanImage { get; set; }
         public int LargeChange
         {
             get
@@ -70,6 +76,14 @@ namespace DispatchPlugin
         }
 
         public event EventHandler OnScroll;
+        /// <summary>
+        /// The same event as OnScroll under the name 010's callers use; it hides Panel.Scroll.
+        /// </summary>
+        public new event EventHandler Scroll
+        {
+            add { OnScroll += value; }
+            remove { OnScroll -= value; }
+        }
         public event EventHandler ValueChanged;
         public Color moChannelColor = Color.Empty;
         protected int moLargeChange = 10;
@@ -98,7 +112,7 @@ namespace DispatchPlugin
         /// The images must be assigned before the size lines, which read their heights. MinimumSize
         /// leaves room for both arrows plus a thumb computed at the current height.
         /// </summary>
-        public UCScrollbarV()
+        public CustomScrollbarV()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint
             | ControlStyles.EnableNotifyMessage | ControlStyles.OptimizedDoubleBuffer, true);
