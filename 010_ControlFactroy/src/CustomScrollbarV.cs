@@ -283,7 +283,7 @@ namespace ControlFactroy
                 {
                     // SmallChange moves the thumb by that many pixels, not value units, and the
                     // value is then recomputed from the new position. The thumb is clamped at the
-                    // rest position 3.
+                    // rest position 3, which counts as 0 as in MoveThumb.
                     if (moThumbTop - SmallChange < 3)
                     {
                         moThumbTop = 3;
@@ -295,7 +295,7 @@ namespace ControlFactroy
                     // The value is the thumb position over MaxThumbTop, scaled to Maximum -
                     // LargeChange and truncated. Example: thumb 75 of 150 with Maximum 100 and
                     // LargeChange 10 gives 0.5 * 90 = 45.
-                    float ThumbTop = (float)moThumbTop / (float)MaxThumbTop;
+                    float ThumbTop = moThumbTop == 3 ? 0 : (float)moThumbTop / (float)MaxThumbTop;
                     float newValue = ThumbTop * (Maximum - LargeChange);
                     moValue = (int)newValue;
                     if (ValueChanged != null)

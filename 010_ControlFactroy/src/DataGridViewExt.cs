@@ -359,6 +359,12 @@ namespace ControlFactroy
                 }
             }
 
+            // A header cell without text of its own shows the column's Name, as .NET gives it;
+            // Mono passes no value then.
+            if (value == null)
+            {
+                value = this.OwningColumn.Name;
+            }
             Rectangle t = new Rectangle(cellBounds.Location.X + (int)(cellBounds.Width - graphics.MeasureString(value.ToString(), new Font("Arial", 10f)).Width) / 2, cellBounds.Location.Y + 3, cellBounds.Size.Width - 26, cellBounds.Size.Height);
             graphics.DrawString(value.ToString(), cellStyle.Font, new SolidBrush(Color.White), t);
            

@@ -1,0 +1,264 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ControlFactroy;
+using Xunit;
+
+namespace Tests
+{
+    public class ControlFactroyTests
+    {
+        /// <summary>
+        /// Calls a control's protected mouse handler, as the pointer would.
+        /// </summary>
+        private static void Raise(Control control, string handler, EventArgs e)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new Type[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        private static MouseEventArgs Left(Point p)
+        {
+            return new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+        }
+
+        /// <summary>
+        /// CustomScrollbarV reads the pointer from Cursor.Position, so the pointer is put there too.
+        /// </summary>
+        private static void Click(Control control, Point p)
+        {
+            Cursor.Position = control.PointToScreen(p);
+            Raise(control, "OnMouseDown", Left(p));
+            Raise(control, "OnMouseUp", Left(p));
+        }
+
+        private static Bitmap Filled(int width, int height, Color color)
+        {
+            Bitmap bitmap = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(color);
+            }
+            return bitmap;
+        }
+
+        private static Bitmap Draw(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+            return bitmap;
+        }
+
+        [Fact]
+        public void GridScrollsRowsWithItsStyledBarWithinRange()
+        {
+            using (Form form = new Form())
+            {
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(0, 0);
+                form.ClientSize = new Size(400, 300);
+                DataGridViewExt grid = new DataGridViewExt();
+                grid.Size = new Size(300, 236);
+                grid.Columns.Add("Name", "Name");
+                for (int i = 0; i < 100; i++)
+                {
+                    grid.Rows.Add("row " + i);
+                }
+                form.Controls.Add(grid);
+                form.Show();
+                Application.DoEvents();
+                grid.SetScrollBarEx();
+
+                CustomScrollbarV bar = grid.Controls.OfType<CustomScrollbarV>().Single();
+                Assert.True(bar.Visible);
+                int range = bar.Maximum - bar.Minimum - bar.LargeChange;
+                Assert.True(range > 0 && range < 100);
+
+                Point downArrow = new Point(5, bar.Height - 5);
+                for (int i = 0; i < 300; i++)
+                {
+                    Click(bar, downArrow);
+                    Assert.InRange(bar.Value, 0, range);
+                }
+                Assert.Equal(range, bar.Value);
+                Assert.Equal(bar.Value, grid.FirstDisplayedScrollingRowIndex);
+
+                for (int i = 0; i < 300; i++)
+                {
+                    Click(bar, new Point(5, 5));
+                    Assert.InRange(bar.Value, 0, range);
+                }
+                Assert.Equal(0, bar.Value);
+                Assert.Equal(0, grid.FirstDisplayedScrollingRowIndex);
+            }
+        }
+
+        [Fact]
+        public void ScrollbarHStaysInRangeWhenPagedOrDragged()
+        {
+            CustomScrollbarH bar = new CustomScrollbarH();
+            bar.Size = new Size(100, 15);
+            bar.Maximum = 1000;
+            bar.LargeChange = 200;
+            int changes = 0;
+            bar.ValueChanged += delegate { changes++; };
+
+            // paging right: one LargeChange per click, stopping at Maximum - LargeChange
+            for (int i = 0; i < 6; i++)
+            {
+                Raise(bar, "OnMouseDown", Left(new Point(99, 7)));
+                Raise(bar, "OnMouseUp", Left(new Point(99, 7)));
+            }
+            Assert.Equal(800, bar.Value);
+            Assert.Equal(4, changes);
+
+            // dragging the thumb (now at the right end) far to the left stops at 0
+            Raise(bar, "OnMouseDown", Left(new Point(90, 7)));
+            Raise(bar, "OnMouseMove", Left(new Point(-500, 7)));
+            Assert.Equal(0, bar.Value);
+            Raise(bar, "OnMouseMove", Left(new Point(500, 7)));
+            Assert.Equal(800, bar.Value);
+            Raise(bar, "OnMouseUp", Left(new Point(500, 7)));
+
+            // after the release the pointer no longer drags
+            Raise(bar, "OnMouseMove", Left(new Point(0, 7)));
+            Assert.Equal(800, bar.Value);
+        }
+
+        [Fact]
+        public void MyButtonShowsTheImageOfItsState()
+        {
+            Bitmap normal = new Bitmap(8, 8), on = new Bitmap(8, 8), pressed = new Bitmap(8, 8), disabled = new Bitmap(8, 8);
+            MyButton button = new MyButton();
+            button.BackgroundImage = normal;
+            button.BackNormalImage = normal;
+            button.BackMouseOnImage = on;
+            button.BackMouseDownImage = pressed;
+
+            Raise(button, "OnMouseEnter", EventArgs.Empty);
+            Assert.Same(on, button.BackgroundImage);
+            Raise(button, "OnMouseDown", Left(new Point(2, 2)));
+            Assert.Same(pressed, button.BackgroundImage);
+            Raise(button, "OnMouseUp", Left(new Point(2, 2)));
+            Assert.Same(on, button.BackgroundImage);
+            Raise(button, "OnMouseLeave", EventArgs.Empty);
+            Assert.Same(normal, button.BackgroundImage);
+
+            // a disabled button keeps the image its owner gave it
+            button.Enabled = false;
+            button.BackgroundImage = disabled;
+            Raise(button, "OnMouseEnter", EventArgs.Empty);
+            Raise(button, "OnMouseDown", Left(new Point(2, 2)));
+            Raise(button, "OnMouseLeave", EventArgs.Empty);
+            Assert.Same(disabled, button.BackgroundImage);
+        }
+
+        [Fact]
+        public void TipsQueryFormCancelRaisesItsEventAndCloses()
+        {
+            using (TipsQueryForm query = new TipsQueryForm(1, "Exporting", "Cancel"))
+            {
+                int cancels = 0;
+                query.OnCancelEventArgs += new TipsQueryForm.OnCancelEventHandler(delegate { cancels++; });
+                query.Show();
+                Application.DoEvents();
+                Button cancel = query.Controls.OfType<Button>().Single();
+                Assert.Equal("Cancel", cancel.Text);
+
+                cancel.PerformClick();
+                Application.DoEvents();
+                Assert.Equal(1, cancels);
+                Assert.True(query.IsDisposed || !query.Visible);
+            }
+
+            // a plain query notice has no button
+            using (TipsQueryForm query = new TipsQueryForm(0, "Querying", ""))
+            {
+                Assert.Empty(query.Controls.OfType<Button>());
+            }
+        }
+
+        [Fact]
+        public void TipsNormalFormShowsErrorColourThenClosesItself()
+        {
+            TipsNormalForm tips = new TipsNormalForm(2, "Wrong radio ID", new Font("Arial", 14, GraphicsUnit.Pixel));
+            tips.StartPosition = FormStartPosition.Manual;
+            tips.Location = new Point(0, 0);
+            using (Bitmap shot = Draw(tips))
+            {
+                Assert.Equal(ColorTranslator.FromHtml("#ed1c24").ToArgb(), shot.GetPixel(0, 0).ToArgb());
+            }
+            tips.Show();
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!tips.IsDisposed && watch.ElapsedMilliseconds < 10000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(tips.IsDisposed);
+            Assert.InRange(watch.ElapsedMilliseconds, 1000, 10000);
+        }
+
+        [Fact]
+        public void TipsImportFormFillsItsBarByProgress()
+        {
+            using (TipsImportForm import = new TipsImportForm("Importing", 10))
+            {
+                Color fill = Color.FromArgb(241, 189, 1);
+                import.ShowProgress(5);
+                using (Bitmap shot = Draw(import))
+                {
+                    int y = import.Height - 13;
+                    int left = 20, width = import.Width - 40;
+                    Assert.Equal(fill.ToArgb(), shot.GetPixel(left + width / 4, y).ToArgb());
+                    Assert.NotEqual(fill.ToArgb(), shot.GetPixel(left + width * 3 / 4, y).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void ImageDlgBaseTilesItsBackgroundImages()
+        {
+            using (ImageDlgBase dialog = new ImageDlgBase())
+            {
+                dialog.DlgBgImgLeft = Filled(5, 48, Color.Red);
+                dialog.DlgBgImg = Filled(29, 48, Color.Lime);
+                dialog.DlgBgImgRight = Filled(5, 48, Color.Blue);
+                dialog.DlgBgImgCount = 2;
+                dialog.Size = new Size(100, 48);
+                using (Bitmap shot = Draw(dialog))
+                {
+                    Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(2, 20).ToArgb());
+                    Assert.Equal(Color.Lime.ToArgb(), shot.GetPixel(5 + 29 + 20, 20).ToArgb());
+                    Assert.Equal(Color.Blue.ToArgb(), shot.GetPixel(5 + 58 + 2, 20).ToArgb());
+                    Assert.NotEqual(Color.Blue.ToArgb(), shot.GetPixel(5 + 58 + 10, 20).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void PanelExtDrawsItsBorderOnlyWhenAsked()
+        {
+            using (PanelExt panel = new PanelExt())
+            {
+                panel.Size = new Size(40, 20);
+                panel.BackColor = Color.White;
+                panel.BordColor = Color.Black;
+                panel.DrawBord = true;
+                using (Bitmap shot = Draw(panel))
+                {
+                    Assert.Equal(Color.Black.ToArgb(), shot.GetPixel(0, 10).ToArgb());
+                    Assert.Equal(Color.White.ToArgb(), shot.GetPixel(20, 10).ToArgb());
+                }
+                panel.DrawBord = false;
+                using (Bitmap shot = Draw(panel))
+                {
+                    Assert.Equal(Color.White.ToArgb(), shot.GetPixel(0, 10).ToArgb());
+                }
+            }
+        }
+    }
+}
