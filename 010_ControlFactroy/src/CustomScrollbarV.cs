@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace DispatchPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// Skinned vertical scrollbar drawn entirely from images: the up arrow at the top, the down
@@ -11,13 +11,19 @@ namespace DispatchPlugin
     /// between them. The thumb position is held in pixels in moThumbTop, measured from the bottom
     /// of the up arrow, and Value is derived from that position.
     /// </summary>
-    public class UCScrollbarV : Panel
+    public class CustomScrollbarV : Panel
     {
         public Image UpArrowImage { get; set; }
         public Image DownArrowImage { get; set; }
         public Image ThumbBottomImage { get; set; }
         public Image ThumbTopImage { get; set; }
         public Image ThumbMiddleImage { get; set; }
+        /// <summary>
+        /// Kept for callers that skin the thumb with span pieces; the thumb is drawn from the top,
+        /// middle and bottom images only.
+        /// </summary>
+        public Image ThumbTopSpanImage { get; set; }
+        public Image ThumbBottomSpanImage { get; set; }
         public int LargeChange
         {
             get
@@ -70,6 +76,14 @@ namespace DispatchPlugin
         }
 
         public event EventHandler OnScroll;
+        /// <summary>
+        /// The same event as OnScroll under the name 010's callers use; it hides Panel.Scroll.
+        /// </summary>
+        public new event EventHandler Scroll
+        {
+            add { OnScroll += value; }
+            remove { OnScroll -= value; }
+        }
         public event EventHandler ValueChanged;
         public Color moChannelColor = Color.Empty;
         protected int moLargeChange = 10;
@@ -98,7 +112,7 @@ namespace DispatchPlugin
         /// The images must be assigned before the size lines, which read their heights. MinimumSize
         /// leaves room for both arrows plus a thumb computed at the current height.
         /// </summary>
-        public UCScrollbarV()
+        public CustomScrollbarV()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint
             | ControlStyles.EnableNotifyMessage | ControlStyles.OptimizedDoubleBuffer, true);
@@ -269,7 +283,7 @@ namespace DispatchPlugin
                 {
                     // SmallChange moves the thumb by that many pixels, not value units, and the
                     // value is then recomputed from the new position. The thumb is clamped at the
-                    // rest position 3.
+                    // rest position 3, which counts as 0 as in MoveThumb.
                     if (moThumbTop - SmallChange < 3)
                     {
                         moThumbTop = 3;
@@ -281,7 +295,7 @@ namespace DispatchPlugin
                     // The value is the thumb position over MaxThumbTop, scaled to Maximum -
                     // LargeChange and truncated. Example: thumb 75 of 150 with Maximum 100 and
                     // LargeChange 10 gives 0.5 * 90 = 45.
-                    float ThumbTop = (float)moThumbTop / (float)MaxThumbTop;
+                    float ThumbTop = moThumbTop == 3 ? 0 : (float)moThumbTop / (float)MaxThumbTop;
                     float newValue = ThumbTop * (Maximum - LargeChange);
                     moValue = (int)newValue;
                     if (ValueChanged != null)
