@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace AlarmPlugin
 {
-    public partial class UCAlarmPnl : UserControl
+    public partial class UCAlarmPnl : UserControl, IAlarmPluginBusinessSink
     {
         private static object _Lock = new object();
         private static UCAlarmPnl _myControl = null;
@@ -229,7 +229,7 @@ namespace AlarmPlugin
         /// Differs from EmgAlarmNotice in sending a lock rather than an unlock. It raises no local
         /// event, so the sound keeps playing here.
         /// </summary>
-        public void EmgAlarmNotice_lock(string isShow, string radioid, string emgguid, string radioName)
+        public void EmgAlarmReceiveNotice(string isShow, string radioid, string emgguid, string radioName)
         {
             if (isShow.Equals("0"))
             {

@@ -13,7 +13,7 @@ namespace DispatchPlugin
     public partial class FrmMasterWakeUp : Form
     {
         //事件：搜索到未知组呼状态的电台
-        public event Action<string, int, int> OnWakeUpUnKnownRadio;//调度台GUID，电台ID，无线操作（0唤醒1取消唤醒）
+        public event Action<string, int, int> OnWakeUpUnKnownRadio;//调度台GUID，电台ID，无线操作（1唤醒0禁用）
 
         private Rectangle _wakeUpRect = new Rectangle(20, 175, 86, 40);
         private Rectangle _wakeDownRect = new Rectangle(125, 175, 86, 40);
@@ -220,7 +220,7 @@ namespace DispatchPlugin
                         if (OnWakeUpUnKnownRadio != null)
                         {
                             // The middle rectangle (x 125–211) raises the event with operation 0,
-                            // which the event declares as wake.
+                            // disable.
                             OnWakeUpUnKnownRadio(_masterGuid, int.Parse(tbRadioID.Text), 0);
                         }
                     }
@@ -237,7 +237,7 @@ namespace DispatchPlugin
                         if (OnWakeUpUnKnownRadio != null)
                         {
                             // The left rectangle (x 20–106) raises the event with operation 1,
-                            // which the event declares as cancel wake.
+                            // wake.
                             OnWakeUpUnKnownRadio(_masterGuid, int.Parse(tbRadioID.Text), 1);
                         }
                     }

@@ -3355,9 +3355,9 @@ namespace DispatchPlugin
                 {
                     IDMRRadio pRadio = pEquipment as IDMRRadio;
                     string messageContent = string.Empty;
-                    // status 0 selects the first text and any other value the second. The
-                    // placeholder is replaced by the equipment name.
-                    if (status == 0)
+                    // status 1 (WakeUp, as the menu sends it) selects the first text and 0
+                    // (Disable) the second. The placeholder is replaced by the equipment name.
+                    if (status == 1)
                     {
                         messageContent = GlobalDispatch.GetInstance.GetLanguageName("MessageBox_WakeUpContent");  //确定要唤醒吗？                    
                     }

@@ -134,7 +134,7 @@ namespace TelemetryPlugin
             }
             catch (Exception ex)
             {
-                BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("TelemetryPlugin.TelemetryBusiness", LogType.ERROR, ex.Message);
+                BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("TelemetryPlugin.TelemetryBusiness", WriteLogType.Error, ex.Message);
                 return null;
             }
         }

@@ -93,10 +93,10 @@ namespace WakeUpPlugin
                     string result = param.GetPropertyValue("Result");
                     wakeUpRsp.Result = result;
                     //关闭语音发射
-                    if (result.Length > 2 && result.Substring(0, 2) == "00")
+                    if (result.Length >= 2 && result.Substring(0, 2) == "00")
                     {
-                        // The disabled state changes only when the result is longer than two
-                        // characters and starts with "00", e.g. "00OK" but not "00".
+                        // On success Status is the radio's new disabled state (0 awake, 2
+                        // disabled), which the radio icon and the call panels read.
                         IDMRRadio pRadio = EquipmentList.GetIntance.GetDMRRadioByRadioID(radioid);
                         if (pRadio != null)
                             pRadio.SetStatus("Disable", status);

@@ -19,7 +19,7 @@ namespace WakeUpPlugin
         {
             // Registering in the constructor means the stack is live as soon as the host creates
             // the plug-in.
-            _pBusinessData = BusinessCenter.BusinessCenter.GetInstance;
+            _pBusinessData = global::BusinessCenter.BusinessCenter.GetInstance;
             _pBusinessData.RegisterProtocalStack(_pWakeUpBusiness);
         }
 
