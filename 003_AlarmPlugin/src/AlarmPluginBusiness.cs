@@ -64,13 +64,13 @@ namespace AlarmPlugin
             AlarmPluginBusinessData data = new AlarmPluginBusinessData();
             data.SetCommandGUID(GlobalCommandName.GUID);
             data.SetCommandName(commandName);
-            data.RadioID = ht["RadioID"].ToString();
-            data.UnLocker = ht["UnLocker"].ToString();
-            data.EmgGUID = ht["EmgGUID"].ToString();
-            data.RadioAlias = ht["RadioAlias"].ToString();
-            data.MasterGUID = ht["MasterGUID"].ToString();
-            data.UnLockDesp = ht["UnLockDesp"].ToString();
-            data.AlarmDateTime = ht["AlarmDateTime"].ToString();
+            data.RadioID = Convert.ToString(ht["RadioID"]);
+            data.UnLocker = Convert.ToString(ht["UnLocker"]);
+            data.EmgGUID = Convert.ToString(ht["EmgGUID"]);
+            data.RadioAlias = Convert.ToString(ht["RadioAlias"]);
+            data.MasterGUID = Convert.ToString(ht["MasterGUID"]);
+            data.UnLockDesp = Convert.ToString(ht["UnLockDesp"]);
+            data.AlarmDateTime = Convert.ToString(ht["AlarmDateTime"]);
             return data;
         }
 

@@ -2057,10 +2057,9 @@ namespace DispatchPlugin
                             IDMRRadio pRadio = EquipmentList.GetIntance.GetEquipment(equipmentGuid) as IDMRRadio;
                             if (pRadio != null)
                             {
-                                // The status is read with an empty key. Value 1 leads to a
-                                // stop-lone-work request, and anything else opens the lone-work
-                                // form.
-                                SendStandAloneRequest(equipmentGuid, pRadio.GetStatus(string.Empty) == 1, screenIndex);
+                                // Lone work on (status "Lonework" 1) leads to a stop-lone-work
+                                // request, and anything else opens the lone-work form.
+                                SendStandAloneRequest(equipmentGuid, pRadio.GetStatus("Lonework") == 1, screenIndex);
                             }
                         };
                         this.Invoke(onClickStandAloneActionHandle);

@@ -1,0 +1,453 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using AirConfigPlugin;
+using AlarmPlugin;
+using BasicDataContainer;
+using BusinessCenter;
+using ClientConfig;
+using DataCenter;
+using TelemetryPlugin;
+using WakeUpPlugin;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The radio menus' commands and the emergency alarms, through the plug-ins' stacks and
+    /// processors on the business center, connected to the stand-in server.
+    /// </summary>
+    public class RadioCommandTests : IClassFixture<RadioCommandTests.RadioClient>
+    {
+        private readonly RadioClient _client;
+
+        public RadioCommandTests(RadioClient client)
+        {
+            _client = client;
+        }
+
+        [Fact]
+        public void DisableAndWakeUpChangeTheRadiosState()
+        {
+            // 2002: no other test sends it commands
+            IDMRRadio radio = EquipmentList.GetIntance.GetDMRRadioByRadioID(2002);
+
+            WakeUpResponseBusinessData disabled = _client.Request<WakeUpResponseBusinessData>(WakeUp(radio, 0));
+            Assert.Equal("00", disabled.Result);
+            Assert.NotEqual(0, radio.GetStatus("Disable"));
+
+            WakeUpResponseBusinessData woken = _client.Request<WakeUpResponseBusinessData>(WakeUp(radio, 1));
+            Assert.Equal("00", woken.Result);
+            Assert.Equal(0, radio.GetStatus("Disable"));
+        }
+
+        [Fact]
+        public void RefusedDisableLeavesTheRadioAsItWas()
+        {
+            // 2003 is offline: it can't be reached.
+            IDMRRadio radio = EquipmentList.GetIntance.GetDMRRadioByRadioID(2003);
+
+            WakeUpResponseBusinessData response = _client.Request<WakeUpResponseBusinessData>(WakeUp(radio, 0));
+
+            Assert.False(response.Result.StartsWith("00"));
+            Assert.Equal(0, radio.GetStatus("Disable"));
+        }
+
+        [Fact]
+        public void AirConfigGetsItsReply()
+        {
+            AirConfigBusinessData request = AirConfig(2001);
+            request.ConfigType = 1;
+            request.ConfigValue = "2001";
+            request.ConfigAlias = "Radio ID";
+
+            AirConfigBusinessData reply = _client.Request<AirConfigBusinessData>(request);
+
+            Assert.Equal(2001, reply.RadioID);
+            Assert.Equal(1, reply.ConfigType);
+            Assert.Equal(0, reply.Result);
+        }
+
+        [Fact]
+        public void AirConfigListGetsAReplyPerItem()
+        {
+            AirConfigBusinessData request = AirConfig(2001);
+            request.ConfigList = new List<ConfigItem>
+            {
+                new ConfigItem { ConfigType = 4, ConfigValue = "1", ConfigAlias = "Color code" },
+                new ConfigItem { ConfigType = 5, ConfigValue = "", ConfigAlias = "Slot" }
+            };
+
+            List<AirConfigBusinessData> replies = _client.Requests<AirConfigBusinessData>(request, 2);
+
+            Assert.Equal(0, replies.Single(r => r.ConfigType == 4).Result);
+            // an item without a value is a data error
+            Assert.Equal(4, replies.Single(r => r.ConfigType == 5).Result);
+        }
+
+        [Fact]
+        public void TelemetryControlShowsInTheStatusReport()
+        {
+            TelemetryBusinessData control = Telemetry("TP RemoteCtrl Request", 2001);
+            control.VIO = "2";
+            control.Operation = "1";
+            control.Description = "Open gate";
+            TelemeteryReponseBusinessData controlled = _client.Request<TelemeteryReponseBusinessData>(control);
+            Assert.Equal("00", controlled.Result);
+            TelemeteryReponseBusinessData ext = _client.Wait<TelemeteryReponseBusinessData>(d => d.GetCommandName() == "TP ExtStatus Report" && d.MsgText == "Open gate");
+            Assert.Equal("1", ext.VIO2);
+
+            TelemeteryReponseBusinessData report = _client.Request<TelemeteryReponseBusinessData>(Telemetry("TP StdStatus Request", 2001));
+
+            Assert.Equal("TP StdStatus Report", report.GetCommandName());
+            Assert.Equal("00", report.Result);
+            Assert.Equal("Patrol 1", report.RadioName);
+            Assert.Equal("1", report.VIO2);
+            Assert.Equal("0", report.VIO1);
+        }
+
+        [Fact]
+        public void OpenAlarmsAreLoadedWhenThePluginStarts()
+        {
+            // radio 2002 raised its alarm before the plug-in was created
+            RadioClient.WaitFor(() => EmgAlarmList.GetIntance.GetEmgAlarmList().Values.Any(a => a.RadioID == "2002"));
+        }
+
+        [Fact]
+        public void AlarmBroadcastIsAnnounced()
+        {
+            _client.Server.Console("emergency 2001");
+
+            AlarmPluginBusinessData notice = _client.Wait<AlarmPluginBusinessData>(d => d.GetCommandName() == "EmgAlarmNotice" && d.IsShow == "1"
+                && EmgAlarmList.GetIntance.GetEmgAlarmList().ContainsKey(d.EmgGUID) && EmgAlarmList.GetIntance.GetEmgAlarmList()[d.EmgGUID].RadioID == "2001");
+            Assert.Equal("1", notice.EmgState);
+        }
+
+        [Fact]
+        public void TakenAndFinishedAlarmLeavesTheList()
+        {
+            _client.Server.Console("emergency 2003");
+            AlarmPluginBusinessData broadcast = _client.Wait<AlarmPluginBusinessData>(d => d.GetCommandName() == "Emergency Alarm Broadcast" && d.RadioID == "2003");
+            string emgGuid = broadcast.EmgGUID;
+
+            // the alarm bar's button, first "take", then "done"
+            _client.AlarmBarButton(broadcast, "4");
+            _client.Wait<AlarmPluginBusinessData>(d => d.GetCommandName() == "EmgAlarmNotice" && d.EmgGUID == emgGuid && d.EmgState == "4");
+            Assert.Equal("4", EmgAlarmList.GetIntance.GetEmgAlarmList()[emgGuid].EmgState);
+            Assert.Equal("disp", EmgAlarmList.GetIntance.GetEmgAlarmList()[emgGuid].UnLocker);
+
+            _client.AlarmBarButton(broadcast, "0");
+            _client.Wait<AlarmPluginBusinessData>(d => d.GetCommandName() == "EmgAlarmNotice" && d.EmgGUID == emgGuid && d.EmgState == "0");
+            Assert.False(EmgAlarmList.GetIntance.GetEmgAlarmList().ContainsKey(emgGuid));
+
+            // asked again, the server lists the other open alarms but not this one
+            BusinessCenter.BusinessCenter.GetInstance.ProcessBusinessData(Local("EmgListQueryRequest"));
+            EmgAlarmListData list = _client.Wait<EmgAlarmListData>(d => d.IsInitQuery && d.GetCommandGUID() == AppConfig.GetInstance.TempGUID);
+            Assert.Contains(list.GetEmgAlarmList(), a => a.RadioID == "2002");
+            Assert.DoesNotContain(list.GetEmgAlarmList(), a => a.EmgGUID == emgGuid);
+        }
+
+        /// <summary>As the resource tree's WakeUp (1) and Disable (0) menu items send it.</summary>
+        private static WakeUpRequestBusinessData WakeUp(IDMRRadio radio, int status)
+        {
+            WakeUpRequestBusinessData request = new WakeUpRequestBusinessData();
+            request.SetCommandGUID(GlobalCommandName.GUID);
+            request.SetCommandName("Wakeup Request");
+            request.MasterGUID = radio.GetLoginMasterGUID();
+            request.RadioID = radio.GetRadioID();
+            request.LockUser = AppConfig.GetInstance.UserName;
+            request.Description = "WakeUp";
+            request.Status = status;
+            return request;
+        }
+
+        private static AirConfigBusinessData AirConfig(int radioId)
+        {
+            AirConfigBusinessData request = new AirConfigBusinessData();
+            request.SetCommandGUID(GlobalCommandName.GUID);
+            request.SetCommandName("AirConfigRequest");
+            request.MasterGUID = EquipmentList.GetIntance.GetDMRRadioByRadioID(radioId).GetLoginMasterGUID();
+            request.RadioID = radioId;
+            return request;
+        }
+
+        private static TelemetryBusinessData Telemetry(string commandName, int radioId)
+        {
+            TelemetryBusinessData request = new TelemetryBusinessData();
+            request.SetCommandGUID(GlobalCommandName.GUID);
+            request.SetCommandName(commandName);
+            request.MasterGUID = EquipmentList.GetIntance.GetDMRRadioByRadioID(radioId).GetLoginMasterGUID();
+            request.TargetID = radioId.ToString();
+            request.enumCallType = CallType.PrivateCall;
+            return request;
+        }
+
+        private static AlarmPluginBusinessData Local(string commandName)
+        {
+            AlarmPluginBusinessData data = new AlarmPluginBusinessData();
+            data.SetCommandGUID(GlobalCommandName.GUID);
+            data.SetCommandName(commandName);
+            return data;
+        }
+
+        /// <summary>
+        /// The client side as the program joins it: the business center connected to a stand-in
+        /// server, logged in as disp, the login data (devices) loaded by DataCenter, and the
+        /// licensed radio plug-ins; the alarm plug-in started on a UI thread before the alarm of
+        /// radio 2002 is loaded.
+        /// </summary>
+        public sealed class RadioClient : IDisposable, IBusinessProcessor
+        {
+            public readonly StandInServer Server = new StandInServer();
+            private readonly List<IBusinessData> _received = new List<IBusinessData>();
+            private readonly LoginStandIn _login = new LoginStandIn();
+            private readonly DataCenterSink _dataCenter;
+            private readonly Thread _ui;
+            private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
+            private UCAlarmPnl _alarmPnl;
+
+            public RadioClient()
+            {
+                IBusinessCenter center = BusinessCenter.BusinessCenter.GetInstance;
+                center.RegisterProcessor(this);
+                _dataCenter = new DataCenterSink();
+                _login.Start(Server.Port);
+                center.SendBusinessData(Request("Device List Request"), 0);
+                WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2003) != null);
+
+                // what the server's licence would grant
+                LicenseInfo.GetIntance.AppendModule(new List<string> { "CDisableServerPlugin", "ConfigRadioOverAir", "CTelemetryServerPlugin", "CEmgAlarmServicePlugin" });
+                Assert.True(LicenseInfo.GetIntance.IsExistPlugin("WakeUpPlugin") && LicenseInfo.GetIntance.IsExistPlugin("AirConfig")
+                    && LicenseInfo.GetIntance.IsExistPlugin("Telemetry") && LicenseInfo.GetIntance.IsExistPlugin("AlarmPlugin"));
+                // held like the main window holds its plug-ins (their finalizers unregister them)
+                _plugins.Add(new WakeUpPlugin.WakeUpPlugin());
+                _plugins.Add(new AirConfigPlugin.AirConfigPlugin());
+                _plugins.Add(new TelemetryPlugin.TelemetryPlugin());
+
+                Server.Console("emergency 2002");
+                Thread.Sleep(500);
+                ManualResetEvent started = new ManualResetEvent(false);
+                _ui = new Thread(() =>
+                {
+                    AlarmPlugin.AlarmPlugin alarm = new AlarmPlugin.AlarmPlugin();
+                    _plugins.Add(alarm);
+                    alarm.OnInitFunction();
+                    _alarmPnl = UCAlarmPnl.GetInstance(alarm);
+                    started.Set();
+                    Application.Run();
+                });
+                _ui.IsBackground = true;
+                _ui.SetApartmentState(ApartmentState.STA);
+                _ui.Start();
+                Assert.True(started.WaitOne(30000));
+            }
+
+            /// <summary>Sends a request and waits for the reply with its CmdGUID.</summary>
+            public T Request<T>(IBusinessData request) where T : class, IBusinessData
+            {
+                return Requests<T>(request, 1)[0];
+            }
+
+            public List<T> Requests<T>(IBusinessData request, int count) where T : class, IBusinessData
+            {
+                Assert.Equal(1, BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(request, 0));
+                List<T> replies = null;
+                WaitFor(() => (replies = Received<T>(d => d.GetCommandGUID() == request.GetCommandGUID())).Count >= count);
+                return replies;
+            }
+
+            public T Wait<T>(Func<T, bool> match) where T : class, IBusinessData
+            {
+                List<T> found = null;
+                WaitFor(() => (found = Received(match)).Count > 0);
+                return found[0];
+            }
+
+            /// <summary>What the alarm bar (FrmEmgAlarm) sends when its button is clicked.</summary>
+            public void AlarmBarButton(AlarmPluginBusinessData alarm, string emgState)
+            {
+                AlarmPluginBusinessData data = Local("EmgAlarmNoticeFromClient");
+                data.IsShow = "0";
+                data.RadioID = alarm.RadioID;
+                data.EmgGUID = alarm.EmgGUID;
+                data.RadioAlias = alarm.RadioAlias;
+                data.AlarmType = "255";
+                data.EmgState = emgState;
+                data.UnLocker = AppConfig.GetInstance.UserName;
+                BusinessCenter.BusinessCenter.GetInstance.ProcessBusinessData(data);
+            }
+
+            public static void WaitFor(Func<bool> condition)
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!condition())
+                {
+                    Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
+                    Thread.Sleep(20);
+                }
+            }
+
+            private List<T> Received<T>(Func<T, bool> match) where T : class
+            {
+                lock (_received)
+                {
+                    return _received.OfType<T>().Where(match).ToList();
+                }
+            }
+
+            public void ProcessBusinessData(IBusinessData pData)
+            {
+                if (pData is WriteLogFileBusinessData)
+                    return;
+                lock (_received)
+                {
+                    _received.Add(pData);
+                }
+            }
+
+            private static RequestBusinessData Request(string commandName)
+            {
+                RequestBusinessData request = new RequestBusinessData();
+                request.SetCommandGUID(GlobalCommandName.GUID);
+                request.SetCommandName(commandName);
+                return request;
+            }
+
+            public void Dispose()
+            {
+                if (_alarmPnl != null)
+                    _alarmPnl.BeginInvoke(new Action(Application.ExitThread));
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
+                _login.Stop();
+                _dataCenter.DisposeBasicDataBusiness();
+                Server.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Stands in for the login window (012, not built yet): on the command socket's connect it
+        /// sends the Login, and waits for its Login Response.
+        /// </summary>
+        public sealed class LoginStandIn : IProtocalStack, IBusinessProcessor
+        {
+            private readonly ManualResetEvent _loggedIn = new ManualResetEvent(false);
+
+            public void Start(int port)
+            {
+                AppConfig.GetInstance.ServerIP = "127.0.0.1";
+                AppConfig.GetInstance.ServerPort = port;
+                AppConfig.GetInstance.UserName = "disp";
+                BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
+                BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
+                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
+                Assert.True(_loggedIn.WaitOne(15000), "no login");
+            }
+
+            public void Stop()
+            {
+                BusinessCenter.BusinessCenter.GetInstance.CloseSocketConnect();
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(this);
+            }
+
+            public void ProcessBusinessData(IBusinessData pData)
+            {
+                if (pData.GetCommandName() == GlobalCommandName.SocketCommandConnected)
+                {
+                    BusinessData login = new BusinessData();
+                    login.SetCommandGUID(GlobalCommandName.GUID);
+                    login.SetCommandName("Login");
+                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(login, 0);
+                }
+                else if (pData is LoginResponse && ((LoginResponse)pData).Status == "00")
+                {
+                    _loggedIn.Set();
+                }
+            }
+
+            public IParam GetNetBuffer(IBusinessData pData)
+            {
+                if (pData.GetCommandName() != "Login" || pData.GetType() != typeof(BusinessData))
+                    return null;
+                CommandParam login = new CommandParam("Login");
+                login.SetCommandGUID(pData.GetCommandGUID());
+                login.AddProperty("LoginType", "Dispatcher");
+                login.AddProperty("ConnectType", "Command");
+                login.AddProperty("Username", "disp");
+                login.AddProperty("Password", ConvetSecurityCode.EncryptDES("disp"));
+                return login;
+            }
+
+            public IBusinessData Parser(IParam param)
+            {
+                LoginResponse response = new LoginResponse();
+                response.SetCommandName(param.GetCommandName());
+                response.SetCommandGUID(param.GetCommandGUID());
+                response.Status = param.GetPropertyValue("Status");
+                return response;
+            }
+
+            public List<string> GetSurpportCommand()
+            {
+                return new List<string> { "Login Response" };
+            }
+
+            private sealed class LoginResponse : BusinessData
+            {
+                public string Status;
+            }
+        }
+
+        /// <summary>The stand-in server (bin/DispatchServer.exe) on a free port, its console on stdin.</summary>
+        public sealed class StandInServer : IDisposable
+        {
+            private readonly Process _process;
+            public int Port { get; private set; }
+
+            public StandInServer()
+            {
+                // Beside the tests in bin/ (CodeBase: the place before shadow copying).
+                string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath), "DispatchServer.exe");
+                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardInput = true,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true
+                };
+                _process = Process.Start(info);
+                StringBuilder errors = new StringBuilder();
+                _process.ErrorDataReceived += (s, e) => { lock (errors) errors.AppendLine(e.Data); };
+                _process.BeginErrorReadLine();
+                string line = _process.StandardOutput.ReadLine();
+                lock (errors)
+                    Assert.True(line != null && line.StartsWith("listening on 127.0.0.1:"), exe + ": " + errors);
+                Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+                new Thread(() => { while (_process.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+            }
+
+            public void Console(string line)
+            {
+                _process.StandardInput.WriteLine(line);
+                _process.StandardInput.Flush();
+            }
+
+            public void Dispose()
+            {
+                try
+                {
+                    _process.Kill();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                _process.Dispose();
+            }
+        }
+    }
+}
