@@ -2399,10 +2399,10 @@ namespace DataCenter
             business.SetCommandName(param.GetCommandName());
 
             // IsInitQuery is true only when this response answers the request whose command GUID
-            // was stored as the emergency-alarm list request. Other responses, or a different
-            // GUID, give false.
+            // was stored as the emergency-alarm list request (none stored: false). Other
+            // responses, or a different GUID, give false.
             var isInitQuery = EquipmentList.GetIntance.EmergencyAlarmListRequestGuid;
-            business.IsInitQuery = isInitQuery.Equals(commandGuid);
+            business.IsInitQuery = commandGuid.Equals(isInitQuery);
 
             var packageInfo = param.GetProperty("PackageInfo");
             // Paging is read only when exactly one PackageInfo exists. Without it, CurrentPiece
