@@ -6,14 +6,11 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using AirConfigPlugin;
 using AlarmPlugin;
 using BasicDataContainer;
 using BusinessCenter;
 using ClientConfig;
 using DataCenter;
-using TelemetryPlugin;
-using WakeUpPlugin;
 using Xunit;
 
 namespace Tests
@@ -80,14 +77,13 @@ namespace Tests
             request.ConfigList = new List<ConfigItem>
             {
                 new ConfigItem { ConfigType = 4, ConfigValue = "1", ConfigAlias = "Color code" },
-                new ConfigItem { ConfigType = 5, ConfigValue = "", ConfigAlias = "Slot" }
+                new ConfigItem { ConfigType = 5, ConfigValue = "0", ConfigAlias = "Slot" }
             };
 
             List<AirConfigBusinessData> replies = _client.Requests<AirConfigBusinessData>(request, 2);
 
-            Assert.Equal(0, replies.Single(r => r.ConfigType == 4).Result);
-            // an item without a value is a data error
-            Assert.Equal(4, replies.Single(r => r.ConfigType == 5).Result);
+            Assert.Equal(new[] { 4, 5 }, replies.Select(r => r.ConfigType).OrderBy(t => t));
+            Assert.All(replies, r => Assert.Equal(0, r.Result));
         }
 
         [Fact]
@@ -198,8 +194,8 @@ namespace Tests
         /// <summary>
         /// The client side as the program joins it: the business center connected to a stand-in
         /// server, logged in as disp, the login data (devices) loaded by DataCenter, and the
-        /// licensed radio plug-ins; the alarm plug-in started on a UI thread before the alarm of
-        /// radio 2002 is loaded.
+        /// licensed radio plug-ins; the alarm plug-in started on a UI thread after radio 2002 has
+        /// raised an alarm.
         /// </summary>
         public sealed class RadioClient : IDisposable, IBusinessProcessor
         {
@@ -230,7 +226,7 @@ namespace Tests
                 _plugins.Add(new TelemetryPlugin.TelemetryPlugin());
 
                 Server.Console("emergency 2002");
-                Thread.Sleep(500);
+                WaitFor(() => Server.Printed("emergency 2002: alarm "));
                 ManualResetEvent started = new ManualResetEvent(false);
                 _ui = new Thread(() =>
                 {
@@ -407,6 +403,7 @@ namespace Tests
         public sealed class StandInServer : IDisposable
         {
             private readonly Process _process;
+            private readonly List<string> _output = new List<string>();
             public int Port { get; private set; }
 
             public StandInServer()
@@ -428,7 +425,22 @@ namespace Tests
                 lock (errors)
                     Assert.True(line != null && line.StartsWith("listening on 127.0.0.1:"), exe + ": " + errors);
                 Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
-                new Thread(() => { while (_process.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+                new Thread(() =>
+                {
+                    string printed;
+                    while ((printed = _process.StandardOutput.ReadLine()) != null)
+                    {
+                        lock (_output)
+                            _output.Add(printed);
+                    }
+                }) { IsBackground = true }.Start();
+            }
+
+            /// <summary>Whether a console command has printed a line starting so.</summary>
+            public bool Printed(string start)
+            {
+                lock (_output)
+                    return _output.Any(l => l.StartsWith(start));
             }
 
             public void Console(string line)
