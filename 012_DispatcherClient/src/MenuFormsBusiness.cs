@@ -22,8 +22,8 @@ namespace DispatcherClient
 			AccountBusinessData accountBusinessData = new AccountBusinessData();
 			((UserAccount)accountBusinessData).SetUserGUID(ht["AccountGUID"].ToString());
 			((UserAccount)accountBusinessData).SetPwd(ht["Password"].ToString());
-			((BusinessData)accountBusinessData).SetCommandName("Update Account Password");
-			((BusinessData)accountBusinessData).SetCommandGUID(ht["CMDGUID"].ToString());
+			((IBusinessData)accountBusinessData).SetCommandName("Update Account Password");
+			((IBusinessData)accountBusinessData).SetCommandGUID(ht["CMDGUID"].ToString());
 			SendData((IBusinessData)(object)accountBusinessData, 0);
 		}
 		/// <summary>
@@ -35,8 +35,8 @@ namespace DispatcherClient
 			AccountBusinessData accountBusinessData = new AccountBusinessData();
 			((UserAccount)accountBusinessData).SetUserGUID(ht["AccountGUID"].ToString());
 			((UserAccount)accountBusinessData).SetCallID(ht["RadioID"].ToString());
-			((BusinessData)accountBusinessData).SetCommandName("Update Account CallID");
-			((BusinessData)accountBusinessData).SetCommandGUID(ht["CMDGUID"].ToString());
+			((IBusinessData)accountBusinessData).SetCommandName("Update Account CallID");
+			((IBusinessData)accountBusinessData).SetCommandGUID(ht["CMDGUID"].ToString());
 			SendData((IBusinessData)(object)accountBusinessData, 0);
 		}
 		public void OnMessageProcess(SegMessage message)
@@ -50,7 +50,7 @@ namespace DispatcherClient
 				{
 					// _pSink must be set through SetITestPluginBusinessSink before any
 					// acknowledgement arrives, or this call throws.
-					_pSink.AccountEditAcknowledge(((BusinessData)val).GetCommandGUID(), ((UserAccount)val).GetUserGUID(), ((UserAccount)val).GetResult());
+					_pSink.AccountEditAcknowledge(((IBusinessData)val).GetCommandGUID(), ((UserAccount)val).GetUserGUID(), ((UserAccount)val).GetResult());
 				}
 			}
 		}

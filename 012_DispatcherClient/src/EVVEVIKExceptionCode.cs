@@ -1,0 +1,9 @@
+namespace DispatcherClient
+{
+    /// <summary>
+    /// The error code of an EVVEVIKException.
+    /// </summary>
+    public enum EVVEVIKExceptionCode
+    {
+    }
+}
