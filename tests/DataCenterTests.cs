@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("BusinessCenter")]
     public class DataCenterTests
     {
         [Fact]

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+
+namespace Tests
+{
+    /// <summary>
+    /// The stand-in dispatch server (bin/DispatchServer.exe) on 127.0.0.1, a free port, for one
+    /// test or fixture: its log (standard error) is kept, and lines can be typed on its console.
+    /// </summary>
+    public sealed class StandInServer : IDisposable
+    {
+        private readonly Process _process;
+        private readonly List<string> _log = new List<string>();
+
+        public int Port { get; private set; }
+
+        public StandInServer()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", Quote(Path.Combine(BinDirectory, "DispatchServer.exe")) + " 0");
+            info.UseShellExecute = false;
+            info.RedirectStandardInput = true;
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            _process = Process.Start(info);
+            _process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (_log) _log.Add(e.Data); };
+            _process.BeginErrorReadLine();
+            string line = _process.StandardOutput.ReadLine();
+            if (line == null || !line.StartsWith("listening on 127.0.0.1:"))
+            {
+                throw new InvalidOperationException("stand-in server did not start: " + line);
+            }
+            Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+        }
+
+        public static string BinDirectory
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
+        public static string Quote(string path)
+        {
+            return "\"" + path + "\"";
+        }
+
+        /// <summary>A line on the server's console, e.g. "kickout admin".</summary>
+        public void Console(string line)
+        {
+            _process.StandardInput.WriteLine(line);
+            _process.StandardInput.Flush();
+        }
+
+        /// <summary>Log lines that contain <paramref name="text"/>.</summary>
+        public string[] Logged(string text)
+        {
+            lock (_log)
+            {
+                return _log.Where(l => l.Contains(text)).ToArray();
+            }
+        }
+
+        /// <summary>The whole log so far.</summary>
+        public string Output
+        {
+            get { lock (_log) return string.Join("\n", _log); }
+        }
+
+        /// <summary>Waits until a log line contains <paramref name="text"/>.</summary>
+        public bool WaitLogged(string text, int seconds)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (Logged(text).Length == 0 && DateTime.Now < until)
+            {
+                Thread.Sleep(100);
+            }
+            return Logged(text).Length > 0;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                _process.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            _process.Dispose();
+        }
+    }
+}
