@@ -22,31 +22,34 @@ namespace Tests
             using (StandInServer server = new StandInServer())
             using (ClientRun client = new ClientRun("login", server.Port, "admin", "admin"))
             {
-                Assert.NotNull(client.WaitLine("main", 60));
-                string center = client.WaitLine("pnlCenter: ", 10);
-                string bottom = client.WaitLine("pnlBottom: ", 10);
-                string tabs = client.WaitLine("tabs: ", 10);
+                string[] plugins = client.WaitLine("plugins: ", 60).Substring(9).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 Assert.True(client.WaitExit(60));
 
-                // the server's licence grants no module: no licensed plug-in is there
-                foreach (string licensed in new[] { "Dispatch", "GPS", "Reporting", "HistoryTrack" })
+                // the server's licence grants no module: the basic plug-ins of this build only
+                string[][] basic = { new[] { "SettingPlugin", "AdminSetPlugin.dll" }, new[] { "LogEventPlugin", "LogEventPlugin.dll" }, new[] { "POIPlugin", "POIPlugin.dll" } };
+                Assert.Empty(plugins.Except(basic.Select(b => b[0])));
+                foreach (string[] b in basic.Where(b => File.Exists(Path.Combine(StandInServer.BinDirectory, b[1]))))
                 {
-                    Assert.DoesNotContain(licensed, center.Substring(11).Split(','));
-                    Assert.DoesNotContain("tab" + licensed, tabs.Substring(6).Split(','));
-                }
-                // the basic ones of this build are
-                if (File.Exists(Path.Combine(StandInServer.BinDirectory, "AdminSetPlugin.dll")))
-                {
-                    Assert.Contains("Configuration", center.Substring(11).Split(','));
-                }
-                if (File.Exists(Path.Combine(StandInServer.BinDirectory, "LogEventPlugin.dll")))
-                {
-                    Assert.Contains("LogEvent", bottom.Substring(11).Split(','));
+                    Assert.Contains(b[0], plugins);
                 }
                 // the address, port and user are kept for the next start
                 Assert.Equal("127.0.0.1", client.Config("ServerIP"));
                 Assert.Equal(server.Port.ToString(), client.Config("ServerPort"));
                 Assert.Equal("admin", client.Config("UserName"));
+            }
+        }
+
+        [Fact]
+        public void LicensedPluginIsCreatedUnderItsFeatureName()
+        {
+            // the test's own licence for the telemetry module (feature name "Telemetry")
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("login", server.Port, "admin", "admin", "CTelemetryServerPlugin"))
+            {
+                string[] plugins = client.WaitLine("plugins: ", 60).Substring(9).Split(',');
+                Assert.Contains("TelemetryPlugin", plugins);
+                Assert.DoesNotContain("WakeUpPlugin", plugins);
+                Assert.DoesNotContain("AirConfigPlugin", plugins);
             }
         }
 

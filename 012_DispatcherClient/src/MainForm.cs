@@ -92,12 +92,16 @@ namespace DispatcherClient
         /// <summary>
         /// The plug-ins of this build, one line each: the class, the key LicenseInfo knows it by
         /// where that is not the class name, and for the plug-ins that the GPS view hosts, their
-        /// place in PluginContainer (they get no panels). For example:
-        /// Plugin&lt;TelemetryPlugin.TelemetryPlugin&gt;("Telemetry");
+        /// place in PluginContainer (they get no panels), e.g.
         /// Plugin&lt;POIPlugin.POIPlugin&gt;(null, p =&gt; PluginContainer.GetInstance.POIPluginObject = p);
         /// </summary>
         private void CreatePlugins()
         {
+            Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
+            Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
+            Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
+            Plugin<WakeUpPlugin.WakeUpPlugin>();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -10,7 +11,8 @@ using DispatcherClient;
 namespace ClientDriver
 {
     /// <summary>
-    /// <c>ClientDriver.exe job port user password [extra]</c>: runs the client's Program.Main and,
+    /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login job's licence
+    /// module, the new password, the language file): runs the client's Program.Main and,
     /// on a background thread, works its forms for one job (fields set, buttons clicked on the UI
     /// thread), printing what it sees on standard output. Without arguments (the client's
     /// re-login starts the exe that runs it) it only notes the login form in the file that
@@ -25,6 +27,11 @@ namespace ClientDriver
         {
             _args = args;
             string job = args.Length > 0 ? args[0] : "relaunched";
+            if (job == "login" && args.Length > 4)
+            {
+                // the test's own licence: a module appended before the main window exists
+                BasicDataContainer.LicenseInfo.GetIntance.AppendModule(args[4]);
+            }
             if (job == "language")
             {
                 AppConfig.GetInstance.ReadAllLanguageFile(Path.GetFileNameWithoutExtension(args[4]), Path.GetDirectoryName(args[4]) + "/");
@@ -55,11 +62,8 @@ namespace ClientDriver
                         break;
                     case "login":
                         Form main = LogIn();
-                        Say("tabs: " + UI(main, () => string.Join(",", Find(main, "btnMenu").Parent.Controls.Cast<Control>().Select(c => c.Name).Where(n => n.StartsWith("tab")))));
-                        foreach (string panel in new[] { "pnlLeft", "pnlCenter", "pnlBottom", "pnlActive" })
-                        {
-                            Say(panel + ": " + UI(main, () => string.Join(",", Find(main, panel).Controls.Cast<Control>().Select(c => c.Name))));
-                        }
+                        IEnumerable<object> plugins = (IEnumerable<object>)typeof(MainForm).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                        Say("plugins: " + string.Join(",", plugins.Select(p => p.GetType().Name)));
                         main.BeginInvoke(new MethodInvoker(main.Close));
                         break;
                     case "refused":
