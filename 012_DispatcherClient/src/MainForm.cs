@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BasicDataContainer;
 using BusinessCenter;
@@ -53,6 +54,7 @@ namespace DispatcherClient
         private MainMenuStrip _mainMenuStrip = new MainMenuStrip();
         private MediaPlayerFacade _mediaPlayerFacade = new MediaPlayerFacade();
         private MainFormBusinessCenter _mainFormBusinessCenter;
+        private ManualResetEvent _logoutResponse = new ManualResetEvent(false);
         private string className = "DispatcherClient.MainForm.";
 
         public MainForm()
@@ -275,6 +277,9 @@ namespace DispatcherClient
                     {
                     }
                     break;
+                case "Logout Response":
+                    _logoutResponse.Set();
+                    break;
             }
         }
 
@@ -393,6 +398,8 @@ namespace DispatcherClient
             logout.SetCommandGUID(GlobalCommandName.GUID);
             logout.UserName = AppConfig.GetInstance.UserName;
             businessCenter.SendBusinessData(logout, 0);
+            // the sockets close below: the Logout is sent on a pool thread, let it reach the server
+            _logoutResponse.WaitOne(3000);
             _mainFormBusinessCenter.DisposeMainFormBusinessCenter();
             try
             {
