@@ -1783,12 +1783,10 @@ namespace MapXLib
         }
 
         /// <summary>
-        /// Runs the Finalize cleanup immediately, then tells the GC not to run it again for this
-        /// instance.
+        /// Tells the GC not to finalize this instance (the class has no finalizer of its own).
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
     }

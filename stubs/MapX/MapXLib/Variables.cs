@@ -1,0 +1,18 @@
+// Stand-in for the MapX ActiveX interop (MapXLib), a map renderer that can't be had here: the
+// interfaces of the interop's VariablesClass (017).
+using System.Collections;
+
+namespace MapXLib
+{
+    public interface Variable
+    {
+    }
+
+    public interface CMapXVariables : IEnumerable
+    {
+    }
+
+    public interface Variables : CMapXVariables
+    {
+    }
+}
