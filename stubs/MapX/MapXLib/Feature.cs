@@ -89,11 +89,11 @@ namespace MapXLib
         /// Writes the feature back to its layer: here the layer holds this very object, so only new
         /// row values are kept.
         /// </summary>
-        public void Update(object UpdateFeature = null, object RowValues = null)
+        public void Update(object updateFeature = null, object rowValues = null)
         {
-            if (RowValues is RowValues)
+            if (rowValues is RowValues)
             {
-                Row = (RowValues)RowValues;
+                Row = (RowValues)rowValues;
             }
         }
     }

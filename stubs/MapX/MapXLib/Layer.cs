@@ -46,10 +46,10 @@ namespace MapXLib
             }
         }
 
-        public Feature AddFeature(Feature Source, object RowValues = null)
+        public Feature AddFeature(Feature Source, object rowValues = null)
         {
             Source.FeatureID = _nextFeatureID++;
-            Source.Update(Source, RowValues);
+            Source.Update(Source, rowValues);
             _features.Add(Source);
             return Source;
         }
