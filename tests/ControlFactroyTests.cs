@@ -1,9 +1,12 @@
 using System;
+using System.Collections;
+using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ClientConfig;
 using ControlFactroy;
 using Xunit;
 
@@ -50,6 +53,11 @@ namespace Tests
             Bitmap bitmap = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
             return bitmap;
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         [Fact]
@@ -258,6 +266,91 @@ namespace Tests
                 {
                     Assert.Equal(Color.White.ToArgb(), shot.GetPixel(0, 10).ToArgb());
                 }
+            }
+        }
+        [Fact]
+        public void ComboListsItsTableScrollsWithItsBarAndTakesTheClickedRow()
+        {
+            using (Form form = new Form())
+            {
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(0, 0);
+                form.ClientSize = new Size(400, 300);
+                ComBoxControl combo = new ComBoxControl();
+                combo.Location = new Point(10, 10);
+                combo.Width = 235;
+                combo.DataType = 255;
+                DataTable table = new DataTable();
+                table.Columns.Add("ID");
+                table.Columns.Add("Alias");
+                for (int i = 0; i < 20; i++)
+                {
+                    table.Rows.Add((100 + i).ToString(), "Radio " + i);
+                }
+                combo.ShowDataTable = table;
+                form.Controls.Add(combo);
+                form.Show();
+                Application.DoEvents();
+
+                // the pointer is on the drop-down button, as when it is clicked
+                PictureBox dropDown = (PictureBox)Field(combo, "pbxSearch");
+                Cursor.Position = dropDown.PointToScreen(new Point(3, 3));
+                Raise(dropDown, "OnClick", EventArgs.Empty);
+                Application.DoEvents();
+                Panel list = (Panel)Field(combo, "pListResult");
+                Assert.Equal(20, list.Controls.Count);
+                Assert.True(combo.Height > combo.ControlHeight);
+
+                CustomScrollbarV bar = combo.Controls.OfType<CustomScrollbarV>().Single();
+                Assert.True(bar.Visible);
+                for (int i = 0; i < 400; i++)
+                {
+                    Click(bar, new Point(5, bar.Height - 5));
+                }
+                Assert.Equal(bar.Maximum - bar.LargeChange, bar.Value);
+                Assert.Equal(-bar.Value, list.AutoScrollPosition.Y);
+
+                string chosen = null;
+                combo.SearchObjResultEvent += delegate(string name, string id, string type) { chosen = name + "|" + id; };
+                Label last = list.Controls.Cast<Control>().Single(c => c.Name == "PListItem19").Controls.OfType<Label>().Single();
+                Raise(last, "OnMouseClick", Left(new Point(3, 3)));
+                Assert.Equal("Radio 19|119", chosen);
+                Assert.Equal("Radio 19", combo.SelectName);
+                Assert.Equal("119", combo.ReturnSelectTag);
+                Assert.Equal(combo.ControlHeight, combo.Height);
+            }
+        }
+
+        [Fact]
+        public void DatePickerTakesTheDayPickedInItsPopupAndClosesIt()
+        {
+            using (Form form = new Form())
+            {
+                DateTimePickerText picker = new DateTimePickerText();
+                picker.Width = 180;
+                picker.DateTimeFormat = AppConfig.GetInstance.TimeFormat;
+                picker.SetValue(new DateTime(2024, 3, 10, 8, 30, 0));
+                form.Controls.Add(picker);
+                form.Show();
+                Application.DoEvents();
+
+                PictureBox icon = picker.Controls.OfType<PictureBox>().Single();
+                Raise(icon, "OnMouseDown", Left(new Point(3, 3)));
+                Application.DoEvents();
+                DataTimePickerForm popup = Application.OpenForms.OfType<DataTimePickerForm>().Single();
+
+                // the press on day 20 is taken while the popup holds the mouse
+                popup.Capture = true;
+                CalendarInfo day = (CalendarInfo)((IDictionary)Field(popup, "_CalendarInfoList"))[20];
+                Raise(popup, "OnMouseDown", Left(new Point(day.DrawRect.X + 5, day.DrawRect.Y + 5)));
+                Assert.Equal(new DateTime(2024, 3, 20, 8, 30, 0), picker.Value);
+
+                // a double click closes it; the next press opens a fresh one
+                Raise(popup, "OnMouseDoubleClick", Left(new Point(100, 100)));
+                Application.DoEvents();
+                Assert.True(popup.IsDisposed);
+                Raise(icon, "OnMouseDown", Left(new Point(3, 3)));
+                Assert.Single(Application.OpenForms.OfType<DataTimePickerForm>());
             }
         }
     }

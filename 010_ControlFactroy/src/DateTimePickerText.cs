@@ -219,13 +219,16 @@ namespace ControlFactroy
 
         void _dtTimePickerForm_OnCloseForm(object sender, EventArgs e)
         {
-            // Close, dispose and clear the field, so later clicks create a fresh popup.
-            if (_dtTimePickerForm != null)
-            {
-                _dtTimePickerForm.Close();
-                _dtTimePickerForm.Dispose();
-            }
+            // Clear the field, then close and dispose, so later clicks create a fresh popup.
+            // Closing takes the focus from the popup's time boxes, which raises OnCloseForm
+            // again; that call finds the field already cleared.
+            DataTimePickerForm form = _dtTimePickerForm;
             _dtTimePickerForm = null;
+            if (form != null)
+            {
+                form.Close();
+                form.Dispose();
+            }
         }
         void _pictureSeleced_MouseEnter(object sender, EventArgs e)
         {
