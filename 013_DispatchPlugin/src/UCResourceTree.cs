@@ -2057,10 +2057,9 @@ namespace DispatchPlugin
                             IDMRRadio pRadio = EquipmentList.GetIntance.GetEquipment(equipmentGuid) as IDMRRadio;
                             if (pRadio != null)
                             {
-                                // The status is read with an empty key. Value 1 leads to a
-                                // stop-lone-work request, and anything else opens the lone-work
-                                // form.
-                                SendStandAloneRequest(equipmentGuid, pRadio.GetStatus(string.Empty) == 1, screenIndex);
+                                // Lone work on (status "Lonework" 1) leads to a stop-lone-work
+                                // request, and anything else opens the lone-work form.
+                                SendStandAloneRequest(equipmentGuid, pRadio.GetStatus("Lonework") == 1, screenIndex);
                             }
                         };
                         this.Invoke(onClickStandAloneActionHandle);
@@ -3355,9 +3354,9 @@ namespace DispatchPlugin
                 {
                     IDMRRadio pRadio = pEquipment as IDMRRadio;
                     string messageContent = string.Empty;
-                    // status 0 selects the first text and any other value the second. The
-                    // placeholder is replaced by the equipment name.
-                    if (status == 0)
+                    // status 1 (WakeUp, as the menu sends it) selects the first text and 0
+                    // (Disable) the second. The placeholder is replaced by the equipment name.
+                    if (status == 1)
                     {
                         messageContent = GlobalDispatch.GetInstance.GetLanguageName("MessageBox_WakeUpContent");  //确定要唤醒吗？                    
                     }
