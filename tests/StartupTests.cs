@@ -23,7 +23,16 @@ namespace Tests
             using (ClientRun client = new ClientRun("login", server.Port, "admin", "admin"))
             {
                 string[] plugins = client.WaitLine("plugins: ", 60).Substring(9).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] maps = client.WaitLine("maps: ", 10).Substring(6).Split(',');
+                Assert.Equal("current map: OpenStreetMap", client.WaitLine("current map: ", 10));
+                Assert.Contains("<parameterName>OpenStreetMapPath</parameterName>", client.WaitLine("map parameter: ", 10));
                 Assert.True(client.WaitExit(60));
+
+                // each map plug-in beside the exe is registered under its name
+                foreach (string map in new[] { "AMap", "GoogleMapLocal", "MapX", "OpenStreetMap" })
+                {
+                    Assert.Equal(File.Exists(Path.Combine(StandInServer.BinDirectory, map + "Plugin.dll")), maps.Contains(map));
+                }
 
                 // the server's licence grants no module: the basic plug-ins of this build only
                 string[][] basic = { new[] { "SettingPlugin", "AdminSetPlugin.dll" }, new[] { "LogEventPlugin", "LogEventPlugin.dll" }, new[] { "POIPlugin", "POIPlugin.dll" } };

@@ -64,6 +64,10 @@ namespace ClientDriver
                         Form main = LogIn();
                         IEnumerable<object> plugins = (IEnumerable<object>)typeof(MainForm).GetField("_plugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
                         Say("plugins: " + string.Join(",", plugins.Select(p => p.GetType().Name)));
+                        ToolStripMenuItem maps = MenuItem(main, "TSMI_Map");
+                        Say("maps: " + UI(main, () => string.Join(",", maps.DropDownItems.Cast<ToolStripItem>().Select(i => i.Name))));
+                        Say("current map: " + UI(main, () => MapContainer.MapTypeContainer.GetInstance.GetCurrentMapType().MapPluginName));
+                        Say("map parameter: " + MapContainer.MapTypeContainer.GetInstance.GetMapParameterXml().Replace("\r", "").Replace("\n", ""));
                         main.BeginInvoke(new MethodInvoker(main.Close));
                         break;
                     case "refused":
