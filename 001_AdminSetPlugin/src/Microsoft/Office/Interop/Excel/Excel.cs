@@ -1,3 +1,4 @@
+// Excel's interop types as the code uses them; compiled into the Excel stand-in (stubs/Excel).
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
@@ -8,11 +9,10 @@ namespace Microsoft.Office.Interop.Excel
 {
 
     /// <summary>
-    /// Declared locally with TypeIdentifier so the runtime treats this interface as the same type
-    /// as Excel's Range with this GUID. Calls go through IDispatch, so each DispId must stay equal
+    /// Excel's Range with its GUID. Calls go through IDispatch, so each DispId must stay equal
     /// to Excel's own.
     /// </summary>
-    [ComImport, TypeIdentifier, Guid("00020846-0000-0000-C000-000000000046"), 
+    [ComImport, Guid("00020846-0000-0000-C000-000000000046"), 
      InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Range
     {
@@ -28,7 +28,7 @@ namespace Microsoft.Office.Interop.Excel
         /// not 0.
         /// </summary>
         [IndexerName("_Default")]
-        object this[[In, MarshalAs(UnmanagedType.Struct), Optional] object RowIndex, [In, MarshalAs(UnmanagedType.Struct), Optional] object ColumnIndex]
+        dynamic this[[In, MarshalAs(UnmanagedType.Struct), Optional] object RowIndex, [In, MarshalAs(UnmanagedType.Struct), Optional] object ColumnIndex]
         {
             [MethodImpl(MethodImplOptions.PreserveSig), DispId(0)]
             [return: MarshalAs(UnmanagedType.Struct)]
@@ -51,6 +51,15 @@ namespace Microsoft.Office.Interop.Excel
         [MethodImpl(MethodImplOptions.PreserveSig), DispId(237)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object AutoFit();
+
+        object NumberFormat { [return: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(193)] get; [param: In, MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(193)] set; }
+
+        /// <summary>
+        /// Takes format codes in the user's locale; "@" marks cells as text.
+        /// </summary>
+        object NumberFormatLocal { [return: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x449)] get; [param: In, MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x449)] set; }
+
+        object HorizontalAlignment { [return: MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x88)] get; [param: In, MarshalAs(UnmanagedType.Struct)] [MethodImpl(MethodImplOptions.PreserveSig), DispId(0x88)] set; }
 
         /// <summary>
         /// Read Validation from the Range the rule should cover. Add fails if that range already
@@ -82,9 +91,18 @@ namespace Microsoft.Office.Interop.Excel
     /// Index accepts either a 1-based position or a sheet name. The item is returned as IDispatch,
     /// so cast it to _Worksheet before use.
     /// </summary>
-    [ComImport, TypeIdentifier, Guid("000208D7-0000-0000-C000-000000000046")]
+    [ComImport, Guid("000208D7-0000-0000-C000-000000000046")]
     public interface Sheets : IEnumerable
     {
+        /// <summary>
+        /// LCIDConversion gives the parameter index where the interop layer inserts the locale ID,
+        /// so it must stay in step with the parameter list.
+        /// </summary>
+        [LCIDConversion(4)]
+        [DispId(0xb5)]
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        object Add([In, Optional, MarshalAs(UnmanagedType.Struct)] object Before, [In, Optional, MarshalAs(UnmanagedType.Struct)] object After, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Count, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Type);
+
         [IndexerName("_Default")]
         object this[[In, MarshalAs(UnmanagedType.Struct)] object Index]
         {
@@ -94,7 +112,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    [ComImport, TypeIdentifier, Guid("0002442F-0000-0000-C000-000000000046"), 
+    [ComImport, Guid("0002442F-0000-0000-C000-000000000046"), 
      InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Validation
     {
@@ -131,7 +149,7 @@ namespace Microsoft.Office.Interop.Excel
     /// The numbers in these enums are Excel's own constants and are passed to it unchanged;
     /// renumbering any member changes what Excel receives.
     /// </summary>
-    [ComImport, TypeIdentifier, DefaultMember("_Default"), Guid("000208DB-0000-0000-C000-000000000046")]
+    [ComImport, DefaultMember("_Default"), Guid("000208DB-0000-0000-C000-000000000046")]
     public interface Workbooks : IEnumerable
     {
         /// <summary>
@@ -143,7 +161,6 @@ namespace Microsoft.Office.Interop.Excel
         Workbook Add([MarshalAs(UnmanagedType.Struct), In, Optional] object Template);
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlDVAlertStyle")]
     public enum XlDVAlertStyle : int
     {
         xlValidAlertInformation = 3,
@@ -151,7 +168,6 @@ namespace Microsoft.Office.Interop.Excel
         xlValidAlertWarning = 2,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlDVType")]
     public enum XlDVType : int
     {
         xlValidateCustom = 7,
@@ -164,7 +180,6 @@ namespace Microsoft.Office.Interop.Excel
         xlValidateWholeNumber = 1,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlFormatConditionOperator")]
     public enum XlFormatConditionOperator : int
     {
         xlBetween = 1,
@@ -181,7 +196,6 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>
     /// Pass a value from this enum as Template to create a workbook with one sheet of that kind.
     /// </summary>
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlWBATemplate")]
     public enum XlWBATemplate : int
     {
         xlWBATChart = -4109,
@@ -190,7 +204,18 @@ namespace Microsoft.Office.Interop.Excel
         xlWBATWorksheet = -4167,
     }
 
-    [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
+    /// <summary>
+    /// Numeric values are fixed by Excel; xlNoChange keeps the workbook's current access mode when
+    /// saving.
+    /// </summary>
+    public enum XlSaveAsAccessMode
+    {
+        xlExclusive = 3,
+        xlNoChange = 1,
+        xlShared = 2
+    }
+
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046")]
     public interface _Workbook
     {
         /// <summary>
@@ -218,9 +243,16 @@ namespace Microsoft.Office.Interop.Excel
         /// </summary>
         [LCIDConversion(1), DispId(175)]
         void SaveCopyAs([MarshalAs(UnmanagedType.Struct), Optional, In] object Filename);
+
+        /// <summary>
+        /// LCIDConversion(12) puts the locale after the twelve declared parameters; adding or
+        /// removing one would shift it.
+        /// </summary>
+        [DispId(0x785), LCIDConversion(12)]
+        void SaveAs([In, Optional, MarshalAs(UnmanagedType.Struct)] object Filename, [In, Optional, MarshalAs(UnmanagedType.Struct)] object FileFormat, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Password, [In, Optional, MarshalAs(UnmanagedType.Struct)] object WriteResPassword, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ReadOnlyRecommended, [In, Optional, MarshalAs(UnmanagedType.Struct)] object CreateBackup, [In, Optional, DefaultParameterValue(XlSaveAsAccessMode.xlNoChange)] XlSaveAsAccessMode AccessMode, [In, Optional, MarshalAs(UnmanagedType.Struct)] object ConflictResolution, [In, Optional, MarshalAs(UnmanagedType.Struct)] object AddToMru, [In, Optional, MarshalAs(UnmanagedType.Struct)] object TextCodepage, [In, Optional, MarshalAs(UnmanagedType.Struct)] object TextVisualLayout, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Local);
     }
 
-    [ComImport, Guid("000208D8-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("000208D8-0000-0000-C000-000000000046")]
     public interface _Worksheet
     {
         /// <summary>
@@ -246,5 +278,39 @@ namespace Microsoft.Office.Interop.Excel
             [return: MarshalAs(UnmanagedType.Interface)]
             get;
         }
+
+        string Name
+        {
+            [DispId(110)]
+            get;
+            [DispId(110)]
+            [param: In]
+            set;
+        }
+
+        /// <summary>
+        /// Excel's Range[Cell1, Cell2]: the two cells go through Range's default member.
+        /// </summary>
+        Range Range
+        {
+            [DispId(197)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+    }
+}
+
+namespace Microsoft.Office.Core
+{
+    /// <summary>
+    /// Values are Office constants sent straight to Excel and must not be renumbered.
+    /// </summary>
+    public enum XlVAlign
+    {
+        xlVAlignBottom = -4107,
+        xlVAlignCenter = -4108,
+        xlVAlignDistributed = -4117,
+        xlVAlignJustify = -4130,
+        xlVAlignTop = -4160
     }
 }
