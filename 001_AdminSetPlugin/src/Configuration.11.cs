@@ -7,12 +7,6 @@ namespace AdminSetPlugin
 {
     public partial class Configuration : UserControl
     {
-        /// <summary>
-        /// Shared lock object for the single shared instance held in _myControl; no code locks on
-        /// it yet.
-        /// </summary>
-        private static object _Lock = new object();
-        private static Configuration _myControl = null;
 
         /// <summary>
         /// Static, so every instance and caller uses one settings service, which stays null until

@@ -21,14 +21,6 @@ namespace AdminSetPlugin
 
         #region 导入
 
-        public static ISettingBusiness settingPluginBusiness;
-        /// <summary>
-        /// 导入信息
-        /// </summary>
-        public static Thread _thread;
-        public static Thread _importthread;
-        public static DateTime _starTime;
-        public static uint _maxTimeOutSec;
         #endregion
 
         #endregion 成员变量

@@ -1,15 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using BusinessCenter.Common;
-using MessageCenter.Models;
 using BasicDataContainer;
 using ControlFactroy;
 using MessageCenter;
 using System.Threading;
 using ClientConfig;
-using BusinessCenter.XMLHelper;
-using BusinessCenter.Models;
 
 namespace AdminSetPlugin
 {

@@ -11,7 +11,6 @@ using ClientConfig;
 using MessageCenter;
 using BusinessCenter;
 using System.Windows.Forms;
-using ComPlugin.ImportExportToExcel;
 using System.Runtime.InteropServices;
 
 namespace AdminSetPlugin
@@ -21,16 +20,10 @@ namespace AdminSetPlugin
         #region Private Member Area
 
         #region  GetPicture
-        /// <summary>
-        /// 图片路径的定义
-        /// </summary>
-        public static string PicPath;
         #endregion  
 
         #region Multi Thread
 
-        public static Thread _thread;
-        public static Thread _importthread;
         #endregion
 
         #endregion
@@ -876,7 +869,6 @@ namespace AdminSetPlugin
             }
         }
 
-        public static ISettingBusiness settingPluginBusiness;
         /// <summary>
         /// Sends the picture request through the shared business object, which must be assigned
         /// before the first call.

@@ -22,7 +22,6 @@ namespace AdminSetPlugin
     public partial class Configuration : UserControl
     {
         #region 字段
-        public static ISettingBusiness settingPluginBusiness;
         #endregion
 
         #region 方法

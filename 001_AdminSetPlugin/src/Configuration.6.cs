@@ -9,10 +9,7 @@ using MessageCenter;
 using LINQtoCSV;
 using ComPlugin;
 using ClientConfig;
-using MessageStuct;
-using LinqExtens;
 using MsgBox;
-using ControlFactroy.GroupUnit;
 
 
 namespace AdminSetPlugin
@@ -22,11 +19,6 @@ namespace AdminSetPlugin
     /// </summary>
     public partial class Configuration : UserControl
     {
-        /// <summary>
-        /// Static, so every Configuration instance sends its add and delete requests through the
-        /// same business object.
-        /// </summary>
-        public static ISettingBusiness settingPluginBusiness;
 
         /// <summary>
         /// 保存加密表

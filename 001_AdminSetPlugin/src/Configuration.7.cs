@@ -19,7 +19,6 @@ namespace AdminSetPlugin
 {
     public partial class Configuration : UserControl
     {
-        public static ISettingBusiness settingPluginBusiness;
 
         #region 右侧DetailPanel的Save方法
         /// <summary>

@@ -16,34 +16,6 @@ namespace AdminSetPlugin
 {
     public partial class Configuration : UserControl
     {
-        private const int DeviceColumnCount = 13;            // 设备管理 导入导出 excel 列数
-
-        private Dictionary<string, IUserAccount> _userList;
-        private Dictionary<string, IDMRRadio> _radioList;
-        private Dictionary<string, IDMRGroup> _groupList;
-
-        private UCDeviceManage _ucDeviceManage;
-        private UCGroupsManage _ucGroupsManage;
-        private bool _isLogicGroup;
-
-        // menu list
-        ExportMenuEnum exportType;
-
-        // 导出Excel并进行插件的业务：输出Excel格式，takes file name and its extension into account
-        ExportFacade exportFacade;
-
-        // Excel Data
-        private DataTable _dtExcel;
-        //临时导入的数据
-        private DataTable _tempGroupDatable;
-
-        //import export panel
-        private PanelUserPaint pnlDevice;
-        private PanelUserPaint pnlGroupSelect;       
-        string _tempType;
-        private string className;
-        //import export base path dir       
-        private string _importExportPath;
 
         /**
          * Group/ Device Import
@@ -679,7 +651,7 @@ namespace AdminSetPlugin
                 // for decoupling button click
                 if (sender != null)
                 {
-                    this.exportType = ExportMenuEnum.EXCEL;
+                    this.exportType = ExportMenuEnum.ExportAsExcel;
                 }
 
                 // get filename from export method
@@ -811,7 +783,7 @@ namespace AdminSetPlugin
                 // exported.
                 dt = dt.DefaultView.ToTable();
 
-                if (exportType == ExportMenuEnum.EXCEL)
+                if (exportType == ExportMenuEnum.ExportAsExcel)
                 {
                     // When Excel is chosen but not usable, a CSV is written to the same path that
                     // was prepared for Excel.
@@ -833,7 +805,7 @@ namespace AdminSetPlugin
                         }
                     }
                 }
-                else if (exportType == ExportMenuEnum.CSV)
+                else if (exportType == ExportMenuEnum.ExportAsCSV)
                 {
                     CommonCSV comcsv = new CommonCSV(path);
                     if (!comcsv.ExportCsv(groupOrDevType.ToString(), dt) || !File.Exists(path))
@@ -841,7 +813,7 @@ namespace AdminSetPlugin
                         this.showTipsForm(2, GetLanguageName("ExportFailedInfo").ToString());
                     }
                 }
-                else if (exportType == ExportMenuEnum.HTML)
+                else if (exportType == ExportMenuEnum.ExportAsHTML)
                 {
                     CommonHtml comHtml = new CommonHtml();
                     if (!comHtml.ExportHtml(path, dt) || !File.Exists(path))

@@ -68,10 +68,8 @@ namespace AdminSetPlugin
         private string _temppwd = string.Empty;
         private string _guid = string.Empty;
         private string className = "AdminSetPlugin."+"UCSetting.";
-        public static ISettingBusiness settingPluginBusiness;
         private BusinessCenter.BusinessCenter _pBusinessCenter;
         private ControlFactroy.TipsNormalForm _tipsFrm;
-        public static string PicPath;
         #region 菜单按钮
         private ExportMenuStrip exportMenuStrip;
         private ExportMenuEnum exportType;

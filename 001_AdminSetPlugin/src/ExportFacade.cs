@@ -35,7 +35,7 @@ namespace AdminSetPlugin
             // An Excel request falls back to a .csv name when Excel is not installed or CSV export
             // is forced. The caller must choose its exporter through IsUseExcelExport as well, so
             // the extension matches the content.
-            if (exportType == ExportMenuEnum.ExcelFile)
+            if (exportType == ExportMenuEnum.ExportAsExcel)
             {
                 if (this.IsUseExcelExport)
                 {
@@ -46,11 +46,11 @@ namespace AdminSetPlugin
                     excelPath = string.Format(@"{0}\{1}\{2}\tempCsvhyt.csv", tempPath, "Calviria", "Evvevik_Client");
                 }
             }
-            else if (exportType == ExportMenuEnum.HtmlFile)
+            else if (exportType == ExportMenuEnum.ExportAsHTML)
             {
                 excelPath = string.Format(@"{0}\{1}\{2}\tempHtmlhyt.html", tempPath, "Calviria", "Evvevik_Client");
             }
-            else if (exportType == ExportMenuEnum.CsvFile)
+            else if (exportType == ExportMenuEnum.ExportAsCSV)
             {
                 excelPath = string.Format(@"{0}\{1}\{2}\tempCsvhyt.csv", tempPath, "Calviria", "Evvevik_Client");
             }

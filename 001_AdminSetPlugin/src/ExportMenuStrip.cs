@@ -50,13 +50,13 @@ namespace AdminSetPlugin
         private void TSMI_HTML_Click(object sender, EventArgs e)
         {
             if (OnClickMenuFunction != null)
-                OnClickMenuFunction(ExportMenuEnum.HtmlFile);
+                OnClickMenuFunction(ExportMenuEnum.ExportAsHTML);
         }
 
         private void TSMI_CSV_Click(object sender, EventArgs e)
         {
             if (OnClickMenuFunction != null)
-                OnClickMenuFunction(ExportMenuEnum.CsvFile);
+                OnClickMenuFunction(ExportMenuEnum.ExportAsCSV);
         }
        
         /// <summary>

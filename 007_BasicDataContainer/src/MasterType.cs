@@ -10,6 +10,7 @@ namespace BasicDataContainer
         AnalogMaster = 2,
         RepeaterAnalogMaster = 3,
         Digit = DigitMaster,
-        Repeater = RepeaterMaster
+        Repeater = RepeaterMaster,
+        Digital = RepeaterMaster
     }
 }
