@@ -178,7 +178,8 @@ namespace DispatchServer
 
         /// <summary>
         /// Stores the sent Device (keeping the server's Status and MasterGUID, which the client
-        /// does not send), acknowledges it and passes the update on to the other clients.
+        /// does not send), passes the update on to every client (the sender's lists follow it
+        /// too, as the settings page's do) and acknowledges it.
         /// </summary>
         private void UpdateDevice(Session session, Request request)
         {
@@ -186,23 +187,24 @@ namespace DispatchServer
             string deviceGuid = sent == null ? "" : ServerData.Field(sent, "DeviceGUID");
             XmlElement old = _server.Data.Find("Devices", "Device", "DeviceGUID", deviceGuid);
 
+            if (old != null)
+            {
+                XmlElement stored = _server.Data.Upsert("Devices", sent, "DeviceGUID");
+                foreach (string kept in new[] { "Status", "MasterGUID" })
+                {
+                    XmlElement sentField = stored[kept];
+                    if (sentField != null)
+                        stored.RemoveChild(sentField);
+                    if (old[kept] != null)
+                        stored.AppendChild(old[kept]);
+                }
+                _server.PushToAll(Message.Push("Update Device").AddCopy(stored));
+            }
+
             Message ack = Message.Reply(request, "Device Edit Acknowledge");
             ack.Add("DeviceGUID", deviceGuid);
             ack.Add("Result", old == null ? "01" : "00");
             session.Send(ack);
-            if (old == null)
-                return;
-
-            XmlElement stored = _server.Data.Upsert("Devices", sent, "DeviceGUID");
-            foreach (string kept in new[] { "Status", "MasterGUID" })
-            {
-                XmlElement sentField = stored[kept];
-                if (sentField != null)
-                    stored.RemoveChild(sentField);
-                if (old[kept] != null)
-                    stored.AppendChild(old[kept]);
-            }
-            _server.PushToAll(Message.Push("Update Device").AddCopy(stored), session);
         }
 
         /// <summary>
