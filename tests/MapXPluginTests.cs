@@ -18,41 +18,44 @@ namespace Tests
         [Fact]
         public void MapPathParameterLoadsTheGeoset()
         {
-            MapTypeContainer container = new MapTypeContainer();
-            container.AddMapType("MapXPlugin.MapXPlugin", typeof(MapXPlugin.MapXPlugin).Assembly);
-            container.AddMapNameToFullName("MapX", "MapXPlugin.MapXPlugin");
-            container.CurrentMapName = "MapX";
-            IMapPlugin map = container.GetCurrentMapType();
-            string geoset = Path.GetTempFileName();
-            try
+            Ui.Run(() =>
             {
-                using (Form form = new Form())
+                MapTypeContainer container = new MapTypeContainer();
+                container.AddMapType("MapXPlugin.MapXPlugin", typeof(MapXPlugin.MapXPlugin).Assembly);
+                container.AddMapNameToFullName("MapX", "MapXPlugin.MapXPlugin");
+                container.CurrentMapName = "MapX";
+                IMapPlugin map = container.GetCurrentMapType();
+                string geoset = Path.GetTempFileName();
+                try
                 {
-                    form.Controls.Add((Control)map);
-                    form.Show();
-                    bool loaded = false;
-                    map.AddMapCompletedEvent += () => loaded = true;
-
-                    map.MapControl_SetParameter(WithPath(map.MapControl_GetParameter(), geoset + ".missing"));
-                    map.MapControl_MapRefresh();
-                    Assert.False(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
-
-                    map.MapControl_SetParameter(WithPath(map.MapControl_GetParameter(), geoset));
-                    map.MapControl_MapRefresh();
-                    Assert.True(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
-                    Assert.False(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
-                    DateTime until = DateTime.Now.AddSeconds(5);
-                    while (!loaded && DateTime.Now < until)
+                    using (Form form = new Form())
                     {
-                        Application.DoEvents();
+                        form.Controls.Add((Control)map);
+                        form.Show();
+                        bool loaded = false;
+                        map.AddMapCompletedEvent += () => loaded = true;
+
+                        map.MapControl_SetParameter(WithPath(map.MapControl_GetParameter(), geoset + ".missing"));
+                        map.MapControl_MapRefresh();
+                        Assert.False(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
+
+                        map.MapControl_SetParameter(WithPath(map.MapControl_GetParameter(), geoset));
+                        map.MapControl_MapRefresh();
+                        Assert.True(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
+                        Assert.False(map.MapControl_MapAddPoint("r1", "Radio 1", "car", 116.4, 39.9));
+                        DateTime until = DateTime.Now.AddSeconds(5);
+                        while (!loaded && DateTime.Now < until)
+                        {
+                            Application.DoEvents();
+                        }
+                        Assert.True(loaded);
                     }
-                    Assert.True(loaded);
                 }
-            }
-            finally
-            {
-                File.Delete(geoset);
-            }
+                finally
+                {
+                    File.Delete(geoset);
+                }
+            });
         }
 
         private static string WithPath(string xml, string path)

@@ -24,135 +24,156 @@ namespace Tests
         [Fact]
         public void DrawsTilesFromTheLocalFolderAndBlankPlaceholders()
         {
-            // one red tile: zoom 3, x 4, y 2 (lon 0..45, lat 40.98..66.51)
-            Directory.CreateDirectory(Path.Combine(_tiles, "3", "4"));
-            using (Bitmap tile = new Bitmap(256, 256))
+            Ui.Run(() =>
             {
-                using (Graphics g = Graphics.FromImage(tile)) g.Clear(Color.Red);
-                tile.Save(Path.Combine(_tiles, "3", "4", "2.png"), ImageFormat.Png);
-            }
-            IMapPlugin map = CreateMap();
-            map.MapControl_SetCenterPoint(0, 50);
-            map.MapControl_SetMapZoom(3);
+                // one red tile: zoom 3, x 4, y 2 (lon 0..45, lat 40.98..66.51)
+                Directory.CreateDirectory(Path.Combine(_tiles, "3", "4"));
+                using (Bitmap tile = new Bitmap(256, 256))
+                {
+                    using (Graphics g = Graphics.FromImage(tile)) g.Clear(Color.Red);
+                    tile.Save(Path.Combine(_tiles, "3", "4", "2.png"), ImageFormat.Png);
+                }
+                IMapPlugin map = CreateMap();
+                map.MapControl_SetCenterPoint(0, 50);
+                map.MapControl_SetMapZoom(3);
 
-            using (Bitmap screen = Render(map))
-            {
-                Assert.Equal(Color.Red.ToArgb(), screen.GetPixel(400, 300).ToArgb());
-                // tile (5, 3) is not in the folder: a blank placeholder
-                Assert.NotEqual(Color.Red.ToArgb(), screen.GetPixel(700, 500).ToArgb());
-            }
+                using (Bitmap screen = Render(map))
+                {
+                    Assert.Equal(Color.Red.ToArgb(), screen.GetPixel(400, 300).ToArgb());
+                    // tile (5, 3) is not in the folder: a blank placeholder
+                    Assert.NotEqual(Color.Red.ToArgb(), screen.GetPixel(700, 500).ToArgb());
+                }
+            });
         }
 
         [Fact]
         public void ZoomAndPanChangeTheView()
         {
-            IMapPlugin map = CreateMap();
-            map.MapControl_SetCenterPoint(0, 0);
-            map.MapControl_SetMapZoom(3);
-            Render(map);
+            Ui.Run(() =>
+            {
+                IMapPlugin map = CreateMap();
+                map.MapControl_SetCenterPoint(0, 0);
+                map.MapControl_SetMapZoom(3);
+                Render(map);
 
-            map.MapControl_MapOperateEvent(UrlOperateTool.ZoomIn);
-            Assert.Equal(4, map.Zoom);
-            Click(map, 30, 280);   // the bar's lower zoom button
-            Assert.Equal(3, map.Zoom);
-            map.MapControl_SetMapZoom(30);
-            Assert.Equal(18, map.Zoom);
-            map.MapControl_SetMapZoom(3);
-            Render(map);
+                map.MapControl_MapOperateEvent(UrlOperateTool.ZoomIn);
+                Assert.Equal(4, map.Zoom);
+                Click(map, 30, 280);   // the bar's lower zoom button
+                Assert.Equal(3, map.Zoom);
+                map.MapControl_SetMapZoom(30);
+                Assert.Equal(18, map.Zoom);
+                map.MapControl_SetMapZoom(3);
+                Render(map);
 
-            // the pad's right arrow pans a quarter of the width: 200 px at zoom 3 is 35.15625 degrees
-            Click(map, 45, 29);
-            PointF centre = Centre(map);
-            Assert.Equal(35.15625, centre.X, 3);
-            Assert.Equal(0, centre.Y, 3);
+                // the pad's right arrow pans a quarter of the width: 200 px at zoom 3 is 35.15625 degrees
+                Click(map, 45, 29);
+                PointF centre = Centre(map);
+                Assert.Equal(35.15625, centre.X, 3);
+                Assert.Equal(0, centre.Y, 3);
 
-            // dragging the map 256 px (one tile, 45 degrees) to the left moves the centre east
-            Render(map);
-            map.MapControl_MapOperateEvent(UrlOperateTool.Move);
-            Control control = (Control)map;
-            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
-            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 244, 300, 0));
-            Assert.Equal(80.15625, Centre(map).X, 3);
+                // dragging the map 256 px (one tile, 45 degrees) to the left moves the centre east
+                Render(map);
+                map.MapControl_MapOperateEvent(UrlOperateTool.Move);
+                Control control = (Control)map;
+                Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
+                Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 244, 300, 0));
+                Assert.Equal(80.15625, Centre(map).X, 3);
+            });
         }
 
         [Fact]
         public void SavedRegionSetsCentreAndTheZoomThatFitsIt()
         {
-            IMapPlugin map = CreateMap();
-            // 20 x 20 degrees around (5, 5): 455 px wide at zoom 5, 910 px at zoom 6
-            map.MapControl_SetMapCenterRegion("-5p15p15p-5");
-            Assert.Equal(5, map.Zoom);
-            PointF centre = Centre(map);
-            Assert.Equal(5, centre.X, 3);
-            Assert.Equal(5, centre.Y, 3);
+            Ui.Run(() =>
+            {
+                IMapPlugin map = CreateMap();
+                // 20 x 20 degrees around (5, 5): 455 px wide at zoom 5, 910 px at zoom 6
+                map.MapControl_SetMapCenterRegion("-5p15p15p-5");
+                Assert.Equal(5, map.Zoom);
+                PointF centre = Centre(map);
+                Assert.Equal(5, centre.X, 3);
+                Assert.Equal(5, centre.Y, 3);
+            });
         }
 
         [Fact]
         public void DistanceToolReportsTheLengthBetweenTheClickedPoints()
         {
-            IMapPlugin map = CreateMap();
-            map.MapControl_SetCenterPoint(0, 0);
-            map.MapControl_SetMapZoom(4);
-            Render(map);
-            object reported = null;
-            map.mapCallBackInfo += (code, result) => { if (code == 1) reported = result; };
+            Ui.Run(() =>
+            {
+                IMapPlugin map = CreateMap();
+                map.MapControl_SetCenterPoint(0, 0);
+                map.MapControl_SetMapZoom(4);
+                Render(map);
+                object reported = null;
+                map.mapCallBackInfo += (code, result) => { if (code == 1) reported = result; };
 
-            map.MapControl_MapOperateEvent(UrlOperateTool.MEASURE);
-            Click(map, 272, 236);
-            Assert.Equal(0, Convert.ToDouble(reported));
-            Click(map, 656, 44);
+                map.MapControl_MapOperateEvent(UrlOperateTool.MEASURE);
+                Click(map, 272, 236);
+                Assert.Equal(0, Convert.ToDouble(reported));
+                Click(map, 656, 44);
 
-            double expected = Haversine(PixelToCoord(4, 272, 236), PixelToCoord(4, 656, 44));
-            Assert.InRange(Convert.ToDouble(reported), expected * 0.995, expected * 1.005);
+                double expected = Haversine(PixelToCoord(4, 272, 236), PixelToCoord(4, 656, 44));
+                Assert.InRange(Convert.ToDouble(reported), expected * 0.995, expected * 1.005);
+            });
         }
 
         [Fact]
         public void AreaToolReportsTheAreaOfTheClickedPoints()
         {
-            IMapPlugin map = CreateMap();
-            map.MapControl_SetCenterPoint(0, 0);
-            map.MapControl_SetMapZoom(4);
-            Render(map);
-            string reported = null;
-            map.mapCallBackInfo += (code, result) => { if (code == 2) reported = (string)result; };
+            Ui.Run(() =>
+            {
+                IMapPlugin map = CreateMap();
+                map.MapControl_SetCenterPoint(0, 0);
+                map.MapControl_SetMapZoom(4);
+                Render(map);
+                string reported = null;
+                map.mapCallBackInfo += (code, result) => { if (code == 2) reported = (string)result; };
 
-            map.MapControl_MapOperateEvent(UrlOperateTool.AREA);
-            Click(map, 272, 236);
-            Click(map, 656, 300);
-            Click(map, 400, 44);
+                map.MapControl_MapOperateEvent(UrlOperateTool.AREA);
+                Click(map, 272, 236);
+                Click(map, 656, 300);
+                Click(map, 400, 44);
 
-            // spherical excess of the triangle from its three sides (L'Huilier)
-            PointF p1 = PixelToCoord(4, 272, 236), p2 = PixelToCoord(4, 656, 300), p3 = PixelToCoord(4, 400, 44);
-            double a = Haversine(p2, p3) / R, b = Haversine(p1, p3) / R, c = Haversine(p1, p2) / R, s = (a + b + c) / 2;
-            double excess = 4 * Math.Atan(Math.Sqrt(Math.Tan(s / 2) * Math.Tan((s - a) / 2) * Math.Tan((s - b) / 2) * Math.Tan((s - c) / 2)));
-            double expected = excess * R * R;
-            Assert.InRange(Convert.ToDouble(reported), expected * 0.99, expected * 1.01);
+                // spherical excess of the triangle from its three sides (L'Huilier)
+                PointF p1 = PixelToCoord(4, 272, 236), p2 = PixelToCoord(4, 656, 300), p3 = PixelToCoord(4, 400, 44);
+                double a = Haversine(p2, p3) / R, b = Haversine(p1, p3) / R, c = Haversine(p1, p2) / R, s = (a + b + c) / 2;
+                double excess = 4 * Math.Atan(Math.Sqrt(Math.Tan(s / 2) * Math.Tan((s - a) / 2) * Math.Tan((s - b) / 2) * Math.Tan((s - c) / 2)));
+                double expected = excess * R * R;
+                Assert.InRange(Convert.ToDouble(reported), expected * 0.99, expected * 1.01);
+            });
         }
 
         [Fact]
         public void TileCoordinatesConverterDoesSlippyMapArithmetic()
         {
-            Assert.Equal(new PointF(1, 1), TileCoordinatesConverter.GetTileIndex(1, new PointF(0, 0)));
-            Assert.Equal(new PointF(0, 0), TileCoordinatesConverter.GetCoordinates(1, new PointF(1, 1)));
+            Ui.Run(() =>
+            {
+                Assert.Equal(new PointF(1, 1), TileCoordinatesConverter.GetTileIndex(1, new PointF(0, 0)));
+                Assert.Equal(new PointF(0, 0), TileCoordinatesConverter.GetCoordinates(1, new PointF(1, 1)));
 
-            // London at zoom 10 is tile (511, 340); tile (511, 340)'s north-west corner
-            PointF london = TileCoordinatesConverter.GetTileIndex(10, new PointF(-0.1278f, 51.5074f));
-            Assert.Equal(511, (int)Math.Floor(london.X));
-            Assert.Equal(340, (int)Math.Floor(london.Y));
-            PointF corner = TileCoordinatesConverter.GetCoordinates(10, new PointF(511, 340));
-            Assert.Equal(-0.3515625, corner.X, 4);
-            Assert.Equal(51.6180165, corner.Y, 4);
+                // London at zoom 10 is tile (511, 340); tile (511, 340)'s north-west corner
+                PointF london = TileCoordinatesConverter.GetTileIndex(10, new PointF(-0.1278f, 51.5074f));
+                Assert.Equal(511, (int)Math.Floor(london.X));
+                Assert.Equal(340, (int)Math.Floor(london.Y));
+                PointF corner = TileCoordinatesConverter.GetCoordinates(10, new PointF(511, 340));
+                Assert.Equal(-0.3515625, corner.X, 4);
+                Assert.Equal(51.6180165, corner.Y, 4);
 
-            // one degree of longitude on the equator
-            Assert.InRange(TileCoordinatesConverter.GetDistanceByPoints(0, 0, 1, 0), 111100, 111300);
+                // one degree of longitude on the equator
+                Assert.InRange(TileCoordinatesConverter.GetDistanceByPoints(0, 0, 1, 0), 111100, 111300);
+            });
         }
 
         public void Dispose()
         {
-            if (_form != null)
-                _form.Dispose();
-            if (Directory.Exists(_tiles))
-                Directory.Delete(_tiles, true);
+            Ui.Run(() =>
+            {
+                if (_form != null)
+                    _form.Dispose();
+                if (Directory.Exists(_tiles))
+                    Directory.Delete(_tiles, true);
+            });
         }
 
         private const double R = 6371000;

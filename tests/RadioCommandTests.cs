@@ -203,7 +203,6 @@ namespace Tests
             private readonly List<IBusinessData> _received = new List<IBusinessData>();
             private readonly LoginStandIn _login = new LoginStandIn();
             private readonly DataCenterSink _dataCenter;
-            private readonly Thread _ui;
             private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
             private UCAlarmPnl _alarmPnl;
 
@@ -227,20 +226,13 @@ namespace Tests
 
                 Server.Console("emergency 2002");
                 WaitFor(() => Server.Printed("emergency 2002: alarm "));
-                ManualResetEvent started = new ManualResetEvent(false);
-                _ui = new Thread(() =>
+                Ui.Run(() =>
                 {
                     AlarmPlugin.AlarmPlugin alarm = new AlarmPlugin.AlarmPlugin();
                     _plugins.Add(alarm);
                     alarm.OnInitFunction();
                     _alarmPnl = UCAlarmPnl.GetInstance(alarm);
-                    started.Set();
-                    Application.Run();
                 });
-                _ui.IsBackground = true;
-                _ui.SetApartmentState(ApartmentState.STA);
-                _ui.Start();
-                Assert.True(started.WaitOne(30000));
             }
 
             /// <summary>Sends a request and waits for the reply with its CmdGUID.</summary>
@@ -316,8 +308,6 @@ namespace Tests
 
             public void Dispose()
             {
-                if (_alarmPnl != null)
-                    _alarmPnl.BeginInvoke(new Action(Application.ExitThread));
                 BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
                 _login.Stop();
                 _dataCenter.DisposeBasicDataBusiness();
