@@ -264,6 +264,14 @@ namespace Tests
                 _process.Kill();
             }
             _process.Dispose();
+            try
+            {
+                Directory.Delete(_configFolder, true);
+            }
+            catch (IOException)
+            {
+                // a relaunched copy may still be writing there
+            }
         }
     }
 }
