@@ -99,8 +99,10 @@ namespace DispatcherClient
         /// </summary>
         private void CreatePlugins()
         {
+            Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<DispatchPlugin.DispatchPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
