@@ -110,12 +110,24 @@ namespace DispatchServer
             }
             string userName = args[0];
             string reason = args.Length > 1 ? string.Join(" ", args.Skip(1)) : "Kicked out by the server";
-            Session[] targets = _server.CommandSessions(userName).ToArray();
-            if (targets.Length == 0)
+            int n = KickOut(_server, userName, reason);
+            if (n == 0)
             {
                 System.Console.Error.WriteLine("kickout: '" + userName + "' is not logged in on a command socket");
                 return;
             }
+            System.Console.Out.WriteLine("kickout " + userName + ": sent to " + n + " command socket(s)");
+        }
+
+        /// <summary>
+        /// Sends KickOut to the user's command sockets and logs the user out (call with
+        /// <see cref="Server.Lock"/> held); returns the number of command sockets told.
+        /// </summary>
+        public static int KickOut(Server server, string userName, string reason)
+        {
+            Session[] targets = server.CommandSessions(userName).ToArray();
+            if (targets.Length == 0)
+                return 0;
             foreach (Session s in targets)
             {
                 Message kick = Message.Push("KickOut");
@@ -124,9 +136,9 @@ namespace DispatchServer
                 s.Send(kick);
             }
             // The user's sockets stay open but are no longer logged in (and leave the online list).
-            foreach (Session s in _server.Sessions.Where(x => x.UserName == userName))
+            foreach (Session s in server.Sessions.Where(x => x.UserName == userName))
                 s.LogOut();
-            System.Console.Out.WriteLine("kickout " + userName + ": sent to " + targets.Length + " command socket(s)");
+            return targets.Length;
         }
     }
 }

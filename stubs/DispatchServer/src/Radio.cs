@@ -240,7 +240,7 @@ namespace DispatchServer
         }
 
         /// <summary>Whether the radio can answer: "00", or the failure code.</summary>
-        private static string Reach(XmlElement device, bool evenIfDisabled)
+        internal static string Reach(XmlElement device, bool evenIfDisabled)
         {
             if (device == null)
                 return "01";
@@ -251,7 +251,7 @@ namespace DispatchServer
             return "00";
         }
 
-        private static string Status(XmlElement device, string name)
+        internal static string Status(XmlElement device, string name)
         {
             XmlElement status = device["Status"];
             return status == null ? "" : ServerData.Field(status, name);
