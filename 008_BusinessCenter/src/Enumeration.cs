@@ -61,6 +61,11 @@ namespace BusinessCenter
         /// 导出成CSV
         /// </summary>
         ExportAsCSV,
+
+        // Other spellings, as the history track plug-in (016) names them.
+        Excel = ExportAsExcel,
+        Html = ExportAsHTML,
+        Excel_Csv = ExportAsCSV,
     }
 
     public enum RegionOperate

@@ -58,4 +58,21 @@ namespace MapPlugin
         MESSAGE_TOOL_DRAG = 9,
         MESSAGE_CUSTOM_POINT = 10,
     }
+
+    /// <summary>
+    /// Callback codes the history track's map view handles (passed as int), the same numbers as
+    /// the sets above.
+    /// </summary>
+    public enum MapComInfoType
+    {
+        CurrentLglat = 0,
+        MapDistanceText = 1,
+        MapAreaText = 2,
+        MapCenterRegion = 4,
+        EquipmentMouseMove = 8,
+        /// <summary>
+        /// A line under the mouse; no map sends it, the history view ignores it.
+        /// </summary>
+        LineMouseMove = 14,
+    }
 }
