@@ -40,7 +40,8 @@ namespace HistoryTrackPlugin
             {
                 string commandName = pData.GetCommandName();
                 SegMessage pMessage = new SegMessage(commandName, pData);
-                MessageProcesser.GetInstance.PushMessage(this, pMessage, false);
+                // Own queue: the pieces of a query's answer are handled in the order they came.
+                MessageProcesser.GetInstance.PushMessage(this, pMessage, true);
             }
         }
 
