@@ -74,7 +74,21 @@ namespace BusinessCenter
         RegionChangeColor,
         RegionEditable,
         RegionCancelUpdateLocation,
+        /// <summary>
+        /// A patrol location removed from the line on the map (the GPS map's marker menu).
+        /// </summary>
+        AddPatrolLocationAndMapCenter,
 
+        // Other spellings, as the GPS plug-in (015) names them.
+        Add = RegionAdd,
+        Delete = RegionDelete,
+        Update = RegionUpdate,
+        Center = RegionCenter,
+        DrawStart = RegionDrawStart,
+        DrawEnd = RegionDrawEnd,
+        ChangeColor = RegionChangeColor,
+        LocationEnableEdit = RegionEditable,
+        LocationCancelUpdate = RegionCancelUpdateLocation,
     }
 
     /// <summary>

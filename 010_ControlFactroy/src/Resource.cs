@@ -70,5 +70,8 @@ namespace ControlFactroy
         internal static Bitmap checkbox3_selected_down { get { return new Bitmap(16, 16); } }
         internal static Bitmap checkbox3_selected_on { get { return new Bitmap(16, 16); } }
         internal static Bitmap dropdown2 { get { return new Bitmap(9, 5); } }
+        internal static Bitmap ToolBarArrowR { get { return new Bitmap(30, 59); } }
+        internal static Bitmap ToolBarArrowR_down { get { return new Bitmap(30, 59); } }
+        internal static Bitmap ToolBarArrowR_on { get { return new Bitmap(30, 59); } }
     }
 }

@@ -448,7 +448,7 @@ namespace GPSPlugin
                         pDigitMaster = item as IDMRDigitMaster;
                         // For DMR repeaters the digit master comes from RepeaterDigitMaster and is
                         // labelled "alias_name". Alias "North" and name "R1" give "North_R1".
-                        if (item.MasterType == MasterType.DMR)
+                        if (item.MasterType == MasterType.Repeater)
                         {
                             IDMRRepeaterMaster repeater = item as IDMRRepeaterMaster;
                             pDigitMaster = repeater.RepeaterDigitMaster;
@@ -487,7 +487,7 @@ namespace GPSPlugin
                     {
                         name = item.GetEquipmentName();
                         pDigitMaster = item as IDMRDigitMaster;
-                        if (item.MasterType == MasterType.DMR)
+                        if (item.MasterType == MasterType.Repeater)
                         {
                             IDMRRepeaterMaster repeater = item as IDMRRepeaterMaster;
                             pDigitMaster = repeater.RepeaterDigitMaster;

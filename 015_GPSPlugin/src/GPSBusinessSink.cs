@@ -17,7 +17,7 @@ namespace GPSPlugin
         private IBusinessCenter _pBusinessCenter;
         private GPSBusinessProcessor _pGpsBusinessProcessor = new GPSBusinessProcessor();
         private GPSBusinessProtocalStack _pGpsBusinessProtocalStack = new GPSBusinessProtocalStack();
-        private ControlFactroy.UCMapControl _ucMapControl;
+        private UCMapControl _ucMapControl;
         private bool _bShowDevice = false;
         /// <summary>
         /// These are the radios the user asked to show on the map, whether or not drawing
@@ -61,7 +61,7 @@ namespace GPSPlugin
         /// The map control must be set before the map events fire. Most handlers assume it is not
         /// null.
         /// </summary>
-        public void SetMapControl(ControlFactroy.UCMapControl mapControl)
+        public void SetMapControl(UCMapControl mapControl)
         {
             _ucMapControl = mapControl;
             _ucMapControl.IsShowDeviceName = _bShowDevice;
@@ -158,7 +158,7 @@ namespace GPSPlugin
                         string masterName = dataMaster.GetEquipmentName();
                         // Slave repeaters are labelled "alias_name". For example, alias "R1" and
                         // name "S2" give "R1_S2".
-                        if (dataMaster.MasterType == MasterType.Slave)
+                        if (dataMaster.MasterType == MasterType.Repeater)
                         {
                             string repeaterAlias = dataMaster.RepeaterAlias;
                             masterName = string.Format("{0}_{1}", repeaterAlias, masterName);
@@ -458,7 +458,7 @@ namespace GPSPlugin
                             {
                                 int online = dataMaster.GetStatus("Online");
                                 string masterName = dataMaster.GetEquipmentName();
-                                if (dataMaster.MasterType == MasterType.Slave)
+                                if (dataMaster.MasterType == MasterType.Repeater)
                                 {
                                     string repeaterAlias = dataMaster.RepeaterAlias;
                                     masterName = string.Format("{0}_{1}", repeaterAlias, masterName);
@@ -697,7 +697,7 @@ namespace GPSPlugin
         }
 
         public void OnMasterPositionOnMap(string masterGuid, bool isDelete, string masterName = "",
-            MasterType masterType = MasterType.Master, int online = 1, double longitude = 0, double latitude = 0)
+            MasterType masterType = MasterType.DigitMaster, int online = 1, double longitude = 0, double latitude = 0)
         {
             if (_ucMapControl != null)
             {

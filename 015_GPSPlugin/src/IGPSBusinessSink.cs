@@ -17,9 +17,9 @@ namespace GPSPlugin
         void OnSettingFileEdit();
         /// <summary>
         /// When isDelete is true, only masterGuid identifies the entry. The other values are
-        /// optional and default to Undefined type, online 1 and a 0,0 position.
+        /// optional and default to a digital master, online 1 and a 0,0 position.
         /// </summary>
-        void OnMasterPositionOnMap(string masterGuid, bool isDelete, string masterName = "", BasicDataContainer.MasterType masterType = BasicDataContainer.MasterType.Undefined, int online = 1,
+        void OnMasterPositionOnMap(string masterGuid, bool isDelete, string masterName = "", BasicDataContainer.MasterType masterType = BasicDataContainer.MasterType.DigitMaster, int online = 1,
        double longitude = 0, double latitude = 0);
 
         void OnSocketDisconnect();

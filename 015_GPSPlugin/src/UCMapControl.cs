@@ -1,7 +1,8 @@
+using BusinessCenter;
+
 namespace GPSPlugin
 {
     using BasicDataContainer;
-    using BusinessCenter;
     using ClientConfig;
     using ControlFactroy;
     using MapContainer;
@@ -166,7 +167,7 @@ namespace GPSPlugin
             if (!string.IsNullOrEmpty(this._clickEquipmentGuid))
             {
                 PatrolLineLocationMapCenter center;
-                if (menuType == PatrolLineMenuType.DeletePatrolLocationOnMap)
+                if (menuType == PatrolLineMenuType.Remove)
                 {
                     center = new PatrolLineLocationMapCenter();
                     center.Location = new PatrolLocation();
@@ -179,7 +180,7 @@ namespace GPSPlugin
                     this._pBusinessCenter.ProcessBusinessData(center);
                     PatrolLineList.GetInstance.CurrentLineInfo.RemovePatrolLocation(this._clickEquipmentGuid);
                 }
-                else if (menuType == PatrolLineMenuType.AddPatrolLocationOnPatrol)
+                else if (menuType == PatrolLineMenuType.Edit)
                 {
                     center = new PatrolLineLocationMapCenter();
                     center.SetCommandGUID(GlobalCommandName.GUID);
@@ -2121,13 +2122,13 @@ namespace GPSPlugin
         }
 
         /// <summary>
-        /// MRATerminal_10P uses the MRA icons and NRRepeater uses the Repeater icons. Every other
+        /// An analog master uses the MRA icons and a repeater the Repeater icons. Every other
         /// type uses MRD. Only an online value of exactly 1 counts as online.
         /// </summary>
         private string MasterImagePng(MasterType pMasterType, int online)
         {
             MasterType type = pMasterType;
-            if (type == MasterType.MRATerminal_10P)
+            if (type == MasterType.AnalogMaster)
             {
                 if (online != 1)
                 {
@@ -2135,7 +2136,7 @@ namespace GPSPlugin
                 }
                 return "MRA_online";
             }
-            if (type != MasterType.NRRepeater)
+            if (type != MasterType.Repeater)
             {
                 if (online != 1)
                 {

@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
-namespace HistoryTrackPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// The lower-case class name becomes the root element, and the "/kml" paths in SaveToFile

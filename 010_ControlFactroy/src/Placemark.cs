@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 
-namespace GPSPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// A KML placemark serialized with XmlSerializer. The constructors set either Point or

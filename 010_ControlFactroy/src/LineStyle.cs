@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace GPSPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// Style of a drawn track line. Colour and width are held as strings, as they are written out.

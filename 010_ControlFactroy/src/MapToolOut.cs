@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace HistoryTrackPlugin
+namespace ControlFactroy
 {
     /// <summary>
     /// 地图工具面板
