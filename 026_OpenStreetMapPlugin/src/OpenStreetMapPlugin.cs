@@ -480,9 +480,6 @@ namespace OpenStreetMapPlugin
                             if (index != 0)
                             {
                                 int dir = fline.Bearing(oldCoord, loc);
-                                // Each arrow image file must exist. GetArrowImageByDiration
-                                // returns null otherwise, and the Width access throws. The catch
-                                // then skips this line and all later lines for this frame.
                                 Image img = GetArrowImageByDiration(dir);
                                 // The arrow is centred on the later point of each segment and
                                 // turned to the bearing from the earlier point.
@@ -613,14 +610,27 @@ namespace OpenStreetMapPlugin
             {
                 retImgName = "arrow\\12.png";
             }
-            // The path is relative to g_openStreetMapPath, which is itself relative to the
-            // process's current directory unless an absolute path was configured.
-            string imgPath = g_openStreetMapPath + "\\Image\\" + retImgName;
-            if (File.Exists(imgPath))
+            return LoadImage(retImgName);
+        }
+
+        /// <summary>
+        /// An image of the Image folder under g_openStreetMapPath (which is relative to the
+        /// process's current directory unless an absolute path was configured), by its name with
+        /// extension, e.g. "arrow\\1.png"; the path takes the system's separator. The icons ship as
+        /// no files: one that is not there is first written as a blank 32×32 placeholder.
+        /// </summary>
+        private Image LoadImage(string name)
+        {
+            string imgPath = (g_openStreetMapPath + "\\Image\\" + name).Replace('\\', Path.DirectorySeparatorChar);
+            if (!File.Exists(imgPath))
             {
-                return Image.FromFile(imgPath);
+                Directory.CreateDirectory(Path.GetDirectoryName(imgPath));
+                using (Bitmap blank = new Bitmap(32, 32))
+                {
+                    blank.Save(imgPath, ImageFormat.Png);
+                }
             }
-            return null;
+            return Image.FromFile(imgPath);
         }
 
         /// <summary>
@@ -1279,10 +1289,9 @@ namespace OpenStreetMapPlugin
             try
             {
                 // Icon names are passed without an extension. ".png" is appended and the file is
-                // read from the Image folder under g_openStreetMapPath. A missing file throws,
-                // which is logged and returned as false.
+                // read from the Image folder under g_openStreetMapPath.
                 pointImage = pointImage + ".png";
-                Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pointImage);
+                Image mmImg = LoadImage(pointImage);
                 OverlayItem marter = new OverlayItem();
                 marter.Coord = new PointF((float)longitude, (float)latitude);
                 marter.MarterImage = mmImg;
@@ -1334,7 +1343,7 @@ namespace OpenStreetMapPlugin
                     if (!String.IsNullOrEmpty(pointImage))
                     {
                         pointImage = pointImage + ".png";
-                        Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pointImage);
+                        Image mmImg = LoadImage(pointImage);
                         marter.MarterImage = mmImg;
 
                     }
@@ -1407,7 +1416,7 @@ namespace OpenStreetMapPlugin
                     return false;
                 }
                 pointImage = pointImage + ".png";
-                Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pointImage);
+                Image mmImg = LoadImage(pointImage);
                 OverlayItem marter = new OverlayItem();
                 marter.Coord = new PointF((float)longitude, (float)latitude);
                 marter.MarterImage = mmImg;
@@ -1457,7 +1466,7 @@ namespace OpenStreetMapPlugin
                     if (!String.IsNullOrEmpty(pointImage))
                     {
                         pointImage = pointImage + ".png";
-                        Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pointImage);
+                        Image mmImg = LoadImage(pointImage);
                         marter.MarterImage = mmImg;
 
                     }
@@ -1660,10 +1669,9 @@ namespace OpenStreetMapPlugin
                         }
                     }
 
-                    // The icon is loaded after the line has been built. A missing file returns
-                    // false, but the new track line stays in place and will be drawn.
+                    // The icon is loaded after the line has been built.
                     pngName = pngName + ".png";
-                    Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pngName);
+                    Image mmImg = LoadImage(pngName);
                     g_TrackMarter = new OverlayItem();
                     // The marker goes at the last pair that was parsed. If no pair parsed,
                     // longitude and latitude are still 0.0 and the marker sits at (0, 0).
@@ -1733,7 +1741,7 @@ namespace OpenStreetMapPlugin
                 else
                 {
                     pngName = pngName + ".png";
-                    Image mmImg = Image.FromFile(g_openStreetMapPath + "\\Image\\" + pngName);
+                    Image mmImg = LoadImage(pngName);
                     g_TrackMarter = new OverlayItem();
                     g_TrackMarter.Coord = new PointF((float)longitude, (float)latitude);
                     g_TrackMarter.MarterImage = mmImg;

@@ -6,8 +6,8 @@ namespace DispatchServer
 {
     /// <summary>
     /// What the dispatch tree's radio and talk-group menus send: wake-up and disable, over-the-air
-    /// configuration, telemetry, stop lone work, reset tracking (<c>GPS Tracking Start</c> and
-    /// <c>Update Device</c>) and mute group on/off. A radio answers only when it is in the data
+    /// configuration, telemetry, stop lone work, reset tracking (<c>Update Device</c>; its
+    /// <c>GPS Tracking Start</c> is <see cref="GpsArea"/>'s) and mute group on/off. A radio answers only when it is in the data
     /// file and online (Status/Online 1); a disabled radio (Status/Disable not 0) answers nothing
     /// but a wake-up or disable. Result codes: 00 done, 01 unknown radio, 02 radio offline,
     /// 03 radio disabled, 04 bad request.
@@ -27,7 +27,6 @@ namespace DispatchServer
             server.On("TP StdStatus Request", StdStatus);
             server.On("TP RemoteCtrl Request", RemoteCtrl);
             server.On("StopLoneWorkRequest", StopLoneWork);
-            server.On("GPS Tracking Start", GpsTrackingStart);
             server.On("Update Device", UpdateDevice);
             server.On("Update MuteGroup", UpdateMuteGroup);
         }
@@ -156,27 +155,6 @@ namespace DispatchServer
         }
 
         /// <summary>
-        /// Tracking is started on a reachable radio that has GPS (HasGps 1) and a positive
-        /// IntervalTime.
-        /// </summary>
-        private void GpsTrackingStart(Session session, Request request)
-        {
-            XmlElement device = FindRadio(request.Get("RadioID"));
-            string result = Reach(device, false);
-            int interval;
-            if (result == "00" && (ServerData.Field(device, "HasGps") != "1"
-                || !int.TryParse(request.Get("IntervalTime"), out interval) || interval <= 0))
-                result = "04";
-
-            Message reply = Message.Reply(request, "GPS Command Response");
-            reply.Add("ResponseCommand", request.CmdName);
-            reply.Add("MasterGUID", request.Get("MasterGUID"));
-            reply.Add("RadioID", request.Get("RadioID"));
-            reply.Add("Result", result);
-            session.Send(reply);
-        }
-
-        /// <summary>
         /// Stores the sent Device (keeping the server's Status and MasterGUID, which the client
         /// does not send), acknowledges it and passes the update on to the other clients.
         /// </summary>
@@ -238,7 +216,7 @@ namespace DispatchServer
         }
 
         /// <summary>Whether the radio can answer: "00", or the failure code.</summary>
-        private static string Reach(XmlElement device, bool evenIfDisabled)
+        internal static string Reach(XmlElement device, bool evenIfDisabled)
         {
             if (device == null)
                 return "01";
