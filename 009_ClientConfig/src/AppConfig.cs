@@ -41,7 +41,7 @@ namespace ClientConfig
         /// <summary>
         /// Ё·╩ммакышъ╩тлб
         /// </summary>
-        private string _timeFormat = @"yyyy-mm-dd HH:MM:ss";
+        private string _timeFormat = @"yyyy-MM-dd HH:mm:ss";
 
         /// <summary>
         /// 2015.04.20╜》╔й▓іК§ RTP port +590д└

@@ -117,8 +117,9 @@ namespace GPSPlugin
             }
             foreach (KeyValuePair<ClickMenuType, ToolStripMenuItem> pair in _menuItems)
             {
-                pair.Value.Visible = items.ContainsKey(pair.Key);
-                pair.Value.Enabled = pair.Value.Visible && items[pair.Key];
+                bool shown = items.ContainsKey(pair.Key);
+                pair.Value.Visible = shown;
+                pair.Value.Enabled = shown && items[pair.Key];
             }
             foreach (ToolStripMenuItem item in _patrolItems.Values)
             {
