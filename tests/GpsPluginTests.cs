@@ -93,16 +93,25 @@ namespace Tests
         }
 
         [Fact]
-        public void RadioWithoutGpsIsRefusedAndStaysOffTheMap()
+        public void RadioWithoutGpsIsRefusedAndItsMarkerStays()
         {
             IDMRRadio radio = Radio(2004);
             Assert.False(radio.GetHasGps());
-
-            Assert.NotEqual(0, _view.Request(Tracking(radio, true)).Result);
+            // shown with its talk group, at the place its data gives
             _view.ShowOnMap(radio, false);
+            PointF marker = _view.WaitMarker(radio, p => true);
+
+            GPSDataQueryBusinessData query = new GPSDataQueryBusinessData();
+            query.SetCommandGUID(GlobalCommandName.GUID);
+            query.SetCommandName("GPS Data Query");
+            query.MasterGUID = radio.GetLoginMasterGUID();
+            query.RadioID = radio.GetRadioID();
+            Assert.NotEqual(0, _view.Request(query).Result);
+            Assert.NotEqual(0, _view.Request(Tracking(radio, true)).Result);
+
             Thread.Sleep(1000);
-            Assert.Null(_view.Marker(radio));
             Assert.Empty(_view.Reports(radio));
+            Assert.Equal(marker, _view.Marker(radio));
         }
 
         [Fact]
