@@ -47,9 +47,7 @@ namespace Tests
             PointF marker = _view.WaitMarker(radio, p => true);
             Assert.Equal(at.Longitude, marker.X, 1e-4);
             Assert.Equal(at.Latitude, marker.Y, 1e-4);
-            string[] centre = _view.OnUi(() => _view.Map.MapControl_GetCenterPoint()).Split('p');
-            Assert.Equal(at.Longitude, double.Parse(centre[0]), 1e-4);
-            Assert.Equal(at.Latitude, double.Parse(centre[1]), 1e-4);
+            _view.WaitCentredOn(marker);
         }
 
         [Fact]
@@ -121,7 +119,7 @@ namespace Tests
             // the tree's title turns the equipment tips on
             AppConfig.GetInstance.IsShowTip = true;
             _view.ShowOnMap(radio, true);
-            _view.WaitMarker(radio, p => true);
+            _view.WaitCentredOn(_view.WaitMarker(radio, p => true));
             Control map = (Control)_view.Map;
             // zoomed in to the streets, the radios are apart
             _view.OnUi(() => { _view.Map.MapControl_SetMapZoom(16); map.Refresh(); });
@@ -323,6 +321,15 @@ namespace Tests
                 PointF? marker = null;
                 RadioCommandTests.RadioClient.WaitFor(() => (marker = Marker(radio)) != null && match(marker.Value));
                 return marker.Value;
+            }
+
+            public void WaitCentredOn(PointF at)
+            {
+                RadioCommandTests.RadioClient.WaitFor(() =>
+                {
+                    string[] centre = OnUi(() => Map.MapControl_GetCenterPoint()).Split('p');
+                    return Math.Abs(double.Parse(centre[0]) - at.X) < 1e-4 && Math.Abs(double.Parse(centre[1]) - at.Y) < 1e-4;
+                });
             }
 
             /// <summary>Sends a command and waits for the GPS Command Response with its CmdGUID.</summary>

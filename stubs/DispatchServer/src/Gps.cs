@@ -8,9 +8,10 @@ using System.Xml;
 namespace DispatchServer
 {
     /// <summary>
-    /// The radios' positions: each radio is where its Device's Longitude/Latitude (at GpsDate) in
-    /// the data file says. <c>GPS Data Query</c> is answered with <c>GPS Command Response</c>, then
-    /// the radio reports its position (<c>GPS Data Report</c>). <c>GPS Tracking Start</c> (also
+    /// The radios' positions. The Device's Longitude/Latitude (at GpsDate) of the data file is
+    /// where the radio last reported (the Device List gives it); the radio is there until it moves.
+    /// <c>GPS Data Query</c> is answered with <c>GPS Command Response</c>, then the radio reports
+    /// where it is (<c>GPS Data Report</c>). <c>GPS Tracking Start</c> (also
     /// the dispatch tree's reset tracking) makes the radio report every IntervalTime seconds,
     /// <c>QuickGPS Tracking Start</c> every GpsInterval seconds of its data, each time a step
     /// further along a short closed path (12 steps of about 45 m, turning 30° a step), until
@@ -34,6 +35,9 @@ namespace DispatchServer
         private readonly Dictionary<string, Timer> _tracking = new Dictionary<string, Timer>();
         private readonly Dictionary<string, int> _steps = new Dictionary<string, int>();
 
+        /// <summary>Where the radios that moved are (by RadioID): longitude, latitude.</summary>
+        private readonly Dictionary<string, double[]> _moved = new Dictionary<string, double[]>();
+
         public void Register(Server server)
         {
             _server = server;
@@ -55,9 +59,8 @@ namespace DispatchServer
                 System.Console.Error.WriteLine("usage: move <radioID> <longitude> <latitude> (a radio of the data file)");
                 return;
             }
-            SetField(device, "Longitude", longitude.ToString("0.000000", CultureInfo.InvariantCulture));
-            SetField(device, "Latitude", latitude.ToString("0.000000", CultureInfo.InvariantCulture));
-            System.Console.Out.WriteLine("move " + args[0] + ": at " + ServerData.Field(device, "Longitude") + ", " + ServerData.Field(device, "Latitude"));
+            _moved[args[0]] = new[] { longitude, latitude };
+            System.Console.Out.WriteLine("move " + args[0] + ": at " + Text(longitude) + ", " + Text(latitude));
         }
 
         private void Query(Session session, Request request)
@@ -118,22 +121,24 @@ namespace DispatchServer
             _steps.TryGetValue(radioId, out step);
             _steps[radioId] = step + 1;
             int direction = step % 12 * 30;
-            double latitude = Coordinate(device, "Latitude") + Step * Math.Cos(direction * Math.PI / 180);
-            double longitude = Coordinate(device, "Longitude")
-                + Step * Math.Sin(direction * Math.PI / 180) / Math.Cos(latitude * Math.PI / 180);
-            SetField(device, "Latitude", latitude.ToString("0.000000", CultureInfo.InvariantCulture));
-            SetField(device, "Longitude", longitude.ToString("0.000000", CultureInfo.InvariantCulture));
+            double[] at = Position(device);
+            double latitude = at[1] + Step * Math.Cos(direction * Math.PI / 180);
+            double longitude = at[0] + Step * Math.Sin(direction * Math.PI / 180) / Math.Cos(latitude * Math.PI / 180);
+            _moved[radioId] = new[] { longitude, latitude };
             // metres per second (a degree of latitude is about 111 km) in knots
             Report(device, Step * 111320 / interval * 3600 / 1852, direction);
         }
 
         /// <summary>
-        /// The radio's position as a GPS Data Report (Status 0: positioned) to every client, and
-        /// into the record.
+        /// Where the radio is as a GPS Data Report (Status 0: positioned) to every client; it
+        /// becomes the Device's last reported position, and goes into the record.
         /// </summary>
         private void Report(XmlElement device, double speed, int direction)
         {
             string now = Message.Now();
+            double[] at = Position(device);
+            SetField(device, "Longitude", Text(at[0]));
+            SetField(device, "Latitude", Text(at[1]));
             SetField(device, "GpsDate", now);
             XmlElement status = device["Status"];
             string gpsType = status == null ? "0" : ServerData.Field(status, "GPSType");
@@ -189,11 +194,21 @@ namespace DispatchServer
             return _server.Data.Find("Devices", "Device", "RadioID", radioId);
         }
 
-        private static double Coordinate(XmlElement device, string name)
+        /// <summary>Where the radio is: where it moved, else where it last reported.</summary>
+        private double[] Position(XmlElement device)
         {
-            double value;
-            double.TryParse(ServerData.Field(device, name), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-            return value;
+            double[] at;
+            if (_moved.TryGetValue(ServerData.Field(device, "RadioID"), out at))
+                return at;
+            at = new double[2];
+            double.TryParse(ServerData.Field(device, "Longitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out at[0]);
+            double.TryParse(ServerData.Field(device, "Latitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out at[1]);
+            return at;
+        }
+
+        private static string Text(double coordinate)
+        {
+            return coordinate.ToString("0.000000", CultureInfo.InvariantCulture);
         }
 
         private static void SetField(XmlElement device, string name, string value)
