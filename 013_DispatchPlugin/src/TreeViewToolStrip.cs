@@ -60,6 +60,7 @@ namespace DispatchPlugin
             AddItem(ClickMenuType.AirConfig, "ToolStripMenu_AirConfig");
             AddItem(ClickMenuType.StandAloneWork, "ToolStripMenu_StandAloneWork");
             AddItem(ClickMenuType.MasterCommand, "ToolStripMenu_CancelCommand");
+            TSMI_Telemetry.Name = "ToolStripMenu_Telemetry";
             TSMI_Telemetry.Text = GlobalDispatch.GetInstance.GetLanguageName("ToolStripMenu_Telemetry");
             TSMI_Telemetry.Font = AppConfig.GetInstance.LittleFontRegular;
             TreeViewMenuStrip.Items.Add(TSMI_Telemetry);
@@ -89,8 +90,9 @@ namespace DispatchPlugin
         {
             foreach (KeyValuePair<ClickMenuType, ToolStripMenuItem> pair in _menuItems)
             {
-                pair.Value.Visible = shownItems.ContainsKey(pair.Key);
-                pair.Value.Enabled = pair.Value.Visible && shownItems[pair.Key];
+                bool isShown = shownItems.ContainsKey(pair.Key);
+                pair.Value.Visible = isShown;
+                pair.Value.Enabled = isShown && shownItems[pair.Key];
             }
         }
 
