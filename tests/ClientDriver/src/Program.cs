@@ -11,14 +11,14 @@ using DispatcherClient;
 namespace ClientDriver
 {
     /// <summary>
-    /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login job's licence
-    /// module, the new password, the language file): runs the client's Program.Main and,
-    /// on a background thread, works its forms for one job (fields set, buttons clicked on the UI
-    /// thread), printing what it sees on standard output. Without arguments (the client's
-    /// re-login starts the exe that runs it) it only notes the login form in the file that
-    /// CLIENTDRIVER_MARK names and cancels it.
+    /// <c>ClientDriver.exe job port user password [extra] [step]</c> (extra: the login and dispatch
+    /// jobs' licence module, the new password, the language file; step: the dispatch job's, see
+    /// DispatchJob.cs): runs the client's Program.Main and, on a background thread, works its forms
+    /// for one job (fields set, buttons clicked on the UI thread), printing what it sees on
+    /// standard output. Without arguments (the client's re-login starts the exe that runs it) it
+    /// only notes the login form in the file that CLIENTDRIVER_MARK names and cancels it.
     /// </summary>
-    internal static class Program
+    internal static partial class Program
     {
         private static string[] _args;
 
@@ -27,7 +27,7 @@ namespace ClientDriver
         {
             _args = args;
             string job = args.Length > 0 ? args[0] : "relaunched";
-            if (job == "login" && args.Length > 4)
+            if ((job == "login" || job == "dispatch") && args.Length > 4)
             {
                 // the test's own licence: a module appended before the main window exists
                 BasicDataContainer.LicenseInfo.GetIntance.AppendModule(args[4]);
@@ -113,6 +113,9 @@ namespace ClientDriver
                     case "kickout":
                         LogIn();
                         AnswerMessage(60);
+                        break;
+                    case "dispatch":
+                        RunDispatch(LogIn(), _args[5]);
                         break;
                 }
             }
