@@ -102,6 +102,7 @@ namespace DispatcherClient
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
+            Plugin<GPSPlugin.GPSPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
