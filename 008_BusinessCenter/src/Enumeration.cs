@@ -157,6 +157,8 @@ namespace BusinessCenter
         ChangeColor = RegionChangeColor,
         LocationEnableEdit = RegionEditable,
         LocationCancelUpdate = RegionCancelUpdateLocation,
+        // ... and the history track plug-in (016).
+        Del = RegionDelete,
     }
 
     /// <summary>

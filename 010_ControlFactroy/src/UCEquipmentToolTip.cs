@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using BasicDataContainer;
+using BusinessCenter;
 using ClientConfig;
 
 namespace ControlFactroy
@@ -67,6 +68,30 @@ namespace ControlFactroy
             _hideTimer.Stop();
             _hideTimer.Start();
             Invalidate();
+        }
+
+        /// <summary>
+        /// As SetEquipment(flag, showString); the history track's map view passes itself as owner.
+        /// </summary>
+        public void SetEquipment(Control owner, int flag, string showString)
+        {
+            SetEquipment(flag, showString);
+        }
+
+        /// <summary>
+        /// The history track's map view on a Google map: an equipment under the cursor (flag 0)
+        /// shows the track position given (a GPSNode) instead of its live one.
+        /// </summary>
+        public void SetEquipmentEx(int flag, string showString, object showMoreInfo)
+        {
+            GPSNode node = showMoreInfo as GPSNode;
+            IEquipment equipment = EquipmentList.GetIntance.GetEquipment(showString ?? string.Empty);
+            if (flag == 0 && node != null && equipment != null)
+            {
+                // Shown as given (flag 1).
+                SetEquipment(1, string.Format("{0} ({1})\r\n{2}, {3}\r\n{4}", equipment.GetEquipmentName(), node.DeviceID,
+                    AppConfig.GetInstance.DoubleToString(node.Longitude), AppConfig.GetInstance.DoubleToString(node.Latitude), node.GpsTime));
+            }
         }
 
         public void setTimeStop()

@@ -15,8 +15,5 @@ namespace HistoryTrackPlugin
         internal static Icon HistoryTrack_all { get { return Icon.FromHandle(new Bitmap(32, 32).GetHicon()); } }
         internal static Bitmap SpeedAdjust_bg { get { return new Bitmap(185, 20); } }
         internal static Bitmap SpeedAdjust_slider { get { return new Bitmap(32, 22); } }
-        internal static Bitmap ToolBarArrowR { get { return new Bitmap(30, 59); } }
-        internal static Bitmap ToolBarArrowR_down { get { return new Bitmap(30, 59); } }
-        internal static Bitmap ToolBarArrowR_on { get { return new Bitmap(30, 59); } }
     }
 }
