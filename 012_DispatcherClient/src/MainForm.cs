@@ -103,6 +103,7 @@ namespace DispatcherClient
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
             Plugin<GPSPlugin.GPSPlugin>();
+            Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();

@@ -117,6 +117,9 @@ namespace ClientDriver
                     case "dispatch":
                         RunDispatch(LogIn(), _args[5]);
                         break;
+                    case "history":
+                        RunHistory(_args[5]);
+                        break;
                     case "gps":
                         RunGps(_args[5]);
                         break;
