@@ -103,6 +103,8 @@ namespace DispatcherClient
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
+            Plugin<GPSPlugin.GPSPlugin>();
+            Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
