@@ -121,6 +121,9 @@ namespace DispatchServer
                 return;
             if (call.Kind == "2")
             {
+                // a telephone call the dispatcher dialled (the panel takes CallType 0 for a call
+                // that rings in)
+                Set(call.Param, "CallType", "5");
                 session.Send(SipReport(call, "2"));
             }
             else
