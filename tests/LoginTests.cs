@@ -106,19 +106,10 @@ namespace Tests
             /// <summary>Logs in as the login form does: AppConfig, then (re)connect.</summary>
             public void Start(string user, string password)
             {
-                AppConfig.GetInstance.ServerIP = "127.0.0.1";
-                AppConfig.GetInstance.ServerPort = _server.Port;
                 AppConfig.GetInstance.UserName = user;
                 AppConfig.GetInstance.UserPassword = password;
-                if (_connected)
-                {
-                    _businessCenter.ConnectSocketAgain();
-                }
-                else
-                {
-                    _connected = true;
-                    _businessCenter.ConnectSocket();
-                }
+                _connected = true;
+                StandInServer.ConnectClient(_server.Port);
             }
 
             public void Dispose()

@@ -325,12 +325,10 @@ namespace Tests
 
             public void Start(int port)
             {
-                AppConfig.GetInstance.ServerIP = "127.0.0.1";
-                AppConfig.GetInstance.ServerPort = port;
                 AppConfig.GetInstance.UserName = "disp";
                 BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
                 BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
+                global::Tests.StandInServer.ConnectClient(port);
                 Assert.True(_loggedIn.WaitOne(15000), "no login");
             }
 

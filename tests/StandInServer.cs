@@ -36,6 +36,27 @@ namespace Tests
             Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
         }
 
+        private static bool _clientConnected;
+
+        /// <summary>
+        /// Points the process's one business-center connection at a server: ConnectSocket the first
+        /// time, ConnectSocketAgain after (a second ConnectSocket would leave the first connection running).
+        /// </summary>
+        public static void ConnectClient(int port)
+        {
+            ClientConfig.AppConfig.GetInstance.ServerIP = "127.0.0.1";
+            ClientConfig.AppConfig.GetInstance.ServerPort = port;
+            if (_clientConnected)
+            {
+                BusinessCenter.BusinessCenter.GetInstance.ConnectSocketAgain();
+            }
+            else
+            {
+                _clientConnected = true;
+                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
+            }
+        }
+
         public static string BinDirectory
         {
             get { return AppDomain.CurrentDomain.BaseDirectory; }
