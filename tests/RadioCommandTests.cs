@@ -406,11 +406,12 @@ namespace Tests
             private readonly List<string> _output = new List<string>();
             public int Port { get; private set; }
 
-            public StandInServer()
+            /// <param name="dataFile">Its data file; by default the ServerData.xml beside it.</param>
+            public StandInServer(string dataFile = null)
             {
                 // Beside the tests in bin/ (CodeBase: the place before shadow copying).
                 string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath), "DispatchServer.exe");
-                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0")
+                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0" + (dataFile == null ? "" : " \"" + dataFile + "\""))
                 {
                     UseShellExecute = false,
                     RedirectStandardInput = true,

@@ -32,6 +32,9 @@ namespace BusinessCenter
         UrgentCall = 3,
         RemoteMonitor = 4,
         UnKnow=6,
+
+        // The event log's (019) spelling.
+        CALL_INDIVIDUAL = PrivateCall,
     }
 
     /// <summary>
@@ -61,6 +64,12 @@ namespace BusinessCenter
         /// 导出成CSV
         /// </summary>
         ExportAsCSV,
+
+        // The reporting plug-in's (029) spellings.
+        EXCEL = ExportAsExcel,
+        Excel = ExportAsExcel,
+        HTML = ExportAsHTML,
+        CSV = ExportAsCSV,
     }
 
     public enum RegionOperate

@@ -54,6 +54,10 @@ namespace LogEventPlugin
         private System.Windows.Forms.TextBox txtRemake;
         private ControlFactroy.PanelUserPaint panelUserPaint5;
         private System.Windows.Forms.Button btnSave;
+        /// <summary>
+        /// A comment is being sent: the log panel keeps it until the server acknowledges it.
+        /// </summary>
+        public event Action<UpdateLogInfo> OnSaveComment;
 
         public UCLogDetail()
         {
@@ -297,6 +301,10 @@ namespace LogEventPlugin
                 passdata.GUID = this._logGuid;
                 passdata.CommentAuthor = AppConfig.GetInstance.UserName;
                 passdata.CommentText =msg;
+                if (OnSaveComment != null)
+                {
+                    OnSaveComment(new UpdateLogInfo(guid, this._logGuid, msg));
+                }
                 BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(passdata, 0);
                
             }

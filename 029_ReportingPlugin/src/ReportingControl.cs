@@ -3902,7 +3902,6 @@ namespace ReportingPlugin
             System.Windows.Forms.DataGridViewCellStyle columnHeadersStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle defaultCellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle rowHeadersStyle = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportingControl));
             this.pnlMessageReport = new System.Windows.Forms.Panel();
             this.pnlMsgReportBody = new System.Windows.Forms.Panel();
             this.dgvMsgReport = new ControlFactroy.DataGridViewExt();
@@ -4034,10 +4033,10 @@ namespace ReportingPlugin
             // btnExportMore
             // 
             this.btnExportMore.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnExportMore.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackgroundImage")));
+            this.btnExportMore.BackgroundImage = Resource.export_more;
             this.btnExportMore.BackMouseDownImage = null;
-            this.btnExportMore.BackMouseOnImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackMouseOnImage")));
-            this.btnExportMore.BackNormalImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackNormalImage")));
+            this.btnExportMore.BackMouseOnImage = Resource.export_more;
+            this.btnExportMore.BackNormalImage = Resource.export_more;
             this.btnExportMore.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
             this.btnExportMore.Location = new System.Drawing.Point(98, 12);
             this.btnExportMore.Name = "btnExportMore";
@@ -4049,10 +4048,10 @@ namespace ReportingPlugin
             // btnExport
             // 
             this.btnExport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnExport.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackgroundImage")));
-            this.btnExport.BackMouseDownImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackMouseDownImage")));
-            this.btnExport.BackMouseOnImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackMouseOnImage")));
-            this.btnExport.BackNormalImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackNormalImage")));
+            this.btnExport.BackgroundImage = Resource.export;
+            this.btnExport.BackMouseDownImage = Resource.export;
+            this.btnExport.BackMouseOnImage = Resource.export;
+            this.btnExport.BackNormalImage = Resource.export;
             this.btnExport.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
             this.btnExport.Location = new System.Drawing.Point(16, 12);
             this.btnExport.Name = "btnExport";
@@ -4170,7 +4169,7 @@ namespace ReportingPlugin
             // 
             // ucVoicePlay1
             // 
-            this.ucVoicePlay1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("ucVoicePlay1.BackgroundImage")));
+            this.ucVoicePlay1.BackgroundImage = Resource.replay_bg;
             this.ucVoicePlay1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.ucVoicePlay1.Dock = System.Windows.Forms.DockStyle.Left;
             this.ucVoicePlay1.Location = new System.Drawing.Point(10, 10);

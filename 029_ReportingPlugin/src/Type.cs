@@ -6,7 +6,7 @@ namespace ReportingPlugin
     /// <summary>
     /// 查询位置枚举
     /// </summary>
-    public enum ModelEnum
+    public enum ModelCodeEnum
     {
         /// <summary>
         /// 没有枚举
@@ -57,7 +57,7 @@ namespace ReportingPlugin
     /// <summary>
     /// 查询类型,未经过转换，存在GPS查询
     /// </summary>
-    public enum QueryEnum
+    public enum QueryCodeEnum
     {
         /// <summary>
         /// 没有枚举
@@ -101,7 +101,7 @@ namespace ReportingPlugin
         /// </summary>
         /// <param name="model">查询模块枚举</param>
         /// <returns>int</returns>
-        public static uint ToValue(ModelEnum model)
+        public static uint ToValue(ModelCodeEnum model)
         {
             // The cast keeps the listed codes, e.g. FROM_CALL gives 5512; all members are
             // positive, so no sign issue arises.
@@ -113,11 +113,19 @@ namespace ReportingPlugin
         /// </summary>
         /// <param name="model">查询模块枚举</param>
         /// <returns>int</returns>
-        public static uint ToValue(QueryEnum model)
+        public static uint ToValue(QueryCodeEnum model)
         {
             return (uint)model; 
         }
         
+        /// <summary>
+        /// 查询模块枚举,转换成值: any enum, e.g. ModelEnum.Call gives 8
+        /// </summary>
+        public static uint ToValue<T>(T model) where T : struct, IConvertible
+        {
+            return model.ToUInt32(null);
+        }
+
         /// <summary>
         /// 根据值获取查询枚举的名称
         /// </summary>
@@ -129,7 +137,7 @@ namespace ReportingPlugin
             {
                 // Returns the member name for a numeric string, e.g. "5001" gives "QUERY_BY_DATE";
                 // a number with no member gives null, and text that does not parse gives "".
-                return Enum.GetName(typeof(QueryEnum), int.Parse(value)); 
+                return Enum.GetName(typeof(QueryCodeEnum), int.Parse(value)); 
             }
             catch (Exception)
             {

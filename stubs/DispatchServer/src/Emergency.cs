@@ -103,6 +103,11 @@ namespace DispatchServer
             }
             alarm.ParentNode.RemoveChild(alarm);
             alarm["EmgState"].InnerText = "0";
+            // Kept for the emergency report (Reports.cs).
+            alarm["UnAlarmDatetime"].InnerText = Message.Now();
+            alarm["UnLocker"].InnerText = request.Get("UnLocker");
+            alarm["UnLockDesp"].InnerText = request.Get("UnLockDesp");
+            _server.Data.Section("EmgHistory").AppendChild(alarm);
             SetEmgAlarm(ServerData.Field(alarm, "RadioID"), "0");
             PassOn(session, request, "Emergency Alarm Unlock", alarm, request.Get("UnLocker"), request.Get("UnLockDesp"), Message.Now());
         }

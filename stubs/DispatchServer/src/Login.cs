@@ -76,7 +76,10 @@ namespace DispatchServer
             session.Send(reply);
 
             if (kind == ConnectKind.Command)
+            {
                 session.Send(LicenseInfo());
+                ReportsArea.LogEvent(_server, session, "1", "90", ServerData.Field(account, "RadioID"), userName, "", "", "[{0}] logged in");
+            }
         }
 
         /// <summary>
