@@ -34,10 +34,8 @@ namespace Tests
         [Fact]
         public void HistoryIsLoadedAtStart()
         {
-            _client.Window.Local("MainInitSuccess");
-
             // newest first: the logins of this run, then the data file's records
-            List<Dictionary<string, string>> rows = _client.WaitForRows(r => r.Count > 9);
+            List<Dictionary<string, string>> rows = _client.LoadHistory();
             Assert.Contains(rows, r => Cell(r, "Content") == "[disp] logged in" && Cell(r, "DateTime").StartsWith(DateTime.Now.ToString("yyyy-MM-dd")));
             Dictionary<string, string> call = rows.Single(r => Cell(r, "GUID") == CallGuid);
             Assert.Equal("Private call", Cell(call, "Name"));
@@ -49,20 +47,17 @@ namespace Tests
         [Fact]
         public void HistoryIsLoadedAgainAfterAReconnect()
         {
-            _client.Window.Local("MainInitSuccess");
-            _client.WaitForRows(r => r.Count > 9);
+            _client.LoadHistory();
 
             _client.Window.Local("SocketDisconnect");
             _client.WaitForRows(r => r.Count == 0);
-            _client.Window.Local("ReReceiveDataFinish");
-            Assert.Contains(_client.WaitForRows(r => r.Count > 9), r => Cell(r, "GUID") == CallGuid);
+            Assert.Contains(_client.LoadHistory("ReReceiveDataFinish"), r => Cell(r, "GUID") == CallGuid);
         }
 
         [Fact]
         public void LiveEventGoesToTheTop()
         {
-            _client.Window.Local("MainInitSuccess");
-            _client.WaitForRows(r => r.Count > 9);
+            _client.LoadHistory();
 
             using (RawClient admin = new RawClient(_client.Window.Server.Port, "admin", "admin"))
             {
@@ -74,8 +69,7 @@ namespace Tests
         [Fact]
         public void SavedCommentIsAcknowledgedAndKept()
         {
-            _client.Window.Local("MainInitSuccess");
-            _client.WaitForRows(r => r.Any(x => Cell(x, "GUID") == CallGuid));
+            _client.LoadHistory();
             string comment = "checked " + Guid.NewGuid().ToString("N").Substring(0, 6);
 
             // the detail check box, the call's row, its remark and Save
@@ -92,20 +86,14 @@ namespace Tests
             PluginWindow.WaitFor(() => _client.Window.Ui(() => _client.Panel.GetLogRecord(CallGuid).CommentText) == comment);
             Assert.Equal("disp", _client.Window.Ui(() => _client.Panel.GetLogRecord(CallGuid).CommentAuthor));
             // kept by the server: the history loaded again has it
-            LogEventBusinessData saved = _client.Window.Ui(() => _client.Panel.GetLogRecord(CallGuid));
-            _client.Window.Local("MainInitSuccess");
-            PluginWindow.WaitFor(() => _client.Window.Ui(() =>
-            {
-                LogEventBusinessData loaded = _client.Panel.GetLogRecord(CallGuid);
-                return loaded != null && loaded != saved && loaded.CommentText == comment;
-            }));
+            _client.LoadHistory();
+            Assert.Equal(comment, _client.Window.Ui(() => _client.Panel.GetLogRecord(CallGuid).CommentText));
         }
 
         [Fact]
         public void CommentOfAnotherDispatcherIsShown()
         {
-            _client.Window.Local("MainInitSuccess");
-            _client.WaitForRows(r => r.Any(x => Cell(x, "GUID") == GroupCallGuid));
+            _client.LoadHistory();
 
             using (RawClient admin = new RawClient(_client.Window.Server.Port, "admin", "admin"))
             {
@@ -117,8 +105,7 @@ namespace Tests
         [Fact]
         public void TitleFoldsTheAreaAndClearEmptiesTheList()
         {
-            _client.Window.Local("MainInitSuccess");
-            _client.WaitForRows(r => r.Count > 9);
+            _client.LoadHistory();
             Control arrow = _client.Window.Ui(() => PluginWindow.Find<Control>(_client.Panel, "btnArrow"));
 
             // the arrow unfolds, then folds to the title bar; the main window sets the height
@@ -174,6 +161,18 @@ namespace Tests
                 });
             }
 
+            /// <summary>
+            /// The main window's (or the business center's) notice, then the history it loads: the
+            /// rows once the query's answer is in the list.
+            /// </summary>
+            public List<Dictionary<string, string>> LoadHistory(string commandName = "MainInitSuccess")
+            {
+                int answered = Window.Received<ReportBusinessData>(d => d.GetCommandName() == "Log Record Query Response").Count;
+                Window.Local(commandName);
+                PluginWindow.WaitFor(() => Window.Received<ReportBusinessData>(d => d.GetCommandName() == "Log Record Query Response").Count > answered);
+                return WaitForRows(r => r.Count > 9);
+            }
+
             /// <summary>The rows of the event list (column name to text), once they satisfy the condition.</summary>
             public List<Dictionary<string, string>> WaitForRows(Func<List<Dictionary<string, string>>, bool> condition)
             {
@@ -207,6 +206,7 @@ namespace Tests
         private readonly List<IBusinessData> _received = new List<IBusinessData>();
         // held like the main window holds its plug-ins (their finalizers unregister them)
         private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
+        private readonly List<object> _registeredBefore;
         private Form _window;
 
         public PluginWindow(string dataFile, Action<PluginWindow> createPlugins)
@@ -215,6 +215,7 @@ namespace Tests
             AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(bin, "Language") + Path.DirectorySeparatorChar);
             AppConfig.GetInstance.SetInitLanguage();
 
+            _registeredBefore = Registered();
             Server = new RadioCommandTests.StandInServer(dataFile);
             BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
             _dataCenter = new DataCenterSink();
@@ -331,10 +332,25 @@ namespace Tests
             catch (InvalidOperationException)
             {
             }
-            BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
             _login.Stop();
             _dataCenter.DisposeBasicDataBusiness();
+            // what the plug-ins registered ends with the window, as it would with the program
+            foreach (object registered in Registered().Except(_registeredBefore))
+            {
+                if (registered is IProtocalStack)
+                    BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack((IProtocalStack)registered);
+                else
+                    BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor((IBusinessProcessor)registered);
+            }
             Server.Dispose();
+        }
+
+        /// <summary>The business center's stacks and processors.</summary>
+        private static List<object> Registered()
+        {
+            return new[] { "_protocalStackList", "_processorList" }.SelectMany(name =>
+                ((System.Collections.IEnumerable)typeof(BusinessCenter.BusinessCenter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(BusinessCenter.BusinessCenter.GetInstance)).Cast<object>()).ToList();
         }
     }
 

@@ -32,9 +32,6 @@ namespace BusinessCenter
         UrgentCall = 3,
         RemoteMonitor = 4,
         UnKnow=6,
-
-        // The event log's (019) spelling.
-        CALL_INDIVIDUAL = PrivateCall,
     }
 
     /// <summary>
@@ -64,12 +61,6 @@ namespace BusinessCenter
         /// 导出成CSV
         /// </summary>
         ExportAsCSV,
-
-        // The reporting plug-in's (029) spellings.
-        EXCEL = ExportAsExcel,
-        Excel = ExportAsExcel,
-        HTML = ExportAsHTML,
-        CSV = ExportAsCSV,
     }
 
     public enum RegionOperate

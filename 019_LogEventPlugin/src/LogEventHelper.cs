@@ -18,7 +18,7 @@ namespace LogEventPlugin
             bool result;
             // Individual calls match the callee against base station radio IDs, and every other
             // call type matches it against group IDs. The caller is not checked here.
-            if (callRecordReport.CallType == CallType.CALL_INDIVIDUAL)
+            if (callRecordReport.CallType == CallType.PrivateCall)
             {
                 result = false;
                 Dictionary<string, IDMRDigitMaster>  listDMR = EquipmentList.GetIntance.GetDigitMaster();

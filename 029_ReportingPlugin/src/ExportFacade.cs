@@ -20,7 +20,7 @@ namespace ReportingPlugin
             // Excel is used only when a COM Excel is registered and EnforceExportCsv is not "1";
             // otherwise an Excel request is written as CSV, matching the .csv name GetFileName
             // returns for the same check.
-            if (exportType == ExportMenuEnum.EXCEL)
+            if (exportType == ExportMenuEnum.ExportAsExcel)
             {
                 // IsUseExcelExport is re-evaluated on each read, so the registry lookup and config
                 // read run again here; GetFileName, BeginExport and ShowFile must see the same
@@ -39,12 +39,12 @@ namespace ReportingPlugin
                 }
                 
             }
-            else if (exportType == ExportMenuEnum.HTML)
+            else if (exportType == ExportMenuEnum.ExportAsHTML)
             {
                 CommonHtml common = new CommonHtml();
                 common.ExportHtml(fileExportPathName, _dtTemp);
             }
-            else if(exportType == ExportMenuEnum.CSV)
+            else if(exportType == ExportMenuEnum.ExportAsCSV)
             {
                 CommonCSV common = new CommonCSV(fileExportPathName);
                 common.ExportCsv(queryType, _dtTemp);
@@ -74,7 +74,7 @@ namespace ReportingPlugin
             // Default name, kept for unknown export types; every export reuses one fixed file per
             // format, so a new export overwrites the last one.
             string fileExportPathName = string.Format(@"{0}\{1}\{2}\tempExcelhyt.xls",saveBasePath1,"Calviria","Evvevik_Client");
-            if (exportType == ExportMenuEnum.EXCEL)
+            if (exportType == ExportMenuEnum.ExportAsExcel)
             {
                 if (this.IsUseExcelExport)
                 {
@@ -88,11 +88,11 @@ namespace ReportingPlugin
                 }
                 
             }
-            else if (exportType == ExportMenuEnum.HTML)
+            else if (exportType == ExportMenuEnum.ExportAsHTML)
             {
                 fileExportPathName = string.Format(@"{0}\{1}\{2}\tempHtmlhyt.html", saveBasePath1, "Calviria", "Evvevik_Client");
             }
-            else if(exportType == ExportMenuEnum.CSV)
+            else if(exportType == ExportMenuEnum.ExportAsCSV)
             {
                 fileExportPathName = string.Format(@"{0}\{1}\{2}\tempCsvhyt.csv", saveBasePath1, "Calviria", "Evvevik_Client");
             }
@@ -112,7 +112,7 @@ namespace ReportingPlugin
         /// <param name="fileExportPathName"></param>
         public void ShowFile(ExportMenuEnum exportType, string fileExportPathName)
         {
-            if (exportType == ExportMenuEnum.EXCEL)
+            if (exportType == ExportMenuEnum.ExportAsExcel)
             {
                 if (IsUseExcelExport)
                 {
@@ -136,7 +136,7 @@ namespace ReportingPlugin
                     {
                         if (File.Exists(fileExportPathName))
                         {
-                            System.Diagnostics.Process.Start(fileExportPathName);
+                            OpenFile(fileExportPathName);
                         }
                     }
                     else
@@ -158,7 +158,7 @@ namespace ReportingPlugin
                 }
                 else if(File.Exists(fileExportPathName))
                 {
-                    System.Diagnostics.Process.Start(fileExportPathName);
+                    OpenFile(fileExportPathName);
                 }
                 
             }
@@ -166,8 +166,25 @@ namespace ReportingPlugin
             {
                 if (File.Exists(fileExportPathName))
                 {
-                    System.Diagnostics.Process.Start(fileExportPathName);
+                    OpenFile(fileExportPathName);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Opens the file with the desktop's program for it. On Linux that is the desktop opener
+        /// xdg-open, started here (Mono's shell execute finds it but does not start it), given the
+        /// path with this system's separators.
+        /// </summary>
+        private static void OpenFile(string fileName)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", "\"" + fileName.Replace('\\', '/') + "\"");
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(fileName);
             }
         }
 

@@ -53,7 +53,7 @@ namespace ReportingPlugin
 		{
             if (this.OnClickMenuFunction != null)
             {
-                OnClickMenuFunction(ExportMenuEnum.HTML);
+                OnClickMenuFunction(ExportMenuEnum.ExportAsHTML);
             }
 
 		}
@@ -67,7 +67,7 @@ namespace ReportingPlugin
 		{
             if (this.OnClickMenuFunction != null)
             {
-                OnClickMenuFunction(ExportMenuEnum.CSV);
+                OnClickMenuFunction(ExportMenuEnum.ExportAsCSV);
             }
 		}
 

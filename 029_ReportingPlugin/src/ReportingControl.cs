@@ -127,7 +127,7 @@ namespace ReportingPlugin
         private DateTime _endTime = DateTime.MaxValue;
         private string _KeyWord = string.Empty;
         private ExportMenuStrip exportMenuStrip;
-        private ExportMenuEnum exportType = ExportMenuEnum.Excel;
+        private ExportMenuEnum exportType = ExportMenuEnum.ExportAsExcel;
         
         //数据类型对象
         private QueryResult _callResult = new QueryResult();
@@ -1738,11 +1738,10 @@ namespace ReportingPlugin
 
         void exportMenuStrip_OnClickMenuFunction(ExportMenuEnum exportMemu)
         {
-            // btnExport_Click resets exportType to Excel before it returns, so the chosen type
-            // must be assigned after the call. The file is written later, once the data responses
-            // arrive, so this assignment is the one that applies.
-            btnExport_Click(null, null);
+            // The chosen type is set before btnExport_Click sends the queries: their answers can
+            // come back, and the file be written, before it returns.
             exportType = exportMemu;
+            btnExport_Click(null, null);
         }
 
         private void initLanguageText()
@@ -2734,6 +2733,11 @@ namespace ReportingPlugin
         private void btnExport_Click(object sender, EventArgs e)
         {
             BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("ReportingPlugin.ReportingControl.btnExport_Click ", 4, "bengin export button");
+            // The Export button itself exports to Excel; the export menu has set its own type.
+            if (sender == btnExport)
+            {
+                exportType = ExportMenuEnum.ExportAsExcel;
+            }
             // Export is offered only when the grid shows real rows. It repeats the last query's
             // conditions under a new GUID.
             if (dgvMsgReport.RowCount > 0 && dgvMsgReport.Rows[0].Cells[0].Value != null
@@ -2795,9 +2799,6 @@ namespace ReportingPlugin
                 request2.IsExport = true;
                 _pBusinessCenter.ProcessBusinessData(request2);
             }
-            // This always resets the type to Excel. A menu choice is applied by the caller after
-            // this returns.
-            exportType = ExportMenuEnum.Excel;
         }
 
 
