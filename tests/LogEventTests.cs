@@ -192,21 +192,22 @@ namespace Tests
 
     /// <summary>
     /// The client side as the program joins it, for plug-ins tried in a window: the stand-in
-    /// server, the business center logged in as disp (the login stand-in), the login data loaded
-    /// by DataCenter (its stack registered before the plug-ins', as the login window does), the
-    /// language texts, and a window with the main window's left, centre and bottom panels on a UI
-    /// thread, in which the plug-ins are created.
+    /// server, the business center logged in as disp (the login stand-in), DataCenter's stack
+    /// registered before the plug-ins' (the login window's DataCenterSink does that; its processor
+    /// is left out: each one takes one of the message processor's four ordered queues for the
+    /// whole test run), the language texts, and a window with the main window's left, centre and
+    /// bottom panels on a UI thread, in which the plug-ins are created.
     /// </summary>
     public sealed class PluginWindow : IDisposable, IBusinessProcessor
     {
         public readonly RadioCommandTests.StandInServer Server;
         public Panel Left, Center, Bottom;
         private readonly RadioCommandTests.LoginStandIn _login = new RadioCommandTests.LoginStandIn();
-        private readonly DataCenterSink _dataCenter;
         private readonly List<IBusinessData> _received = new List<IBusinessData>();
         // held like the main window holds its plug-ins (their finalizers unregister them)
         private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
-        private readonly List<object> _registeredBefore;
+        private readonly List<IProtocalStack> _stacksBefore;
+        private readonly List<IBusinessProcessor> _processorsBefore;
         private Form _window;
 
         public PluginWindow(string dataFile, Action<PluginWindow> createPlugins)
@@ -215,10 +216,11 @@ namespace Tests
             AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(bin, "Language") + Path.DirectorySeparatorChar);
             AppConfig.GetInstance.SetInitLanguage();
 
-            _registeredBefore = Registered();
+            _stacksBefore = Registered<IProtocalStack>("_protocalStackList");
+            _processorsBefore = Registered<IBusinessProcessor>("_processorList");
             Server = new RadioCommandTests.StandInServer(dataFile);
             BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-            _dataCenter = new DataCenterSink();
+            BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(new DataCenterStack());
             _login.Start(Server.Port);
 
             ManualResetEvent shown = new ManualResetEvent(false);
@@ -333,24 +335,19 @@ namespace Tests
             {
             }
             _login.Stop();
-            _dataCenter.DisposeBasicDataBusiness();
             // what the plug-ins registered ends with the window, as it would with the program
-            foreach (object registered in Registered().Except(_registeredBefore))
-            {
-                if (registered is IProtocalStack)
-                    BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack((IProtocalStack)registered);
-                else
-                    BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor((IBusinessProcessor)registered);
-            }
+            foreach (IProtocalStack stack in Registered<IProtocalStack>("_protocalStackList").Except(_stacksBefore))
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(stack);
+            foreach (IBusinessProcessor processor in Registered<IBusinessProcessor>("_processorList").Except(_processorsBefore))
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(processor);
             Server.Dispose();
         }
 
-        /// <summary>The business center's stacks and processors.</summary>
-        private static List<object> Registered()
+        /// <summary>The business center's stacks or processors.</summary>
+        private static List<T> Registered<T>(string listName)
         {
-            return new[] { "_protocalStackList", "_processorList" }.SelectMany(name =>
-                ((System.Collections.IEnumerable)typeof(BusinessCenter.BusinessCenter).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .GetValue(BusinessCenter.BusinessCenter.GetInstance)).Cast<object>()).ToList();
+            return ((List<T>)typeof(BusinessCenter.BusinessCenter).GetField(listName, BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(BusinessCenter.BusinessCenter.GetInstance)).ToList();
         }
     }
 

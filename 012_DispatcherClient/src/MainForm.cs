@@ -101,6 +101,8 @@ namespace DispatcherClient
         {
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<LogEventPlugin.LogEventPlugin>();
+            Plugin<ReportingPlugin.ReportingPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
