@@ -129,6 +129,18 @@ namespace Tests
             _client.WaitForRows(r => r.Count == 0);
         }
 
+        [Fact]
+        public void MainWindowShowsTheHistoryFromTheStart()
+        {
+            // the test's own licence for the reports, whose query the history takes
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("eventlog", server.Port, "admin", "admin", "CReportQueryServicePlugin"))
+            {
+                Assert.Equal("event: [admin] logged in", client.WaitLine("event: ", 90));
+                Assert.NotNull(client.WaitLine("event: [Patrol 1] called [Truck 2]", 10));
+            }
+        }
+
         /// <summary>Records of the stand-in's data file.</summary>
         private const string CallGuid = "{5b0c2a40-1d0e-4c41-9a51-0a7f3e2c0002}";
         private const string GroupCallGuid = "{5b0c2a40-1d0e-4c41-9a51-0a7f3e2c0003}";
@@ -255,12 +267,15 @@ namespace Tests
 
         public void Ui(Action action)
         {
-            _window.Invoke(action);
+            Ui<object>(() => { action(); return null; });
         }
 
+        /// <summary>Runs on the UI thread; a UI thread that does not answer fails the test.</summary>
         public T Ui<T>(Func<T> func)
         {
-            return (T)_window.Invoke(func);
+            IAsyncResult call = _window.BeginInvoke(func);
+            Assert.True(call.AsyncWaitHandle.WaitOne(30000), "the UI thread does not answer");
+            return (T)_window.EndInvoke(call);
         }
 
         /// <summary>A local notification, as the main window or the business center sends it.</summary>
@@ -329,7 +344,7 @@ namespace Tests
         {
             try
             {
-                _window.Invoke(new Action(_window.Close));
+                Ui(_window.Close);
             }
             catch (InvalidOperationException)
             {

@@ -11,8 +11,8 @@ using DispatcherClient;
 namespace ClientDriver
 {
     /// <summary>
-    /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login job's licence
-    /// module, the new password, the language file): runs the client's Program.Main and,
+    /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login and eventlog jobs'
+    /// licence module, the new password, the language file): runs the client's Program.Main and,
     /// on a background thread, works its forms for one job (fields set, buttons clicked on the UI
     /// thread), printing what it sees on standard output. Without arguments (the client's
     /// re-login starts the exe that runs it) it only notes the login form in the file that
@@ -27,7 +27,7 @@ namespace ClientDriver
         {
             _args = args;
             string job = args.Length > 0 ? args[0] : "relaunched";
-            if (job == "login" && args.Length > 4)
+            if ((job == "login" || job == "eventlog") && args.Length > 4)
             {
                 // the test's own licence: a module appended before the main window exists
                 BasicDataContainer.LicenseInfo.GetIntance.AppendModule(args[4]);
@@ -69,6 +69,20 @@ namespace ClientDriver
                         Say("current map: " + UI(main, () => MapContainer.MapTypeContainer.GetInstance.GetCurrentMapType().MapPluginName));
                         Say("map parameter: " + MapContainer.MapTypeContainer.GetInstance.GetMapParameterXml().Replace("\r", "").Replace("\n", ""));
                         main.BeginInvoke(new MethodInvoker(main.Close));
+                        break;
+                    case "eventlog":
+                        Form logForm = LogIn();
+                        DataGridView events = (DataGridView)UI(logForm, () => Find(logForm, "dgvLogEvent"));
+                        DateTime loaded = DateTime.Now.AddSeconds(30);
+                        while (UI(logForm, () => events.Rows.Count) == 0 && DateTime.Now < loaded)
+                        {
+                            Thread.Sleep(100);
+                        }
+                        foreach (string content in UI(logForm, () => events.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Content"].Value)).ToArray()))
+                        {
+                            Say("event: " + content);
+                        }
+                        logForm.BeginInvoke(new MethodInvoker(logForm.Close));
                         break;
                     case "refused":
                     case "empty":
