@@ -77,7 +77,7 @@ namespace Tests
             {
                 PluginWindow.Click(PluginWindow.Find<Control>(_client.Panel, "btnCheck"));
                 DataGridView grid = PluginWindow.Find<DataGridView>(_client.Panel, "dgvLogEvent");
-                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["GUID"].Value) == CallGuid).Cells["Name"];
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(((DataRowView)r.DataBoundItem)["GUID"]) == CallGuid).Cells["Name"];
                 PluginWindow.Find<TextBox>(_client.Panel, "txtRemake").Text = comment;
                 PluginWindow.Click(PluginWindow.Find<Button>(_client.Panel, "btnSave"));
             });
@@ -108,22 +108,23 @@ namespace Tests
             _client.LoadHistory();
             Control arrow = _client.Window.Ui(() => PluginWindow.Find<Control>(_client.Panel, "btnArrow"));
 
-            // the arrow unfolds, then folds to the title bar; the main window sets the height
-            _client.Window.Ui(() => PluginWindow.Click(arrow));
-            LogEventViewFoldBusinessData unfold = _client.Window.Wait<LogEventViewFoldBusinessData>(d => !d.IsMain && !d.IsViewFold);
+            // the arrow folds the area to the title bar, then unfolds it; the main window sets the height
             _client.Window.Ui(() => PluginWindow.Click(arrow));
             LogEventViewFoldBusinessData fold = _client.Window.Wait<LogEventViewFoldBusinessData>(d => !d.IsMain && d.IsViewFold);
             Assert.Equal(30, fold.Height);
-            Assert.True(unfold.Height > fold.Height);
+            _client.Window.Ui(() => PluginWindow.Click(arrow));
+            LogEventViewFoldBusinessData unfold = _client.Window.Wait<LogEventViewFoldBusinessData>(d => !d.IsMain && !d.IsViewFold);
+            Assert.Equal(200, unfold.Height);
 
-            // folded by the main window: the arrow starts over, its next click unfolds
+            // the main window set the area itself: the arrow starts over, its next click folds
+            _client.Window.Ui(() => PluginWindow.Click(arrow));
             LogEventViewFoldBusinessData byMain = new LogEventViewFoldBusinessData();
             byMain.IsMain = true;
             _client.Window.Local("LogEventViewFold", byMain);
             PluginWindow.WaitFor(() => !(bool)_client.Window.Ui(() => PluginWindow.Field(PluginWindow.Find<LogEventTitle>(_client.Panel, "logEventTitle"), "_bArrowDown")));
-            int before = _client.Window.Received<LogEventViewFoldBusinessData>(d => !d.IsMain && !d.IsViewFold).Count;
+            int folds = _client.Window.Received<LogEventViewFoldBusinessData>(d => !d.IsMain && d.IsViewFold).Count;
             _client.Window.Ui(() => PluginWindow.Click(arrow));
-            PluginWindow.WaitFor(() => _client.Window.Received<LogEventViewFoldBusinessData>(d => !d.IsMain && !d.IsViewFold).Count > before);
+            PluginWindow.WaitFor(() => _client.Window.Received<LogEventViewFoldBusinessData>(d => !d.IsMain && d.IsViewFold).Count > folds);
 
             _client.Window.Ui(() => PluginWindow.Click(PluginWindow.Find<Control>(_client.Panel, "btnClearEvent")));
             _client.WaitForRows(r => r.Count == 0);
@@ -185,13 +186,20 @@ namespace Tests
                 return WaitForRows(r => r.Count > 9);
             }
 
-            /// <summary>The rows of the event list (column name to text), once they satisfy the condition.</summary>
+            /// <summary>
+            /// The rows of the event list (its columns and the entry's GUID, name to text), once they
+            /// satisfy the condition.
+            /// </summary>
             public List<Dictionary<string, string>> WaitForRows(Func<List<Dictionary<string, string>>, bool> condition)
             {
                 List<Dictionary<string, string>> rows = null;
                 PluginWindow.WaitFor(() => condition(rows = Window.Ui(() =>
-                    PluginWindow.Find<DataGridView>(Panel, "dgvLogEvent").Rows.Cast<DataGridViewRow>()
-                        .Select(r => r.Cells.Cast<DataGridViewCell>().ToDictionary(c => c.OwningColumn.Name, c => Convert.ToString(c.Value))).ToList())));
+                    PluginWindow.Find<DataGridView>(Panel, "dgvLogEvent").Rows.Cast<DataGridViewRow>().Select(r =>
+                    {
+                        Dictionary<string, string> row = r.Cells.Cast<DataGridViewCell>().ToDictionary(c => c.OwningColumn.Name, c => Convert.ToString(c.Value));
+                        row["GUID"] = Convert.ToString(((DataRowView)r.DataBoundItem)["GUID"]);
+                        return row;
+                    }).ToList())));
                 return rows;
             }
 

@@ -34,6 +34,7 @@ namespace LogEventPlugin
         private List<UpdateLogInfo> _updateLogList = new List<UpdateLogInfo>();
         private int _chooseLogEvent = 0;
         private bool _showDetail = false;
+        private bool _folded = false;
         private int _unfoldHeight = 200;
 
         public UCLogPanel()
@@ -52,11 +53,23 @@ namespace LogEventPlugin
             }
             _dtTelemetry.Columns.Add("DateTime", typeof(string));
             _dtTelemetry.Columns.Add("Content", typeof(string));
+            // The grids show these columns of the tables; the keys (GUID, ModuleType, RadioID) stay
+            // in the tables only.
+            foreach (string column in new[] { "DateTime", "Name", "Content" })
+            {
+                dgvLogEvent.Columns.Add(new DataGridViewTextBoxColumn { Name = column, DataPropertyName = column });
+            }
+            foreach (DataColumn column in _dtTelemetry.Columns)
+            {
+                if (column.ColumnName != "RadioID")
+                {
+                    dgvTelemetry.Columns.Add(new DataGridViewTextBoxColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName });
+                }
+            }
+            dgvLogEvent.AutoGenerateColumns = false;
+            dgvTelemetry.AutoGenerateColumns = false;
             dgvLogEvent.DataSource = _dtLogEvent;
             dgvTelemetry.DataSource = _dtTelemetry;
-            dgvLogEvent.Columns["GUID"].Visible = false;
-            dgvLogEvent.Columns["ModuleType"].Visible = false;
-            dgvTelemetry.Columns["RadioID"].Visible = false;
             LanguageChange();
             ucLogDetail.OnSaveComment += new Action<UpdateLogInfo>(ucLogDetail_OnSaveComment);
             logEventTitle.OnChooseLogEvent += new Action<int>(logEventTitle_OnChooseLogEvent);
@@ -318,7 +331,7 @@ namespace LogEventPlugin
                 _dtLogEvent.DefaultView.RowFilter = _chooseLogEvent == 1 ? "ModuleType = '2'" : string.Empty;
                 dgvLogEvent.Visible = _chooseLogEvent != 2;
                 dgvTelemetry.Visible = _chooseLogEvent == 2;
-                ucShowDetail.Visible = _showDetail && _chooseLogEvent != 2;
+                ucShowDetail.Visible = _showDetail && !_folded && _chooseLogEvent != 2;
             });
         }
 
@@ -335,33 +348,38 @@ namespace LogEventPlugin
         }
 
         /// <summary>
-        /// The title's arrow: down unfolds the panel to its last height, up folds it to the title
-        /// bar; the main window sets the height (LogEventViewFold).
+        /// The title's arrow: down folds the panel to the title bar, up unfolds it to its last
+        /// height; the main window sets the height (LogEventViewFold).
         /// </summary>
         private void logEventTitle_OnVisibleLogEvent(bool arrowDown)
         {
-            if (!arrowDown && Parent != null && Parent.Height > logEventTitle.Height)
+            _folded = arrowDown;
+            if (_folded && Parent != null && Parent.Height > logEventTitle.Height)
             {
                 _unfoldHeight = Parent.Height;
             }
+            SetDataGridViewVisible();
             LogEventViewFoldBusinessData fold = new LogEventViewFoldBusinessData();
             fold.SetCommandGUID(GlobalCommandName.GUID);
             fold.SetCommandName("LogEventViewFold");
-            fold.IsViewFold = !arrowDown;
+            fold.IsViewFold = _folded;
             fold.IsMain = false;
-            fold.Height = arrowDown ? _unfoldHeight : logEventTitle.Height;
+            fold.Height = _folded ? logEventTitle.Height : _unfoldHeight;
             BusinessCenter.BusinessCenter.GetInstance.ProcessBusinessData(fold);
         }
 
         /// <summary>
-        /// The main window folded the log area: the title's arrow and detail flags start over.
+        /// The main window set the log area itself: the title's arrow and detail flags start over,
+        /// the panel counts as unfolded.
         /// </summary>
         public void SetLogEventTitleFold()
         {
             OnUiThread(delegate
             {
                 logEventTitle.SetLogEventTitle();
+                _folded = false;
             });
+            SetDataGridViewVisible();
         }
 
         private void dgvLogEvent_SelectionChanged(object sender, EventArgs e)
@@ -373,7 +391,7 @@ namespace LogEventPlugin
         {
             if (_showDetail && dgvLogEvent.CurrentRow != null)
             {
-                ucLogDetail.SetDetailData(GetLogRecord(Convert.ToString(dgvLogEvent.CurrentRow.Cells["GUID"].Value)));
+                ucLogDetail.SetDetailData(GetLogRecord(Convert.ToString(((DataRowView)dgvLogEvent.CurrentRow.DataBoundItem)["GUID"])));
             }
         }
         #endregion
