@@ -99,10 +99,14 @@ namespace DispatcherClient
         /// </summary>
         private void CreatePlugins()
         {
+            Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<LogEventPlugin.LogEventPlugin>();
             Plugin<ReportingPlugin.ReportingPlugin>();
+            Plugin<DispatchPlugin.DispatchPlugin>();
+            Plugin<GPSPlugin.GPSPlugin>();
+            Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
