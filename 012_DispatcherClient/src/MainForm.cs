@@ -102,6 +102,8 @@ namespace DispatcherClient
             Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<LogEventPlugin.LogEventPlugin>();
+            Plugin<ReportingPlugin.ReportingPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
             Plugin<GPSPlugin.GPSPlugin>();
             Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();

@@ -127,7 +127,7 @@ namespace ReportingPlugin
         private DateTime _endTime = DateTime.MaxValue;
         private string _KeyWord = string.Empty;
         private ExportMenuStrip exportMenuStrip;
-        private ExportMenuEnum exportType = ExportMenuEnum.Excel;
+        private ExportMenuEnum exportType = ExportMenuEnum.ExportAsExcel;
         
         //数据类型对象
         private QueryResult _callResult = new QueryResult();
@@ -1738,11 +1738,10 @@ namespace ReportingPlugin
 
         void exportMenuStrip_OnClickMenuFunction(ExportMenuEnum exportMemu)
         {
-            // btnExport_Click resets exportType to Excel before it returns, so the chosen type
-            // must be assigned after the call. The file is written later, once the data responses
-            // arrive, so this assignment is the one that applies.
-            btnExport_Click(null, null);
+            // The chosen type is set before btnExport_Click sends the queries: their answers can
+            // come back, and the file be written, before it returns.
             exportType = exportMemu;
+            btnExport_Click(null, null);
         }
 
         private void initLanguageText()
@@ -2734,6 +2733,11 @@ namespace ReportingPlugin
         private void btnExport_Click(object sender, EventArgs e)
         {
             BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("ReportingPlugin.ReportingControl.btnExport_Click ", 4, "bengin export button");
+            // The Export button itself exports to Excel; the export menu has set its own type.
+            if (sender == btnExport)
+            {
+                exportType = ExportMenuEnum.ExportAsExcel;
+            }
             // Export is offered only when the grid shows real rows. It repeats the last query's
             // conditions under a new GUID.
             if (dgvMsgReport.RowCount > 0 && dgvMsgReport.Rows[0].Cells[0].Value != null
@@ -2795,9 +2799,6 @@ namespace ReportingPlugin
                 request2.IsExport = true;
                 _pBusinessCenter.ProcessBusinessData(request2);
             }
-            // This always resets the type to Excel. A menu choice is applied by the caller after
-            // this returns.
-            exportType = ExportMenuEnum.Excel;
         }
 
 
@@ -3902,7 +3903,6 @@ namespace ReportingPlugin
             System.Windows.Forms.DataGridViewCellStyle columnHeadersStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle defaultCellStyle = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle rowHeadersStyle = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ReportingControl));
             this.pnlMessageReport = new System.Windows.Forms.Panel();
             this.pnlMsgReportBody = new System.Windows.Forms.Panel();
             this.dgvMsgReport = new ControlFactroy.DataGridViewExt();
@@ -4034,10 +4034,10 @@ namespace ReportingPlugin
             // btnExportMore
             // 
             this.btnExportMore.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnExportMore.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackgroundImage")));
+            this.btnExportMore.BackgroundImage = Resource.export_more;
             this.btnExportMore.BackMouseDownImage = null;
-            this.btnExportMore.BackMouseOnImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackMouseOnImage")));
-            this.btnExportMore.BackNormalImage = ((System.Drawing.Image)(resources.GetObject("btnExportMore.BackNormalImage")));
+            this.btnExportMore.BackMouseOnImage = Resource.export_more;
+            this.btnExportMore.BackNormalImage = Resource.export_more;
             this.btnExportMore.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
             this.btnExportMore.Location = new System.Drawing.Point(98, 12);
             this.btnExportMore.Name = "btnExportMore";
@@ -4049,10 +4049,10 @@ namespace ReportingPlugin
             // btnExport
             // 
             this.btnExport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.btnExport.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackgroundImage")));
-            this.btnExport.BackMouseDownImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackMouseDownImage")));
-            this.btnExport.BackMouseOnImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackMouseOnImage")));
-            this.btnExport.BackNormalImage = ((System.Drawing.Image)(resources.GetObject("btnExport.BackNormalImage")));
+            this.btnExport.BackgroundImage = Resource.export;
+            this.btnExport.BackMouseDownImage = Resource.export;
+            this.btnExport.BackMouseOnImage = Resource.export;
+            this.btnExport.BackNormalImage = Resource.export;
             this.btnExport.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
             this.btnExport.Location = new System.Drawing.Point(16, 12);
             this.btnExport.Name = "btnExport";
@@ -4170,7 +4170,7 @@ namespace ReportingPlugin
             // 
             // ucVoicePlay1
             // 
-            this.ucVoicePlay1.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("ucVoicePlay1.BackgroundImage")));
+            this.ucVoicePlay1.BackgroundImage = Resource.replay_bg;
             this.ucVoicePlay1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this.ucVoicePlay1.Dock = System.Windows.Forms.DockStyle.Left;
             this.ucVoicePlay1.Location = new System.Drawing.Point(10, 10);
