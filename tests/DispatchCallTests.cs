@@ -25,6 +25,8 @@ namespace Tests
                 Assert.Equal("talking: CallOut tip: In call parties: Administrator/Truck 2(2002) history: ", client.WaitLine("talking: ", 30));
                 // the talker and the call's start time with its length
                 Assert.Matches(@"^ended: CallNormal tip:  parties: .* history: \d\d:\d\d:\d\d \(\d+s\),Administrator$", client.WaitLine("ended: ", 30));
+                // the server logs the call when it ends
+                Assert.Contains("[Administrator] called [Truck 2]", client.WaitLine("events: ", 20));
             }
         }
 

@@ -34,6 +34,7 @@ namespace DispatchServer
     /// the other clients (<c>Switch Channel</c>). <c>KickOut</c>: the account's client is kicked
     /// out as by the console command.</item>
     /// </list>
+    /// Each call that ends goes into the event log (Reports.cs).
     /// </summary>
     public sealed class CallsArea : IHandlerArea
     {
@@ -53,6 +54,8 @@ namespace DispatchServer
             public bool Cancelled;
             /// <summary>A called dispatcher's answer (to the call, or to its cancel) has gone back.</summary>
             public bool Answered;
+            /// <summary>When the call began (the event log's time).</summary>
+            public string Start;
 
             public string Kind { get { return ServerData.Field(Param, "CallKind"); } }
         }
@@ -386,13 +389,19 @@ namespace DispatchServer
             Set(call.Param, "SessionID", (++_nextSessionId).ToString());
             Set(call.Param, "SrcRTPPort", _server.Data.Setting("RTPPort"));
             Set(call.Param, "SrcIpAddress", ServerIp);
+            call.Start = Message.Now();
             _calls[call.CmdGuid] = call;
             return call;
         }
 
+        /// <summary>The call has ended: it goes into the event log (message type 800 + its kind).</summary>
         private void Close(Call call)
         {
             _calls.Remove(call.CmdGuid);
+            string callType = ServerData.Field(call.Param, "CallType");
+            string messageType = call.Kind == "3" ? "803" : call.Kind == "2" ? "804" : callType == "1" ? "801" : callType == "2" ? "802" : "800";
+            ReportsArea.LogEvent(_server, call.Caller, "8", messageType, ServerData.Field(call.Param, "SendID"), ServerData.Field(call.Param, "SendAlias"),
+                ServerData.Field(call.Param, "ReceiverID"), ServerData.Field(call.Param, "ReceiverAlias"), Message.Now(), "", call.Start);
         }
 
         private void SendCallResponse(Session session, Request request, string result, Call call)

@@ -21,7 +21,7 @@ namespace ClientDriver
 
         /// <summary>
         /// private [arg radio ID] / group [arg group ID]: Base Radio 2 added to the board, the
-        /// target picked in its panel, PTT pressed, then released.
+        /// target picked in its panel, PTT pressed, then released; then the event log's rows.
         /// incoming: Base Radio 2 on the board; prints its panel while the test lets radio 2002
         /// call in and end (the console's call and endcall).
         /// callback: as incoming, then (once the test has taken 2002 offline) the caller's row in
@@ -61,6 +61,12 @@ namespace ClientDriver
                     Thread.Sleep(600);
                     Ptt(ptt, false);
                     Say("ended: " + WaitPanel(panel, s => s.StartsWith("CallNormal") && !s.EndsWith("history: ")));
+                    // the event log's newest row
+                    DataGridView events = (DataGridView)UI(main, () => Find(main, "dgvLogEvent"));
+                    string logged = null;
+                    WaitFor(() => (logged = UI(main, () => string.Join(" | ", events.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["Content"].Value)))))
+                        .Contains(Field(panel, "_callSendAlias").ToString()), 10);
+                    Say("events: " + logged);
                     break;
                 case "incoming":
                 case "callback":
