@@ -60,7 +60,7 @@ namespace ClientDriver
                     Say("talking: " + WaitPanel(panel, s => s.StartsWith("CallOut") && s.Contains("In call")));
                     Thread.Sleep(600);
                     Ptt(ptt, false);
-                    Say("ended: " + WaitPanel(panel, s => s.StartsWith("CallNormal") && !s.EndsWith("history: ")));
+                    Say("ended: " + WaitPanel(panel, s => s.StartsWith("CallNormal tip:  ") && !s.EndsWith("history: ")));
                     // the event log's newest row
                     DataGridView events = (DataGridView)UI(main, () => Find(main, "dgvLogEvent"));
                     string logged = null;
@@ -70,8 +70,8 @@ namespace ClientDriver
                     break;
                 case "incoming":
                 case "callback":
-                    Say("incoming: " + WaitPanel(panel, s => s.StartsWith("CallIn"), 60));
-                    Say("ended: " + WaitPanel(panel, s => s.StartsWith("CallNormal"), 60));
+                    Say("incoming: " + WaitPanel(panel, s => s.StartsWith("CallIn") && s.Contains("In call"), 60));
+                    Say("ended: " + WaitPanel(panel, s => s.StartsWith("CallNormal tip:  ") && s.EndsWith("*"), 60));
                     if (step == "callback")
                     {
                         IDMRRadio radio = EquipmentList.GetIntance.GetDMRRadioByRadioID(2002);
@@ -94,8 +94,9 @@ namespace ClientDriver
                     RadioMenu(main, masters, target, item);
                     Say("busy: " + target.IsBusy);
                     Say("answered: " + WaitFor(() => !target.IsBusy, 20));
-                    Thread.Sleep(1000);
-                    Say("tip: " + UI(main, () => string.Join("|", Application.OpenForms.OfType<ControlFactroy.TipsNormalForm>().Where(f => f.Visible).Select(TipText))));
+                    string tip = null;
+                    WaitFor(() => (tip = UI(main, () => string.Join("|", Application.OpenForms.OfType<ControlFactroy.TipsNormalForm>().Where(f => f.Visible).Select(TipText)))) != string.Empty, 3);
+                    Say("tip: " + tip);
                     break;
                 case "intercom-caller":
                     DispatcherTreeView dispatchers = UI(main, () => Descendants(tree).OfType<DispatcherTreeView>().First());
@@ -112,6 +113,7 @@ namespace ClientDriver
                 case "intercom-callee":
                     Say("ready");
                     miniCallPanel mini = WaitControl<miniCallPanel>(main, 60);
+                    WaitFor(() => mini.CallPanelStatus == CallPanelStatus.CallIn, 10);
                     Say("incoming: " + UI(main, () => Status(mini.CallPanelStatus) + " " + Field(mini, "_callShowName")));
                     Say("ended: " + WaitFor(() => UI(main, () => mini.IsDisposed || mini.CallPanelStatus == CallPanelStatus.CallNormal), 60));
                     break;
@@ -164,7 +166,7 @@ namespace ClientDriver
         private static UCMasterCallPanel AddMasterPanel(Form main, MasterTreeView masters, string alias)
         {
             string guid = UI(main, () => masters.DrawMasterNodeList.First(m => m.Value.MasterEquipmentName == alias).Key);
-            ClickRow(masters, MouseButtons.Right, () => masters.DrawMasterNodeList[guid].DrawBounds);
+            RightClickNode(masters, guid, () => masters.DrawMasterNodeList[guid].DrawBounds);
             ClickMenu(masters, "ToolStripMenu_AddToTalkMaster");
             return WaitControl<UCMasterCallPanel>(main);
         }
@@ -174,12 +176,35 @@ namespace ClientDriver
         {
             string radioGuid = radio.GetEquipmentGUID();
             string masterGuid = UI(main, () => { string g; masters.GetMasterTreeRadioNode(radioGuid, out g); return g; });
-            if (!UI(main, () => masters.DrawMasterNodeList[masterGuid].IsExpand))
+            RightClickNode(masters, radioGuid, () =>
             {
-                ClickRow(masters, MouseButtons.Left, () => masters.DrawMasterNodeList[masterGuid].DrawBounds);
-            }
-            ClickRow(masters, MouseButtons.Right, () => masters.DrawMasterNodeList[masterGuid].GetRadioNodeList()[radioGuid].DrawBounds);
+                // the master opened first
+                if (!masters.DrawMasterNodeList[masterGuid].IsExpand)
+                {
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(masters, new object[] { Center(masters.DrawMasterNodeList[masterGuid].DrawBounds, MouseButtons.Left) });
+                }
+                return masters.DrawMasterNodeList[masterGuid].GetRadioNodeList()[radioGuid].DrawBounds;
+            });
             ClickMenu(masters, item);
+        }
+
+        /// <summary>
+        /// Right-clicks the row until the tree has selected that node (the tree is laid out again
+        /// while the login's data still comes in).
+        /// </summary>
+        private static void RightClickNode(MasterTreeView masters, string guid, Func<Rectangle> row)
+        {
+            Form form = masters.FindForm();
+            WaitFor(() => UI(form, () =>
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(masters, new object[] { Center(row(), MouseButtons.Right) });
+                return (string)Field(masters, "_selecedGuid") == guid && masters.ContextMenuStrip != null;
+            }), 20);
+        }
+
+        private static MouseEventArgs Center(Rectangle bounds, MouseButtons button)
+        {
+            return new MouseEventArgs(button, 1, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
         }
 
         /// <summary>The dispatcher's row right-clicked (its place drawn first), then the menu item.</summary>
