@@ -42,6 +42,17 @@ namespace Tests
         }
 
         [Fact]
+        public void CallFromTheRadioMenuTalksInThePopUpPanelUntilItsPttIsClicked()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("call", server.Port, "admin", "admin", Dispatch, "menucall", 2002))
+            {
+                Assert.Equal("talking: True In call", client.WaitLine("talking: ", 90));
+                Assert.Matches(@"^ended: True \d\d:\d\d:\d\d \(\d+s\),Administrator$", client.WaitLine("ended: ", 30));
+            }
+        }
+
+        [Fact]
         public void IncomingRadioCallIsShownOnItsMasterPanelAndEnds()
         {
             using (StandInServer server = new StandInServer())

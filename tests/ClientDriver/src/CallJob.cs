@@ -27,6 +27,8 @@ namespace ClientDriver
         /// callback: as incoming, then (once the test has taken 2002 offline) the caller's row in
         /// the panel's history clicked.
         /// channel [arg channel ID]: Base Radio 2 on the board, the channel picked in its panel.
+        /// menucall [arg radio ID]: the radio menu's call, which opens the master's pop-up panel
+        /// calling; its PTT clicked.
         /// monitor / alert / check [arg radio ID]: the radio's menu item.
         /// intercom-caller [arg dispatcher]: the intercom added to the board from the dispatcher's
         /// row, the dispatcher picked, PTT held for three seconds.
@@ -85,6 +87,17 @@ namespace ClientDriver
                     ChooseInPanel(panel, new Point(288, 48), arg);
                     IDMRDigitMaster master = (IDMRDigitMaster)panel.MasterEquipment;
                     Say("switched: " + WaitFor(() => master.CurrentChannelID.ToString() == arg, 20) + " " + Field(panel, "_CurrentChannelAlias"));
+                    break;
+                case "menucall":
+                    RadioMenu(main, masters, EquipmentList.GetIntance.GetDMRRadioByRadioID(int.Parse(arg)), "ToolStripMenu_Call");
+                    Form popup = WaitForm("FrmMasterCallPanel", 20);
+                    ICallSession session = (ICallSession)popup;
+                    Say("talking: " + WaitFor(() => session.CallPanelStatus == CallPanelStatus.CallOut && (string)Field(popup, "_callMasterTip") != "", 20) + " " + Field(popup, "_callMasterTip"));
+                    Thread.Sleep(600);
+                    Control popupPtt = UI(popup, () => Descendants(popup).OfType<UCPTTButton>().First());
+                    Mouse(popupPtt, "OnMouseDown", new Point(10, 10), false);
+                    Mouse(popupPtt, "OnMouseUp", new Point(10, 10), false);
+                    Say("ended: " + WaitFor(() => session.CallPanelStatus == CallPanelStatus.CallNormal && UI(popup, () => History(popup)) != "", 20) + " " + UI(popup, () => History(popup)));
                     break;
                 case "monitor":
                 case "alert":
