@@ -1,4 +1,6 @@
 using System;
+using BusinessCenter;
+using DispatchPlugin;
 using Xunit;
 
 namespace Tests
@@ -185,6 +187,42 @@ namespace Tests
                 Assert.Equal("picked: Talkgroup 102(102)", client.WaitLine("picked: Talk", 30));
                 Assert.Contains(" transferred: True ", client.WaitLine("transferred: ", 30));
             }
+        }
+    
+        /// <summary>
+        /// A call's fields as the dispatch stack writes and reads them: the session ID (unsigned,
+        /// past int's range), kinds and types, port and address, and the command's GUID as the
+        /// call's; data of another class under the same command name is left to the next stack.
+        /// </summary>
+        [Fact]
+        public void CallFieldsCrossTheWireUnchanged()
+        {
+            DispatchProtocalStack stack = new DispatchProtocalStack();
+            SendCallRequestBusinessData sent = new SendCallRequestBusinessData();
+            sent.SetCommandName("Send Call Request");
+            sent.SetCommandGUID("{6b1c2a57-8f0e-4d3a-9c1b-2e5f7a9d0c41}");
+            sent.CallStatusParam = new CallStatusParam
+            {
+                SessionID = 3000000000u, CallKind = CallKind.DispatcherCall, CallType = CallType.GroupCall, CallStatus = 1,
+                SendID = "disp", SendAlias = "Dispatcher", ReceiverID = "admin", ReceiverAlias = "Administrator",
+                HangTimeFlag = "1", SrcRTPPort = 30002, SrcIpAddress = 0xC0A80A05u, CodecType = 2
+            };
+
+            ResolveXml xml = new ResolveXml();
+            ICallStatusParam received = ((SendCallRequestBusinessData)stack.Parser(xml.XmlToCommand(xml.CommandToXml(stack.GetNetBuffer(sent))))).CallStatusParam;
+
+            Assert.Equal("{6b1c2a57-8f0e-4d3a-9c1b-2e5f7a9d0c41}", received.cmdGUID);
+            Assert.Equal(3000000000u, received.SessionID);
+            Assert.Equal(CallKind.DispatcherCall, received.CallKind);
+            Assert.Equal(CallType.GroupCall, received.CallType);
+            Assert.Equal("disp/Dispatcher>admin/Administrator 1", received.SendID + "/" + received.SendAlias + ">" + received.ReceiverID + "/" + received.ReceiverAlias + " " + received.HangTimeFlag);
+            Assert.Equal(30002, received.SrcRTPPort);
+            Assert.Equal(0xC0A80A05u, received.SrcIpAddress);
+            Assert.Equal(2, received.CodecType);
+
+            CancelCallResponseBusinessData other = new CancelCallResponseBusinessData();
+            other.SetCommandName("Send Call Request");
+            Assert.Null(stack.GetNetBuffer(other));
         }
     }
 }

@@ -24,7 +24,7 @@ namespace DispatchServer
     /// cancel 0 (free); <c>SIP Call PTT Up</c> and <c>SIP Call Convert Request</c> (the transfer to
     /// a master's radio or group) are answered "00" or "01".</item>
     /// <item>The console commands <c>call &lt;radioID&gt; [groupID]</c> and <c>endcall
-    /// &lt;radioID&gt;</c>: a radio calls the dispatchers (ReceiverID -1) or its talk group, a
+    /// &lt;radioID&gt;</c>: a radio calls the dispatchers (ReceiverID -1, through its master) or its talk group, a
     /// <c>Call Status Report</c> 0 and later 3 to every client.</item>
     /// <item><c>Remote monitor request</c>, <c>Alert Call Request</c>: their ACKs, Result as in
     /// the radio commands (00 done, 01 unknown, 02 offline, 03 disabled). <c>Device Status
@@ -358,7 +358,8 @@ namespace DispatchServer
             Message.AddLeaf(param, "SendID", args[0]);
             Message.AddLeaf(param, "SendAlias", ServerData.Field(device, "Alias"));
             Message.AddLeaf(param, "ReceiverID", group == null ? "-1" : args[1]);
-            Message.AddLeaf(param, "ReceiverAlias", group == null ? "" : ServerData.Field(group, "Alias"));
+            XmlElement master = _server.Data.Find("Masters", "Master", "MasterGUID", ServerData.Field(device, "MasterGUID"));
+            Message.AddLeaf(param, "ReceiverAlias", group != null ? ServerData.Field(group, "Alias") : master != null ? ServerData.Field(master, "Alias") : "");
             Call call = new Call { CmdGuid = Message.NewGuid(), Param = param };
             Open(call);
             int n = _server.PushToAll(Report("Call Status Report", call, "0"));
