@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using BasicDataContainer;
 
@@ -127,6 +128,7 @@ namespace AdminSetPlugin
                         return;
                 }
                 this.dgvList.DataSource = dataTable.DefaultView;
+                this.ModifyFollowsList(dataTable.Rows.Count);
                 this.dgvList.Columns[0].Visible = false;
                 if (_tempType.Equals("pnlUsers"))
                 {
@@ -148,6 +150,12 @@ namespace AdminSetPlugin
         /// </summary>
         private void DataGridList_Device()
         {
+            // A device reply rebuilds the list from the thread that handles it.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action(this.DataGridList_Device));
+                return;
+            }
             try
             {
                 DataTable dt = new DataTable();
@@ -199,6 +207,7 @@ namespace AdminSetPlugin
                 }
                 dt.DefaultView.Sort = GetLanguageName("colRadioID");
                 this.dgvList.DataSource = dt.DefaultView;
+                this.ModifyFollowsList(dt.Rows.Count);
                 for (int i = 0; i < dt.Columns.Count; i++)
                 {
                     this.dgvList.Columns[i].Visible = i == 1 || i == 2 || i == 3 || i == 14;
@@ -207,6 +216,27 @@ namespace AdminSetPlugin
             catch (Exception ex)
             {
                 _pBusinessCenter.GetWriteLogFileContent(className + "DataGridList_Device", 0, ex.Message + ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// As for the dispatch stations' list: an empty list disables Modify and the detail view,
+        /// since there is no row to edit; otherwise Modify is offered.
+        /// </summary>
+        private void ModifyFollowsList(int rows)
+        {
+            if (rows <= 0)
+            {
+                this.mybtnModify.Enabled = false;
+                this.mybtnModify.BackgroundImage = Resource.btn1_disable;
+                this.mybtnModify.ForeColor = Color.FromArgb(115, 119, 147);
+                ucCheckDetail.SetEnable(false);
+            }
+            else
+            {
+                this.mybtnModify.Enabled = true;
+                this.mybtnModify.BackgroundImage = Resource.btn1;
+                this.mybtnModify.ForeColor = Color.FromArgb(26, 29, 41);
             }
         }
 

@@ -1,0 +1,633 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AdminSetPlugin;
+using BasicDataContainer;
+using BusinessCenter;
+using ClientConfig;
+using ControlFactroy;
+using DataCenter;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The settings page's jobs: the plug-in hosted in a window as the main window hosts it,
+    /// logged in as the administrator of the stand-in server, driven through its buttons, menu
+    /// and editors.
+    /// </summary>
+    public class SettingPluginTests : IClassFixture<SettingPluginTests.SettingClient>
+    {
+        private readonly SettingClient _client;
+
+        public SettingPluginTests(SettingClient client)
+        {
+            _client = client;
+        }
+
+        [Fact]
+        public void AccountIsAddedRenamedAndDeleted()
+        {
+            _client.OpenPage("pnlUsers");
+            _client.Click("mybtnAdd");
+            _client.Type("txtUserName", "oper1");
+            _client.Type("txtPassword", "secret1");
+            _client.Type("txtRePassword", "secret1");
+            _client.Type("txtDisplayName", "Operator One");
+            _client.Type("txtCallID", "9101");
+            _client.Save();
+            IUserAccount added = WaitFor(() => Account("oper1"));
+            _client.WaitRow(1, "oper1");
+            Assert.Equal("Operator One", added.GetDisplayName());
+            Assert.Equal("9101", added.GetCallID());
+
+            // the new account logs in
+            Assert.Equal("00", SettingClient.LoginStatus(_client.Server.Port, "oper1", "secret1"));
+
+            _client.SelectRow(1, "oper1");
+            _client.Click("mybtnModify");
+            _client.Type("txtDisplayName", "Operator 1");
+            _client.Save();
+            WaitFor(() => Account("oper1") != null && Account("oper1").GetDisplayName() == "Operator 1");
+            _client.WaitRow(2, "Operator 1");
+            // the password, left as it was, still logs in
+            Assert.Equal("00", SettingClient.LoginStatus(_client.Server.Port, "oper1", "secret1"));
+
+            _client.SelectRow(1, "oper1");
+            _client.DeleteConfirmed();
+            WaitFor(() => Account("oper1") == null);
+            WaitFor(() => !_client.Column(1).Contains("oper1"));
+            Assert.NotEqual("00", SettingClient.LoginStatus(_client.Server.Port, "oper1", "secret1"));
+        }
+
+        [Fact]
+        public void EmptyUserNameIsRefusedInTheForm()
+        {
+            _client.OpenPage("pnlUsers");
+            int accounts = UserAccountList.GetIntance.GetUserAccountList().Count;
+            _client.Click("mybtnAdd");
+            _client.Type("txtPassword", "secret2");
+            _client.Type("txtRePassword", "secret2");
+            _client.Type("txtDisplayName", "Nobody");
+
+            string tip = _client.Tip(() => _client.Click("mybtnSave"));
+
+            Assert.Equal(Text("RuleUserCode"), tip);
+            Thread.Sleep(500);
+            Assert.Equal(accounts, UserAccountList.GetIntance.GetUserAccountList().Count);
+            // the form stays open for a correction
+            Assert.True(_client.Ui(() => _client.Find("mybtnSave").Enabled));
+            _client.Click("mybtnCancel");
+        }
+
+        [Fact]
+        public void GroupIsAddedEditedAndDeleted()
+        {
+            _client.OpenPage("pnlGroupSelect");
+            _client.Click("mybtnAdd");
+            _client.Type("txtGroupID", "301");
+            _client.Type("txtGroupName", "Talkgroup 301");
+            _client.Save();
+            WaitFor(() => EquipmentList.GetIntance.GetGroupList().Values.FirstOrDefault(g => g.GetRadioID() == 301));
+            _client.WaitRow(2, "Talkgroup 301");
+
+            _client.SelectRow(2, "Talkgroup 301");
+            _client.Click("mybtnModify");
+            _client.Type("txtGroupName", "Patrol 301");
+            _client.Save();
+            WaitFor(() => EquipmentList.GetIntance.GetGroupList().Values.Any(g => g.GetRadioID() == 301 && g.GetEquipmentName() == "Patrol 301"));
+            _client.WaitRow(2, "Patrol 301");
+
+            _client.SelectRow(2, "Patrol 301");
+            _client.DeleteConfirmed();
+            WaitFor(() => !EquipmentList.GetIntance.GetGroupList().Values.Any(g => g.GetRadioID() == 301));
+            WaitFor(() => !_client.Column(2).Contains("Patrol 301"));
+        }
+
+        [Fact]
+        public void RadioIsAddedEditedAndDeleted()
+        {
+            _client.OpenPage("pnlDevice");
+            _client.Click("mybtnAdd");
+            _client.Type("txtRadioID", "2101");
+            _client.Type("txtAlias", "Patrol 101");
+            _client.Choose("cbxIcon", Text("importLableTextCar"));
+            _client.Choose("cbxGroup", "Talkgroup 102");
+            _client.Save();
+            IDMRRadio added = WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2101));
+            _client.WaitRow(2, "Patrol 101");
+            Assert.Equal("1", added.GetIconGUID());
+            Assert.Equal(EquipmentList.GetIntance.GetGroupList().Values.First(g => g.GetRadioID() == 102).GetEquipmentGUID(), added.GetTalkGroupGUID());
+            Assert.Equal("Talkgroup 102", _client.Ui(() => _client.Column(14)[_client.Column(1).IndexOf("2101")]));
+
+            _client.SelectRow(1, "2101");
+            _client.Click("mybtnModify");
+            _client.Type("txtAlias", "Truck 101");
+            _client.Save();
+            WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2101) != null && EquipmentList.GetIntance.GetDMRRadioByRadioID(2101).GetEquipmentName() == "Truck 101");
+            _client.WaitRow(2, "Truck 101");
+
+            _client.SelectRow(1, "2101");
+            _client.DeleteConfirmed();
+            WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2101) == null);
+            WaitFor(() => !_client.Column(1).Contains("2101"));
+        }
+
+        [Fact]
+        public void LogicGroupIsCreatedAndGetsRadios()
+        {
+            _client.OpenPage("pnlGroupSelect");
+            _client.Click("btnOrgBlock");
+            _client.Click("mybtnAdd");
+            _client.Type("txtLogicGroupName", "North");
+            _client.Save();
+            ILogicGroup north = WaitFor(() => EquipmentList.GetIntance.GetLogicGroupList().Values.FirstOrDefault(g => g.GetEquipmentName() == "North"));
+            // the tree shows it
+            WaitFor(() => _client.Ui(() => ((TreeView)_client.Find("tvLogicGroups")).Nodes.Cast<TreeNode>().Any(n => n.Text == "North")));
+
+            _client.OpenPage("pnlDevice");
+            foreach (string radioId in new[] { "2001", "2002" })
+            {
+                _client.SelectRow(1, radioId);
+_client.Click("mybtnModify");
+                // the data file's radios have no icon yet; the page asks for one
+                _client.Choose("cbxIcon", Text("importLableTextPortable"));
+                _client.Check("clbLogicGroups", "North");
+                _client.Save();
+                IDMRRadio radio = EquipmentList.GetIntance.GetDMRRadioByRadioID(int.Parse(radioId));
+                WaitFor(() => EquipmentList.GetIntance.GetsLogicGuidByDeviceGuid(radio.GetEquipmentGUID()).Contains(north.GetEquipmentGUID()));
+                WaitFor(() => _client.Ui(() => _client.Find("mybtnModify").Enabled));
+            }
+            Assert.Empty(EquipmentList.GetIntance.GetsLogicGuidByDeviceGuid(EquipmentList.GetIntance.GetDMRRadioByRadioID(2003).GetEquipmentGUID()));
+        }
+
+        [Fact]
+        public void RadioAndGroupListsExportToCsvAndHtml()
+        {
+            _client.OpenPage("pnlDevice");
+            string csv = _client.Export("TSMI_CSV", ExportMenuEnum.ExportAsCSV);
+            Assert.Contains("2001\tPatrol 1\t", csv);
+            Assert.Contains("2003\tPatrol 3\t", csv);
+            string html = _client.Export("TSMI_HTML", ExportMenuEnum.ExportAsHTML);
+            Assert.Contains(">Truck 2<", html);
+            Assert.Contains(">" + Text("importColRadioID") + "<", html);
+
+            _client.OpenPage("pnlGroupSelect");
+            csv = _client.Export("TSMI_CSV", ExportMenuEnum.ExportAsCSV);
+            Assert.StartsWith(Text("importColGroupID") + "\t" + Text("colGroupName") + "\t", csv);
+            Assert.Contains("101\tTalkgroup 101\tOperations", csv);
+            html = _client.Export("TSMI_HTML", ExportMenuEnum.ExportAsHTML);
+            Assert.Contains(">Maintenance<", html);
+        }
+
+        [Fact]
+        public void ExcelJobsFailWithTheirOwnMessage()
+        {
+            _client.OpenPage("pnlDevice");
+            // Excel's export, its import template and the import from a sheet: Excel and the ACE
+            // provider are not here
+            Assert.Equal(Text("ExportFailedInfo"), _client.Tip(() => _client.Click("btnExport")));
+            Assert.Equal(Text("OpenModelFailed"), _client.Tip(() => _client.Click("btnGenModel")));
+            string sheet = Path.Combine(Path.GetTempPath(), "h001-radios.xls");
+            File.WriteAllText(sheet, "");
+            Assert.Equal(Text("ImportFailedInfo"), _client.Tip(() => _client.Ui(() => _client.Page.EcxelToDataGridView(sheet, (DataGridView)_client.Find("dgvList")))));
+            // the page goes on
+            _client.WaitRow(1, "2001");
+            Assert.True(_client.Ui(() => _client.Find("mybtnAdd").Enabled));
+        }
+
+        [Fact]
+        public void AudioLinkIsSaved()
+        {
+            _client.OpenPage("pnlAudioLink");
+            _client.Click("mybtnAdd");
+            _client.Type("txtName", "Link 1");
+            IDMRDigitMaster master = EquipmentList.GetIntance.GetDigitMaster().Values.First(m => m.GetRadioID() == 1002);
+            _client.Pick("cbxMasterList10", master.GetEquipmentName(), master.GetEquipmentGUID());
+            _client.Pick("cbxTalkGroupsList10", "Talkgroup 101", "101");
+            _client.Pick("cbxMasterList20", master.GetEquipmentName(), master.GetEquipmentGUID());
+            _client.Pick("cbxTalkGroupsList20", "Talkgroup 102", "102");
+            _client.Save();
+            IAudioLink link = WaitFor(() => AudioLinkList.GetIntance.GetAudioLinkList().Values.FirstOrDefault(l => l.LinkName == "Link 1"));
+            Assert.Equal(LinkMode.SingleOneToMore, link.LinkMode);
+            Assert.Equal(102, link.GetpassiveMemberList().Single().GroupID);
+            _client.WaitRow(2, "Link 1");
+        }
+
+        [Fact]
+        public void TimedMessageIsSaved()
+        {
+            _client.OpenPage("pnlTimeMessage");
+            _client.Click("mybtnAdd");
+            _client.Type("txtContent", "Shift change");
+            _client.Check("clbRadios", "2001 Patrol 1");
+            _client.Save();
+            ITimeMessage message = WaitFor(() => TimeMessageList.GetIntance.GetTimeMessageList().Values.FirstOrDefault(m => m.MessageContent == "Shift change"));
+            Assert.Equal(EquipmentList.GetIntance.GetDMRRadioByRadioID(2001).GetEquipmentGUID(), message.RadioGuidList);
+            Assert.Equal("08:00:00", message.SendTime);
+            _client.WaitRow(1, "Shift change");
+        }
+
+        [Fact]
+        public void TelemetryPointIsSaved()
+        {
+            _client.OpenPage("pnlTelemetry");
+            _client.Click("mybtnAdd");
+            _client.Type("tbDescription", "Door open");
+            _client.Save();
+            WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.FirstOrDefault(t => t.Description == "Door open"));
+            _client.WaitRow(3, "Door open");
+        }
+
+        [Fact]
+        public void EncryptionKeyIsSaved()
+        {
+            _client.OpenPage("pnlEncrypt");
+            _client.Click("mybtnAdd");
+            _client.Type("txtEncryptID", "7");
+            _client.Type("txtAlias", "Key 7");
+            _client.Save();
+            IEncrypt key = WaitFor(() => EncryptList.GetIntance.GetEncryptList().Values.FirstOrDefault(k => k.Alias == "Key 7"));
+            Assert.Equal(7, key.ID);
+            _client.WaitRow(2, "Key 7");
+        }
+
+        [Fact]
+        public void MailServerIsSaved()
+        {
+            _client.OpenPage("pnlMail");
+            _client.Click("mybtnModify");
+            _client.Type("txtSMTPServerIP", "127.0.0.1");
+            _client.Type("txtRecipients", "ops@example.org");
+            string tip = _client.Tip(() => _client.Click("mybtnSave"));
+
+            Assert.Equal(Text("MailServerCommandAcknowledge"), tip);
+            WaitFor(() => MailServerList.GetIntance.GetMailServerList().Values.Any(m => m.SMTPServerIP == "127.0.0.1"));
+        }
+
+        private static IUserAccount Account(string userName)
+        {
+            return UserAccountList.GetIntance.GetUserAccountList().Values.FirstOrDefault(a => a.GetUserName() == userName);
+        }
+
+        private static string Text(string key)
+        {
+            return AppConfig.GetInstance.GetPluginLanguage("AdminSetting", key);
+        }
+
+        /// <summary>Waits for a value other than null and false.</summary>
+        private static T WaitFor<T>(Func<T> found)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            T value;
+            while ((value = found()) == null || value.Equals(false))
+            {
+                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
+                Thread.Sleep(50);
+            }
+            return value;
+        }
+
+        /// <summary>
+        /// The client side as the program joins it: the business center connected to the stand-in
+        /// server, logged in as admin, the login data loaded by DataCenter, and the settings
+        /// plug-in's views in a window on a UI thread.
+        /// </summary>
+        public sealed class SettingClient : IDisposable
+        {
+            public readonly RadioCommandTests.StandInServer Server = new RadioCommandTests.StandInServer();
+            private readonly DataCenterSink _dataCenter;
+            private readonly AdminLogin _login = new AdminLogin();
+            private readonly Thread _ui;
+            private Form _form;
+            public SettingPlugin Plugin { get; private set; }
+            public Configuration Page { get; private set; }
+
+            public SettingClient()
+            {
+                // the language file beside the program, as the program loads it at start
+                AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language") + Path.DirectorySeparatorChar);
+                AppConfig.GetInstance.SetInitLanguage();
+                _dataCenter = new DataCenterSink();
+                _login.Start(Server.Port);
+                foreach (string list in new[] { "Master Radio List Request", "Group List Request", "Device List Request", "Account List Request", "Logic Group List Request", "Logic Group relationship Request" })
+                {
+                    RequestBusinessData request = new RequestBusinessData();
+                    request.SetCommandGUID(GlobalCommandName.GUID);
+                    request.SetCommandName(list);
+                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(request, 0);
+                }
+                WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2003) != null && UserAccountList.GetIntance.GetUserAccountList().Count >= 2
+                    && EquipmentList.GetIntance.GetDigitMaster().Count >= 2 && EquipmentList.GetIntance.GetGroupList().Count >= 2);
+
+                // The licensed pages (audio links, timed messages, telemetry, keys, mail) are
+                // built when the page is: their modules come before the plug-in.
+                LicenseInfo.GetIntance.AppendModule(new List<string> { "AudioLink", "CTimeMessagePlugin", "CTelemetryServerPlugin", "CEncryptPeer2PeerPlugin", "MailServerPlugin" });
+                foreach (string list in new[] { "AudioLink Query", "Time Message Query", "Telemetry List Query", "Encrypt Key List Request", "Mail Server Query" })
+                {
+                    RequestBusinessData request = new RequestBusinessData();
+                    request.SetCommandGUID(GlobalCommandName.GUID);
+                    request.SetCommandName(list);
+                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(request, 0);
+                }
+
+                ManualResetEvent started = new ManualResetEvent(false);
+                _ui = new Thread(() =>
+                {
+                    // as the program: an exception on the UI thread is logged and the window stays
+                    Application.ThreadException += (s, e) => BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("DispatcherClient", 0, "(Application_ThreadException)" + e.Exception);
+                    // the main window's containers: left, center, bottom
+                    _form = new Form { Size = new System.Drawing.Size(1280, 800) };
+                    Panel center = new Panel { Dock = DockStyle.Fill };
+                    Panel left = new Panel { Dock = DockStyle.Left, Width = 282 };
+                    Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 100 };
+                    _form.Controls.Add(center);
+                    _form.Controls.Add(left);
+                    _form.Controls.Add(bottom);
+                    Plugin = new SettingPlugin();
+                    Plugin.CreateMainView(center);
+                    Plugin.CreateLeftView(left);
+                    Plugin.CreateBottomView(bottom);
+                    Plugin.OnInitFunction();
+                    bottom.Visible = !Plugin.RightBottomCollapsed;
+                    Plugin.OnShowMainView();
+                    Plugin.OnShowLeftView(left.Width);
+                    Page = (Configuration)center.Controls.Find("Configuration", false)[0];
+                    _form.Shown += delegate { started.Set(); };
+                    Application.Run(_form);
+                });
+                _ui.IsBackground = true;
+                _ui.SetApartmentState(ApartmentState.STA);
+                _ui.Start();
+                Assert.True(started.WaitOne(30000));
+            }
+
+            public void Ui(Action action)
+            {
+                _form.Invoke(action);
+            }
+
+            public T Ui<T>(Func<T> func)
+            {
+                return (T)_form.Invoke(func);
+            }
+
+            public Control Find(string name)
+            {
+                return Ui(() => Page.Controls.Find(name, true).First(c => c.Visible || !(c is Label)));
+            }
+
+            /// <summary>A click on the control, as the mouse gives it.</summary>
+            public void Click(string name)
+            {
+                Control control = Find(name);
+                Ui(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty }));
+            }
+
+            /// <summary>Opens a page of the left menu (its cell's name).</summary>
+            public void OpenPage(string cell)
+            {
+                // a test that failed half-way leaves its edit open
+                if (Ui(() => Find("pnlSave").Visible))
+                    Click("mybtnCancel");
+                Click(cell);
+                WaitFor(() => Ui(() => Page.Controls.Find(cell, true)[0].BackColor == System.Drawing.ColorTranslator.FromHtml("#4e5281")));
+            }
+
+            public void Type(string name, string text)
+            {
+                Control box = Find(name);
+                Ui(() => { box.Text = text; });
+            }
+
+            /// <summary>
+            /// Save, and wait until the page has taken the server's answer (the save bar goes, the
+            /// list is reloaded and the edited row selected again).
+            /// </summary>
+            public void Save()
+            {
+                Click("mybtnSave");
+                WaitFor(() => !Ui(() => Find("pnlSave").Visible));
+                Thread.Sleep(300);
+            }
+
+            /// <summary>Chooses an item of a list box by its text.</summary>
+            public void Choose(string name, string item)
+            {
+                ComboBox box = (ComboBox)Find(name);
+                Ui(() => { box.SelectedIndex = box.Items.IndexOf(item); });
+            }
+
+            /// <summary>Checks an item of a checked list by its text.</summary>
+            public void Check(string name, string item)
+            {
+                CheckedListBox list = (CheckedListBox)Find(name);
+                Ui(() => list.SetItemChecked(list.Items.IndexOf(item), true));
+            }
+
+            /// <summary>Picks an entry (its text and key) of one of the skinned drop-down lists.</summary>
+            public void Pick(string name, string text, string key)
+            {
+                ComBoxControl box = (ComBoxControl)Find(name);
+                Ui(() =>
+                {
+                    box.TreeDoubleClick = true;
+                    box.SetTxtContent(text, key);
+                    box.TreeDoubleClick = false;
+                });
+            }
+
+            /// <summary>The text of the tip the action shows.</summary>
+            public string Tip(Action action)
+            {
+                FieldInfo tips = typeof(Configuration).GetField("_tipsFrm", BindingFlags.Instance | BindingFlags.NonPublic);
+                object before = Ui(() => tips.GetValue(Page));
+                action();
+                TipsNormalForm tip = WaitFor(() => Ui(() => tips.GetValue(Page) != before ? (TipsNormalForm)tips.GetValue(Page) : null));
+                return (string)typeof(TipsNormalForm).GetField("_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tip);
+            }
+
+            /// <summary>An export through the Export button's menu; the file's text.</summary>
+            public string Export(string menuItem, ExportMenuEnum type)
+            {
+                string file = new ExportFacade().GetFileName(type);
+                if (File.Exists(file))
+                    File.Delete(file);
+                Click("btnExportMore");
+                object menu = typeof(Configuration).GetField("exportMenuStrip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page);
+                ToolStripMenuItem item = (ToolStripMenuItem)typeof(ExportMenuStrip).GetField(menuItem, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+                Ui(() => item.PerformClick());
+                WaitFor(() => File.Exists(file));
+                Thread.Sleep(200);
+                return File.ReadAllText(file);
+            }
+
+            private DataGridView Grid
+            {
+                get { return (DataGridView)Find("dgvList"); }
+            }
+
+            /// <summary>The texts of a column of the page's list.</summary>
+            public List<string> Column(int index)
+            {
+                DataGridView grid = Grid;
+                return Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[index].Value)).ToList());
+            }
+
+            public void WaitRow(int column, string text)
+            {
+                WaitFor(() => Column(column).Contains(text));
+            }
+
+            /// <summary>Selects the list's row with this text in the column, as a click on it does.</summary>
+            public void SelectRow(int column, string text)
+            {
+                DataGridView grid = Grid;
+                Ui(() =>
+                {
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == text);
+                    grid.ClearSelection();
+                    row.Selected = true;
+                });
+                Click("dgvList");
+            }
+
+            /// <summary>Delete, and OK in the question it asks.</summary>
+            public void DeleteConfirmed()
+            {
+                Button delete = (Button)Find("mybtnDelete");
+                Ui(() => Assert.True(delete.Enabled));
+                _form.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(delete, new object[] { EventArgs.Empty })));
+                Form question = WaitFor(() => Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is MsgBox.MessageDialogForm)));
+                Ui(() => question.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()).OfType<Button>()
+                    .First(b => MsgBox.MsgBoxDialogResult.OK.Equals(b.Tag)).PerformClick());
+            }
+
+            /// <summary>The Login Response status of a separate log-in (as another client would).</summary>
+            public static string LoginStatus(int port, string user, string password)
+            {
+                DrareRio.TCPSocket socket = new DrareRio.TCPSocket("127.0.0.1", port);
+                ManualResetEvent connected = new ManualResetEvent(false);
+                string status = null;
+                socket.SocketTCPStatusEvent += (s, e) => { if (e.SocketStatus == 0 || e.SocketStatus == 3) connected.Set(); };
+                socket.SocketReceiveEvent += (s, e) =>
+                {
+                    System.Text.RegularExpressions.Match reply = System.Text.RegularExpressions.Regex.Match(e.Message, "<CmdName>Login Response</CmdName>.*<Status>(\\d*)</Status>");
+                    if (reply.Success)
+                        status = reply.Groups[1].Value;
+                };
+                try
+                {
+                    Assert.True(connected.WaitOne(15000), "no connection");
+                    CommandParam login = new CommandParam("Login");
+                    login.SetCommandGUID(GlobalCommandName.GUID);
+                    login.AddProperty("LoginType", "Dispatcher");
+                    login.AddProperty("ConnectType", "Command");
+                    login.AddProperty("Username", user);
+                    login.AddProperty("Password", ConvetSecurityCode.EncryptDES(password));
+                    socket.Send(new ResolveXml().CommandToXml(login));
+                    return WaitFor(() => status);
+                }
+                finally
+                {
+                    socket.CloseTCPSocket();
+                }
+            }
+
+            public void Dispose()
+            {
+                if (_form != null)
+                    _form.BeginInvoke(new Action(() => _form.Close()));
+                _login.Stop();
+                _dataCenter.DisposeBasicDataBusiness();
+                Server.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Stands in for the login window (012): sends the Login as admin on the command socket's
+        /// connect and, on success, keeps the account as the login window does.
+        /// </summary>
+        public sealed class AdminLogin : IProtocalStack, IBusinessProcessor
+        {
+            private readonly ManualResetEvent _loggedIn = new ManualResetEvent(false);
+
+            public void Start(int port)
+            {
+                AppConfig.GetInstance.ServerIP = "127.0.0.1";
+                AppConfig.GetInstance.ServerPort = port;
+                AppConfig.GetInstance.UserName = "admin";
+                AppConfig.GetInstance.UserPassword = "admin";
+                UserAccount account = new UserAccount();
+                account.SetUserName("admin");
+                account.SetPwd(ConvetSecurityCode.EncryptDES("admin"));
+                account.SetRole(0);
+                EquipmentList.GetIntance.UserAccountInfo = account;
+                BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
+                BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
+                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
+                Assert.True(_loggedIn.WaitOne(15000), "no login");
+            }
+
+            public void Stop()
+            {
+                BusinessCenter.BusinessCenter.GetInstance.CloseSocketConnect();
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(this);
+            }
+
+            public void ProcessBusinessData(IBusinessData pData)
+            {
+                if (pData.GetCommandName() == GlobalCommandName.SocketCommandConnected)
+                {
+                    BusinessData login = new BusinessData();
+                    login.SetCommandGUID(GlobalCommandName.GUID);
+                    login.SetCommandName("Login");
+                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(login, 0);
+                }
+                else if (pData is LoginResponse && ((LoginResponse)pData).Status == "00")
+                {
+                    _loggedIn.Set();
+                }
+            }
+
+            public IParam GetNetBuffer(IBusinessData pData)
+            {
+                if (pData.GetCommandName() != "Login" || pData.GetType() != typeof(BusinessData))
+                    return null;
+                CommandParam login = new CommandParam("Login");
+                login.SetCommandGUID(pData.GetCommandGUID());
+                login.AddProperty("LoginType", "Dispatcher");
+                login.AddProperty("ConnectType", "Command");
+                login.AddProperty("Username", "admin");
+                login.AddProperty("Password", ConvetSecurityCode.EncryptDES("admin"));
+                return login;
+            }
+
+            public IBusinessData Parser(IParam param)
+            {
+                LoginResponse response = new LoginResponse();
+                response.SetCommandName(param.GetCommandName());
+                response.SetCommandGUID(param.GetCommandGUID());
+                response.Status = param.GetPropertyValue("Status");
+                return response;
+            }
+
+            public List<string> GetSurpportCommand()
+            {
+                return new List<string> { "Login Response" };
+            }
+
+            private sealed class LoginResponse : BusinessData
+            {
+                public string Status;
+            }
+        }
+    }
+}
