@@ -271,6 +271,72 @@ _client.Click("mybtnModify");
             WaitFor(() => MailServerList.GetIntance.GetMailServerList().Values.Any(m => m.SMTPServerIP == "127.0.0.1"));
         }
 
+        [Fact]
+        public void DeviceImportRowsAreCheckedAgainstTheRules()
+        {
+            _client.OpenPage("pnlDevice");
+            DataTable sheet = new DataTable();
+            for (int i = 0; i < 13; i++)
+                sheet.Columns.Add("c" + i, typeof(string));
+            // ID, name, icon, description, RRS, group ID, has GPS, GPS on, upload type, GPS
+            // interval, distance, text messages, radio type: as the import template
+            sheet.Rows.Add("2201", "Patrol 201", "3", "new", "600", "102", "1", "0", "2", "60", "200", "1", "0");
+            sheet.Rows.Add("0", "Zero", "1", "", "", "101", "", "", "", "", "", "", "");
+            sheet.Rows.Add("2001", "Taken", "1", "", "", "101", "", "", "", "", "", "", "");
+            sheet.Rows.Add("9001", "Account's ID", "1", "", "", "101", "", "", "", "", "", "", "");
+            sheet.Rows.Add("2202", "", "7", "", "100", "999", "2", "", "", "", "", "", "2");
+            sheet.Rows.Add("2203", "A name longer than sixteen", "1", "", "", "101", "", "", "5", "0", "50", "x", "");
+
+            object[] args = { null, null, null };
+            _client.Ui(() => _client.Run("_dtExcel", sheet, "CheckDeviceImportData", args));
+            DataTable accepted = (DataTable)args[1];
+            DataTable refused = (DataTable)args[2];
+
+            DataRow row = accepted.Rows.Cast<DataRow>().Single();
+            Assert.Equal("2201", row[1].ToString());
+            Assert.Equal("Patrol 201", row[2]);
+            Assert.Equal(EquipmentList.GetIntance.GetGroupList().Values.First(g => g.GetRadioID() == 102).GetEquipmentGUID(), row[6]);
+            Assert.Equal("Talkgroup 102", row[14]);
+            Assert.Equal("3", row[7]);
+            Assert.Equal("600", row[13]);
+            Assert.Equal("0", row[17]);
+
+            // each refused row by its sheet row (the header is row 1) with every broken rule
+            Assert.Equal(new uint[] { 3, 4, 5, 6, 7 }, refused.Rows.Cast<DataRow>().Select(r => (uint)r[0]));
+            Assert.Equal(Text("colRadioID") + ":" + Text("RuleRadioID"), refused.Rows[0][3]);
+            Assert.Equal(Text("colRadioID") + ":" + Text("RuleExistRadioID"), refused.Rows[1][3]);
+            Assert.Equal(Text("colRadioID") + ":" + Text("RuleExistRadioID"), refused.Rows[2][3]);
+            Assert.Equal(new[] { Text("colRadioName") + ":" + Text("RuleRadioName"), Text("importRuleRadioIocn"), Text("numRRSTimersErr"),
+                Text("imporGroupIDNotExist") + "[999]", Text("HaveGPSModelValueErr"), Text("RadioTypeValueErr") }, refused.Rows[3][3].ToString().Split(';'));
+            Assert.Equal(new[] { Text("colRadioName") + ":" + string.Format(Text("OutLenthLong"), "16"), Text("GPSUploadTypeValueErr"),
+                Text("numGPSTimersErr"), Text("numDistanceErr"), Text("HaveScreenValueErr") }, refused.Rows[4][3].ToString().Split(';'));
+        }
+
+        [Fact]
+        public void GroupImportRowsAreCheckedAgainstTheRules()
+        {
+            _client.OpenPage("pnlGroupSelect");
+            DataTable sheet = new DataTable();
+            for (int i = 0; i < 3; i++)
+                sheet.Columns.Add("c" + i, typeof(string));
+            sheet.Rows.Add("401", "Talkgroup 401", "imported");
+            sheet.Rows.Add("101", "Taken", "");
+            sheet.Rows.Add("16777215", "Reserved", "");
+            sheet.Rows.Add("402", "", new string('d', 201));
+
+            object[] args = { null, null };
+            _client.Ui(() => _client.Run("_dtExcel", sheet, "CheckGroupImportData", args));
+            DataTable accepted = (DataTable)args[0];
+            DataTable refused = (DataTable)args[1];
+
+            DataRow row = accepted.Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { 401u, "Talkgroup 401", "imported" }, new[] { row[1], row[2], row[3] });
+            Assert.Equal(new uint[] { 3, 4, 5 }, refused.Rows.Cast<DataRow>().Select(r => (uint)r[0]));
+            Assert.Equal(Text("colGroupID") + ":" + Text("RuleGroupExsit"), refused.Rows[0][3]);
+            Assert.Equal(Text("colGroupID") + ":" + Text("RuleGroupID"), refused.Rows[1][3]);
+            Assert.Equal(Text("colGroupName") + ":" + Text("RuleGroupName") + ";" + Text("colDescription") + ":" + Text("RuleDesTooLong"), refused.Rows[2][3]);
+        }
+
         private static IUserAccount Account(string userName)
         {
             return UserAccountList.GetIntance.GetUserAccountList().Values.FirstOrDefault(a => a.GetUserName() == userName);
@@ -415,6 +481,13 @@ _client.Click("mybtnModify");
                 Click("mybtnSave");
                 WaitFor(() => !Ui(() => Find("pnlSave").Visible));
                 Thread.Sleep(300);
+            }
+
+            /// <summary>Sets a field of the page and calls one of its methods.</summary>
+            public void Run(string field, object value, string method, object[] args)
+            {
+                typeof(Configuration).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Page, value);
+                typeof(Configuration).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Page, args);
             }
 
             /// <summary>Chooses an item of a list box by its text.</summary>
