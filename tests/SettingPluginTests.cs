@@ -13,6 +13,7 @@ using BusinessCenter;
 using ClientConfig;
 using ControlFactroy;
 using DataCenter;
+using DispatcherClient;
 using Xunit;
 
 namespace Tests
@@ -22,6 +23,7 @@ namespace Tests
     /// logged in as the administrator of the stand-in server, driven through its buttons, menu
     /// and editors.
     /// </summary>
+    [Collection("BusinessCenter")]
     public class SettingPluginTests : IClassFixture<SettingPluginTests.SettingClient>
     {
         private readonly SettingClient _client;
@@ -361,15 +363,18 @@ _client.Click("mybtnModify");
         }
 
         /// <summary>
-        /// The client side as the program joins it: the business center connected to the stand-in
-        /// server, logged in as admin, the login data loaded by DataCenter, and the settings
-        /// plug-in's views in a window on a UI thread.
+        /// The client side as the program joins it: logged in to the stand-in server as admin
+        /// through the program's own login (LoginBusinessSink and its processor and stack, with
+        /// DataCenter loading the lists), and the settings plug-in's views in a window on a UI
+        /// thread, hosted as the main window hosts them.
         /// </summary>
         public sealed class SettingClient : IDisposable
         {
-            public readonly RadioCommandTests.StandInServer Server = new RadioCommandTests.StandInServer();
-            private readonly DataCenterSink _dataCenter;
-            private readonly AdminLogin _login = new AdminLogin();
+            public readonly StandInServer Server = new StandInServer();
+            private readonly BusinessCenter.BusinessCenter _businessCenter = BusinessCenter.BusinessCenter.GetInstance;
+            private readonly DataCenterSink _dataCenter = new DataCenterSink();
+            private readonly LoginBusinessProcessor _loginProcessor = new LoginBusinessProcessor();
+            private readonly LoginProtocalStack _loginStack = new LoginProtocalStack();
             private readonly Thread _ui;
             private Form _form;
             public SettingPlugin Plugin { get; private set; }
@@ -378,30 +383,25 @@ _client.Click("mybtnModify");
             public SettingClient()
             {
                 // the language file beside the program, as the program loads it at start
-                AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Language") + Path.DirectorySeparatorChar);
+                AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(StandInServer.BinDirectory, "Language") + Path.DirectorySeparatorChar);
                 AppConfig.GetInstance.SetInitLanguage();
-                _dataCenter = new DataCenterSink();
-                _login.Start(Server.Port);
-                foreach (string list in new[] { "Master Radio List Request", "Group List Request", "Device List Request", "Account List Request", "Logic Group List Request", "Logic Group relationship Request" })
-                {
-                    RequestBusinessData request = new RequestBusinessData();
-                    request.SetCommandGUID(GlobalCommandName.GUID);
-                    request.SetCommandName(list);
-                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(request, 0);
-                }
-                WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2003) != null && UserAccountList.GetIntance.GetUserAccountList().Count >= 2
-                    && EquipmentList.GetIntance.GetDigitMaster().Count >= 2 && EquipmentList.GetIntance.GetGroupList().Count >= 2);
-
                 // The licensed pages (audio links, timed messages, telemetry, keys, mail) are
-                // built when the page is: their modules come before the plug-in.
+                // built with the page, and their lists loaded at the login: the modules come
+                // before both.
                 LicenseInfo.GetIntance.AppendModule(new List<string> { "AudioLink", "CTimeMessagePlugin", "CTelemetryServerPlugin", "CEncryptPeer2PeerPlugin", "MailServerPlugin" });
-                foreach (string list in new[] { "AudioLink Query", "Time Message Query", "Telemetry List Query", "Encrypt Key List Request", "Mail Server Query" })
-                {
-                    RequestBusinessData request = new RequestBusinessData();
-                    request.SetCommandGUID(GlobalCommandName.GUID);
-                    request.SetCommandName(list);
-                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(request, 0);
-                }
+
+                LoginBusinessSink sink = new LoginBusinessSink(_businessCenter);
+                _loginProcessor.SetBusinessSink(sink);
+                _businessCenter.RegisterProtocalStack(_loginStack);
+                _businessCenter.RegisterProcessor(_loginProcessor);
+                ManualResetEvent loaded = new ManualResetEvent(false);
+                sink.OnRequestDataFinish += () => loaded.Set();
+                AppConfig.GetInstance.ServerIP = "127.0.0.1";
+                AppConfig.GetInstance.ServerPort = Server.Port;
+                AppConfig.GetInstance.UserName = "admin";
+                AppConfig.GetInstance.UserPassword = "admin";
+                _businessCenter.ConnectSocket();
+                Assert.True(loaded.WaitOne(30000), "no login");
 
                 ManualResetEvent started = new ManualResetEvent(false);
                 _ui = new Thread(() =>
@@ -412,7 +412,7 @@ _client.Click("mybtnModify");
                     _form = new Form { Size = new System.Drawing.Size(1280, 800) };
                     Panel center = new Panel { Dock = DockStyle.Fill };
                     Panel left = new Panel { Dock = DockStyle.Left, Width = 282 };
-                    Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 100 };
+                    Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 200 };
                     _form.Controls.Add(center);
                     _form.Controls.Add(left);
                     _form.Controls.Add(bottom);
@@ -615,91 +615,15 @@ _client.Click("mybtnModify");
 
             public void Dispose()
             {
-                if (_form != null)
-                    _form.BeginInvoke(new Action(() => _form.Close()));
-                _login.Stop();
+                // the page's window goes; the plug-in (kept by the business center) drops what
+                // comes for it from now on
+                Plugin.myControl = null;
+                _form.BeginInvoke(new Action(() => _form.Close()));
+                _businessCenter.CloseSocketConnect();
+                _businessCenter.UnRegisterProcessor(_loginProcessor);
+                _businessCenter.UnRegisterProtocalStack(_loginStack);
                 _dataCenter.DisposeBasicDataBusiness();
                 Server.Dispose();
-            }
-        }
-
-        /// <summary>
-        /// Stands in for the login window (012): sends the Login as admin on the command socket's
-        /// connect and, on success, keeps the account as the login window does.
-        /// </summary>
-        public sealed class AdminLogin : IProtocalStack, IBusinessProcessor
-        {
-            private readonly ManualResetEvent _loggedIn = new ManualResetEvent(false);
-
-            public void Start(int port)
-            {
-                AppConfig.GetInstance.ServerIP = "127.0.0.1";
-                AppConfig.GetInstance.ServerPort = port;
-                AppConfig.GetInstance.UserName = "admin";
-                AppConfig.GetInstance.UserPassword = "admin";
-                UserAccount account = new UserAccount();
-                account.SetUserName("admin");
-                account.SetPwd(ConvetSecurityCode.EncryptDES("admin"));
-                account.SetRole(0);
-                EquipmentList.GetIntance.UserAccountInfo = account;
-                BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
-                BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
-                Assert.True(_loggedIn.WaitOne(15000), "no login");
-            }
-
-            public void Stop()
-            {
-                BusinessCenter.BusinessCenter.GetInstance.CloseSocketConnect();
-                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
-                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(this);
-            }
-
-            public void ProcessBusinessData(IBusinessData pData)
-            {
-                if (pData.GetCommandName() == GlobalCommandName.SocketCommandConnected)
-                {
-                    BusinessData login = new BusinessData();
-                    login.SetCommandGUID(GlobalCommandName.GUID);
-                    login.SetCommandName("Login");
-                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(login, 0);
-                }
-                else if (pData is LoginResponse && ((LoginResponse)pData).Status == "00")
-                {
-                    _loggedIn.Set();
-                }
-            }
-
-            public IParam GetNetBuffer(IBusinessData pData)
-            {
-                if (pData.GetCommandName() != "Login" || pData.GetType() != typeof(BusinessData))
-                    return null;
-                CommandParam login = new CommandParam("Login");
-                login.SetCommandGUID(pData.GetCommandGUID());
-                login.AddProperty("LoginType", "Dispatcher");
-                login.AddProperty("ConnectType", "Command");
-                login.AddProperty("Username", "admin");
-                login.AddProperty("Password", ConvetSecurityCode.EncryptDES("admin"));
-                return login;
-            }
-
-            public IBusinessData Parser(IParam param)
-            {
-                LoginResponse response = new LoginResponse();
-                response.SetCommandName(param.GetCommandName());
-                response.SetCommandGUID(param.GetCommandGUID());
-                response.Status = param.GetPropertyValue("Status");
-                return response;
-            }
-
-            public List<string> GetSurpportCommand()
-            {
-                return new List<string> { "Login Response" };
-            }
-
-            private sealed class LoginResponse : BusinessData
-            {
-                public string Status;
             }
         }
     }
