@@ -627,4 +627,24 @@ _client.Click("mybtnModify");
             }
         }
     }
+
+    /// <summary>The settings tab from the program's start (the client in its own process).</summary>
+    public class SettingTabStartupTests
+    {
+        [Fact]
+        public void AccountAddedInTheSettingsTabLogsIn()
+        {
+            using (StandInServer server = new StandInServer())
+            {
+                using (ClientRun admin = new ClientRun("settings", server.Port, "admin", "admin", "oper9"))
+                {
+                    Assert.Contains("oper9", admin.WaitLine("accounts: ", 90).Substring(10).Split(','));
+                }
+                using (ClientRun oper = new ClientRun("login", server.Port, "oper9", "oper9"))
+                {
+                    Assert.Contains("SettingPlugin", oper.WaitLine("plugins: ", 60).Substring(9).Split(','));
+                }
+            }
+        }
+    }
 }

@@ -82,7 +82,7 @@ namespace AdminSetPlugin
             // 
             this.txtDisplayName.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDisplayName.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtDisplayName.Location = new System.Drawing.Point(436, 17);
+            this.txtDisplayName.Location = new System.Drawing.Point(470, 17);
             this.txtDisplayName.MaxLength = 32;
             this.txtDisplayName.Name = "txtDisplayName";
             this.txtDisplayName.Size = new System.Drawing.Size(161, 22);
@@ -92,7 +92,7 @@ namespace AdminSetPlugin
             this.lblRuleDisplayName.AutoSize = true;
             this.lblRuleDisplayName.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblRuleDisplayName.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblRuleDisplayName.Location = new System.Drawing.Point(602, 20);
+            this.lblRuleDisplayName.Location = new System.Drawing.Point(636, 20);
             this.lblRuleDisplayName.Name = "lblRuleDisplayName";
             this.lblRuleDisplayName.Text = "*";
             // 
@@ -135,7 +135,7 @@ namespace AdminSetPlugin
             // 
             this.txtRePassword.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtRePassword.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtRePassword.Location = new System.Drawing.Point(436, 49);
+            this.txtRePassword.Location = new System.Drawing.Point(470, 49);
             this.txtRePassword.MaxLength = 32;
             this.txtRePassword.Name = "txtRePassword";
             this.txtRePassword.PasswordChar = '*';
@@ -146,7 +146,7 @@ namespace AdminSetPlugin
             this.lblRuleRePwd.AutoSize = true;
             this.lblRuleRePwd.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblRuleRePwd.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblRuleRePwd.Location = new System.Drawing.Point(602, 52);
+            this.lblRuleRePwd.Location = new System.Drawing.Point(636, 52);
             this.lblRuleRePwd.Name = "lblRuleRePwd";
             this.lblRuleRePwd.Text = "*";
             // 
@@ -180,7 +180,7 @@ namespace AdminSetPlugin
             // 
             this.cbxRole.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxRole.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.cbxRole.Location = new System.Drawing.Point(436, 81);
+            this.cbxRole.Location = new System.Drawing.Point(470, 81);
             this.cbxRole.Name = "cbxRole";
             this.cbxRole.Size = new System.Drawing.Size(161, 24);
             // 
@@ -255,13 +255,13 @@ namespace AdminSetPlugin
             this.lblPicture.AutoSize = true;
             this.lblPicture.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblPicture.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblPicture.Location = new System.Drawing.Point(650, 20);
+            this.lblPicture.Location = new System.Drawing.Point(680, 20);
             this.lblPicture.Name = "lblPicture";
             // 
             // pbxPicture
             // 
             this.pbxPicture.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pbxPicture.Location = new System.Drawing.Point(650, 40);
+            this.pbxPicture.Location = new System.Drawing.Point(680, 40);
             this.pbxPicture.Name = "pbxPicture";
             this.pbxPicture.Size = new System.Drawing.Size(90, 90);
             this.pbxPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
@@ -269,7 +269,7 @@ namespace AdminSetPlugin
             // 
             // btnPicture
             // 
-            this.btnPicture.Location = new System.Drawing.Point(650, 136);
+            this.btnPicture.Location = new System.Drawing.Point(680, 136);
             this.btnPicture.Name = "btnPicture";
             this.btnPicture.Size = new System.Drawing.Size(90, 24);
             this.btnPicture.Text = "...";
@@ -308,7 +308,7 @@ namespace AdminSetPlugin
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.FromArgb(221, 224, 244);
             this.Name = "UCAccountManage";
-            this.Size = new System.Drawing.Size(760, 320);
+            this.Size = new System.Drawing.Size(790, 320);
             this.ResumeLayout(false);
         }
 

@@ -88,7 +88,7 @@ namespace AdminSetPlugin
             // 
             this.txtAlias.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtAlias.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtAlias.Location = new System.Drawing.Point(436, 17);
+            this.txtAlias.Location = new System.Drawing.Point(470, 17);
             this.txtAlias.MaxLength = 16;
             this.txtAlias.Name = "txtAlias";
             this.txtAlias.Size = new System.Drawing.Size(161, 22);
@@ -98,7 +98,7 @@ namespace AdminSetPlugin
             this.lblRuleRadioName.AutoSize = true;
             this.lblRuleRadioName.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblRuleRadioName.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblRuleRadioName.Location = new System.Drawing.Point(602, 20);
+            this.lblRuleRadioName.Location = new System.Drawing.Point(636, 20);
             this.lblRuleRadioName.Name = "lblRuleRadioName";
             this.lblRuleRadioName.Text = "*";
             // 
@@ -130,7 +130,7 @@ namespace AdminSetPlugin
             // 
             this.cbxIcon.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbxIcon.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.cbxIcon.Location = new System.Drawing.Point(436, 49);
+            this.cbxIcon.Location = new System.Drawing.Point(470, 49);
             this.cbxIcon.Name = "cbxIcon";
             this.cbxIcon.Size = new System.Drawing.Size(161, 24);
             // 
@@ -139,7 +139,7 @@ namespace AdminSetPlugin
             this.lblRuleIcon.AutoSize = true;
             this.lblRuleIcon.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblRuleIcon.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblRuleIcon.Location = new System.Drawing.Point(602, 52);
+            this.lblRuleIcon.Location = new System.Drawing.Point(636, 52);
             this.lblRuleIcon.Name = "lblRuleIcon";
             this.lblRuleIcon.Text = "*";
             // 
@@ -179,9 +179,9 @@ namespace AdminSetPlugin
             // numRRSInterval
             // 
             this.numRRSInterval.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.numRRSInterval.Location = new System.Drawing.Point(436, 81);
+            this.numRRSInterval.Location = new System.Drawing.Point(470, 81);
             this.numRRSInterval.Maximum = new decimal(new int[] { 86400, 0, 0, 0 });
-            this.numRRSInterval.Minimum = new decimal(new int[] { 300, 0, 0, 0 });
+            this.numRRSInterval.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numRRSInterval.Name = "numRRSInterval";
             this.numRRSInterval.Size = new System.Drawing.Size(80, 22);
             // 
@@ -236,7 +236,7 @@ namespace AdminSetPlugin
             // numGpsInterval
             // 
             this.numGpsInterval.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.numGpsInterval.Location = new System.Drawing.Point(436, 145);
+            this.numGpsInterval.Location = new System.Drawing.Point(470, 145);
             this.numGpsInterval.Maximum = new decimal(new int[] { 86400, 0, 0, 0 });
             this.numGpsInterval.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numGpsInterval.Name = "numGpsInterval";
@@ -271,7 +271,7 @@ namespace AdminSetPlugin
             // 
             this.clbLogicGroups.CheckOnClick = true;
             this.clbLogicGroups.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.clbLogicGroups.Location = new System.Drawing.Point(436, 180);
+            this.clbLogicGroups.Location = new System.Drawing.Point(470, 180);
             this.clbLogicGroups.Name = "clbLogicGroups";
             this.clbLogicGroups.Size = new System.Drawing.Size(190, 76);
             // 
@@ -298,13 +298,13 @@ namespace AdminSetPlugin
             this.lblPicture.AutoSize = true;
             this.lblPicture.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblPicture.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.lblPicture.Location = new System.Drawing.Point(650, 20);
+            this.lblPicture.Location = new System.Drawing.Point(680, 20);
             this.lblPicture.Name = "lblPicture";
             // 
             // pbxPicture
             // 
             this.pbxPicture.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.pbxPicture.Location = new System.Drawing.Point(650, 40);
+            this.pbxPicture.Location = new System.Drawing.Point(680, 40);
             this.pbxPicture.Name = "pbxPicture";
             this.pbxPicture.Size = new System.Drawing.Size(90, 90);
             this.pbxPicture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
@@ -312,7 +312,7 @@ namespace AdminSetPlugin
             // 
             // btnPicture
             // 
-            this.btnPicture.Location = new System.Drawing.Point(650, 136);
+            this.btnPicture.Location = new System.Drawing.Point(680, 136);
             this.btnPicture.Name = "btnPicture";
             this.btnPicture.Size = new System.Drawing.Size(90, 24);
             this.btnPicture.Text = "...";
@@ -356,7 +356,7 @@ namespace AdminSetPlugin
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.FromArgb(221, 224, 244);
             this.Name = "UCDeviceManage";
-            this.Size = new System.Drawing.Size(760, 330);
+            this.Size = new System.Drawing.Size(790, 330);
             this.ResumeLayout(false);
         }
 

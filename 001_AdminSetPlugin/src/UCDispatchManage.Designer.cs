@@ -70,7 +70,7 @@ namespace AdminSetPlugin
             // 
             this.txtName.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtName.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtName.Location = new System.Drawing.Point(436, 17);
+            this.txtName.Location = new System.Drawing.Point(470, 17);
             this.txtName.Name = "txtName";
             this.txtName.Size = new System.Drawing.Size(161, 22);
             // 
@@ -102,7 +102,7 @@ namespace AdminSetPlugin
             // 
             this.txtDataMaster.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDataMaster.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtDataMaster.Location = new System.Drawing.Point(436, 49);
+            this.txtDataMaster.Location = new System.Drawing.Point(470, 49);
             this.txtDataMaster.Name = "txtDataMaster";
             this.txtDataMaster.Size = new System.Drawing.Size(161, 22);
             // 
@@ -135,7 +135,7 @@ namespace AdminSetPlugin
             // 
             this.txtLatitude.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtLatitude.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtLatitude.Location = new System.Drawing.Point(436, 81);
+            this.txtLatitude.Location = new System.Drawing.Point(470, 81);
             this.txtLatitude.MaxLength = 16;
             this.txtLatitude.Name = "txtLatitude";
             this.txtLatitude.Size = new System.Drawing.Size(161, 22);
@@ -168,7 +168,7 @@ namespace AdminSetPlugin
             // numPlayback
             // 
             this.numPlayback.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.numPlayback.Location = new System.Drawing.Point(436, 113);
+            this.numPlayback.Location = new System.Drawing.Point(470, 113);
             this.numPlayback.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
             this.numPlayback.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
             this.numPlayback.Name = "numPlayback";
@@ -203,7 +203,7 @@ namespace AdminSetPlugin
             // 
             this.txtIPSiteID.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtIPSiteID.ForeColor = System.Drawing.Color.FromArgb(26, 29, 41);
-            this.txtIPSiteID.Location = new System.Drawing.Point(436, 145);
+            this.txtIPSiteID.Location = new System.Drawing.Point(470, 145);
             this.txtIPSiteID.MaxLength = 8;
             this.txtIPSiteID.Name = "txtIPSiteID";
             this.txtIPSiteID.Size = new System.Drawing.Size(161, 22);

@@ -12,7 +12,7 @@ namespace ClientDriver
 {
     /// <summary>
     /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login job's licence
-    /// module, the new password, the language file): runs the client's Program.Main and,
+    /// module, the new password, the language file, the settings job's new account): runs the client's Program.Main and,
     /// on a background thread, works its forms for one job (fields set, buttons clicked on the UI
     /// thread), printing what it sees on standard output. Without arguments (the client's
     /// re-login starts the exe that runs it) it only notes the login form in the file that
@@ -113,6 +113,32 @@ namespace ClientDriver
                     case "kickout":
                         LogIn();
                         AnswerMessage(60);
+                        break;
+                    case "settings":
+                        // the settings tab's accounts page: a new account (user name and password
+                        // the extra argument)
+                        Form settingsForm = LogIn();
+                        Click(settingsForm, "tabConfiguration");
+                        Control users = UI(settingsForm, () => Find(settingsForm, "pnlUsers"));
+                        UI(settingsForm, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(users, new object[] { EventArgs.Empty }));
+                        Thread.Sleep(500);
+                        Click(settingsForm, "mybtnAdd");
+                        Thread.Sleep(500);
+                        foreach (string box in new[] { "txtUserName", "txtPassword", "txtRePassword", "txtDisplayName" })
+                        {
+                            Set(settingsForm, box, _args[4]);
+                        }
+                        Click(settingsForm, "mybtnSave");
+                        DataGridView accounts = (DataGridView)UI(settingsForm, () => Find(settingsForm, "dgvList"));
+                        DateTime until = DateTime.Now.AddSeconds(15);
+                        string names = string.Empty;
+                        while (DateTime.Now < until && !names.Split(',').Contains(_args[4]))
+                        {
+                            Thread.Sleep(200);
+                            names = UI(settingsForm, () => string.Join(",", accounts.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value)));
+                        }
+                        Say("accounts: " + names);
+                        settingsForm.BeginInvoke(new MethodInvoker(settingsForm.Close));
                         break;
                 }
             }
