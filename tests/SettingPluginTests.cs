@@ -624,6 +624,20 @@ _client.Click("mybtnModify");
                 _businessCenter.UnRegisterProtocalStack(_loginStack);
                 _dataCenter.DisposeBasicDataBusiness();
                 Server.Dispose();
+                // The message processor serves a dedicated queue for each of the first four
+                // processors that ask for one (the program has no more), for the process's life:
+                // the two of this fixture give theirs back for the next test class.
+                LeaveDedicatedQueue(_loginProcessor);
+                LeaveDedicatedQueue(typeof(DataCenterSink).GetField("_dataCenterProcessor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_dataCenter));
+            }
+
+            private static void LeaveDedicatedQueue(object processor)
+            {
+                object map = typeof(MessageCenter.MessageProcesser).GetField("_mapModule", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MessageCenter.MessageProcesser.GetInstance);
+                lock (typeof(MessageCenter.MessageProcesser).GetField("_lock", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static).GetValue(MessageCenter.MessageProcesser.GetInstance))
+                {
+                    ((Dictionary<int, int>)map).Remove(processor.GetHashCode());
+                }
             }
         }
     }
