@@ -142,6 +142,18 @@ namespace Tests
         }
 
         [Fact]
+        public void DispatchStationIsSaved()
+        {
+            _client.OpenPage("pnlDispatch");
+            _client.SelectRow(1, "1002");
+            _client.Click("mybtnModify");
+            _client.Type("txtLongitude", "16.5");
+            _client.Save();
+            WaitFor(() => EquipmentList.GetIntance.GetDigitMaster().Values.Any(m => m.GetRadioID() == 1002 && m.GetLocation().Longitude == 16.5));
+            _client.WaitRow(10, "16.5");
+        }
+
+        [Fact]
         public void LogicGroupIsCreatedAndGetsRadios()
         {
             _client.OpenPage("pnlGroupSelect");

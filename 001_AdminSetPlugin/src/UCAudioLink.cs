@@ -495,7 +495,7 @@ namespace AdminSetPlugin
                 {
                     DataRow drMaster = master.NewRow();
                     drMaster[0] = kv.Value.GetEquipmentGUID();
-                    if ((kv.Value as IDMRMaster).MasterType == MasterType.Digital)
+                    if ((kv.Value as IDMRMaster).MasterType == MasterType.RepeaterMaster)
                     {
                         // Digital repeaters are labeled "<RepeaterAlias>_<name>" with both parts
                         // trimmed. Others use the name alone.
@@ -523,7 +523,7 @@ namespace AdminSetPlugin
                 {
                     if (LicenseInfo.GetIntance.IsExistPlugin("EncryptE2E"))
                     {
-                        if (kv.Value.RTPEnable && (kv.Value as IDMRMaster).MasterType == MasterType.Digital)
+                        if (kv.Value.RTPEnable && (kv.Value as IDMRMaster).MasterType == MasterType.RepeaterMaster)
                         {
                             IChannel chn = kv.Value.GetCurrentChannel((kv.Value as IDMRMaster).CurrentZoneID, (kv.Value as IDMRMaster).CurrentChannelID);
                             if (chn.GetChannelType() == 1 && chn.GetEncryptType() != 0)
@@ -542,7 +542,7 @@ namespace AdminSetPlugin
                         if ((kv.Value.RTPEnable && chn.GetEncryptType() == 0) || !kv.Value.RTPEnable)
                         {
                             drMaster[0] = kv.Value.GetEquipmentGUID();
-                            if ((kv.Value as IDMRMaster).MasterType == MasterType.Digital)
+                            if ((kv.Value as IDMRMaster).MasterType == MasterType.RepeaterMaster)
                             {
                                 drMaster[1] = string.Format("{0}_{1}", kv.Value.RepeaterAlias.Trim(), kv.Value.GetEquipmentName().Trim());
                             }
@@ -996,7 +996,7 @@ namespace AdminSetPlugin
                 {
                     if (kv.Value.GetEquipmentGUID().Equals(member.MasterGuid))
                     {
-                        if ((kv.Value as IDMRMaster).MasterType == MasterType.Digital)
+                        if ((kv.Value as IDMRMaster).MasterType == MasterType.RepeaterMaster)
                         {
                             cbxMasterList11.SetTxtContent(string.Format("{0}_{1}", kv.Value.RepeaterAlias.Trim(), kv.Value.GetEquipmentName().Trim()), member.MasterGuid.ToString());
                         }
@@ -1357,7 +1357,7 @@ namespace AdminSetPlugin
                 {
                     if (kv.Value.GetEquipmentGUID().Equals(member.MasterGuid))
                     {
-                        if ((kv.Value as IDMRMaster).MasterType == MasterType.Digital)
+                        if ((kv.Value as IDMRMaster).MasterType == MasterType.RepeaterMaster)
                         {
                             cbxMasterList21.SetTxtContent(string.Format("{0}_{1}", kv.Value.RepeaterAlias.Trim(), kv.Value.GetEquipmentName().Trim()), member.MasterGuid.ToString());
                         }

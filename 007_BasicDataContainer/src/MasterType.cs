@@ -10,7 +10,6 @@ namespace BasicDataContainer
         AnalogMaster = 2,
         RepeaterAnalogMaster = 3,
         Digit = DigitMaster,
-        Repeater = RepeaterMaster,
-        Digital = RepeaterMaster
+        Repeater = RepeaterMaster
     }
 }
