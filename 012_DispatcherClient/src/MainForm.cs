@@ -102,6 +102,9 @@ namespace DispatcherClient
             Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<DispatchPlugin.DispatchPlugin>();
+            Plugin<GPSPlugin.GPSPlugin>();
+            Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();

@@ -11,14 +11,15 @@ using DispatcherClient;
 namespace ClientDriver
 {
     /// <summary>
-    /// <c>ClientDriver.exe job port user password [extra]</c> (extra: the login job's licence
-    /// module, the new password, the language file, the settings job's new account): runs the client's Program.Main and,
-    /// on a background thread, works its forms for one job (fields set, buttons clicked on the UI
-    /// thread), printing what it sees on standard output. Without arguments (the client's
-    /// re-login starts the exe that runs it) it only notes the login form in the file that
+    /// <c>ClientDriver.exe job port user password [extra] [step]</c> (extra: the login and dispatch
+    /// jobs' licence module, the new password, the language file, the settings job's new account;
+    /// step: the dispatch job's, see DispatchJob.cs): runs the client's Program.Main and, on a
+    /// background thread, works its forms for one job (fields set, buttons clicked on the UI
+    /// thread), printing what it sees on standard output. Without arguments (the client's re-login
+    /// starts the exe that runs it) it only notes the login form in the file that
     /// CLIENTDRIVER_MARK names and cancels it.
     /// </summary>
-    internal static class Program
+    internal static partial class Program
     {
         private static string[] _args;
 
@@ -27,7 +28,7 @@ namespace ClientDriver
         {
             _args = args;
             string job = args.Length > 0 ? args[0] : "relaunched";
-            if (job == "login" && args.Length > 4)
+            if ((job == "login" || job == "dispatch") && args.Length > 4)
             {
                 // the test's own licence: a module appended before the main window exists
                 BasicDataContainer.LicenseInfo.GetIntance.AppendModule(args[4]);
@@ -114,31 +115,17 @@ namespace ClientDriver
                         LogIn();
                         AnswerMessage(60);
                         break;
+                    case "dispatch":
+                        RunDispatch(LogIn(), _args[5]);
+                        break;
+                    case "history":
+                        RunHistory(_args[5]);
+                        break;
+                    case "gps":
+                        RunGps(_args[5]);
+                        break;
                     case "settings":
-                        // the settings tab's accounts page: a new account (user name and password
-                        // the extra argument)
-                        Form settingsForm = LogIn();
-                        Click(settingsForm, "tabConfiguration");
-                        Control users = UI(settingsForm, () => Find(settingsForm, "pnlUsers"));
-                        UI(settingsForm, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(users, new object[] { EventArgs.Empty }));
-                        Thread.Sleep(500);
-                        Click(settingsForm, "mybtnAdd");
-                        Thread.Sleep(500);
-                        foreach (string box in new[] { "txtUserName", "txtPassword", "txtRePassword", "txtDisplayName" })
-                        {
-                            Set(settingsForm, box, _args[4]);
-                        }
-                        Click(settingsForm, "mybtnSave");
-                        DataGridView accounts = (DataGridView)UI(settingsForm, () => Find(settingsForm, "dgvList"));
-                        DateTime until = DateTime.Now.AddSeconds(15);
-                        string names = string.Empty;
-                        while (DateTime.Now < until && !names.Split(',').Contains(_args[4]))
-                        {
-                            Thread.Sleep(200);
-                            names = UI(settingsForm, () => string.Join(",", accounts.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value)));
-                        }
-                        Say("accounts: " + names);
-                        settingsForm.BeginInvoke(new MethodInvoker(settingsForm.Close));
+                        RunSettings();
                         break;
                 }
             }
