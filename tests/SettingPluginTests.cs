@@ -458,7 +458,7 @@ _client.Click("mybtnModify");
 
             public Control Find(string name)
             {
-                return Ui(() => Page.Controls.Find(name, true).First(c => c.Visible || !(c is Label)));
+                return Ui(() => Page.Controls.Find(name, true).First());
             }
 
             /// <summary>A click on the control, as the mouse gives it.</summary>
