@@ -387,7 +387,6 @@ _client.Click("mybtnModify");
             private readonly DataCenterSink _dataCenter = new DataCenterSink();
             private readonly LoginBusinessProcessor _loginProcessor = new LoginBusinessProcessor();
             private readonly LoginProtocalStack _loginStack = new LoginProtocalStack();
-            private readonly Thread _ui;
             private Form _form;
             public SettingPlugin Plugin { get; private set; }
             public Configuration Page { get; private set; }
@@ -415,8 +414,8 @@ _client.Click("mybtnModify");
                 _businessCenter.ConnectSocket();
                 Assert.True(loaded.WaitOne(30000), "no login");
 
-                ManualResetEvent started = new ManualResetEvent(false);
-                _ui = new Thread(() =>
+                // on the test process's UI thread (see UiThread.cs)
+                Tests.Ui.Run(() =>
                 {
                     // as the program: an exception on the UI thread is logged and the window stays
                     Application.ThreadException += (s, e) => BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("DispatcherClient", 0, "(Application_ThreadException)" + e.Exception);
@@ -437,13 +436,8 @@ _client.Click("mybtnModify");
                     Plugin.OnShowMainView();
                     Plugin.OnShowLeftView(left.Width);
                     Page = (Configuration)center.Controls.Find("Configuration", false)[0];
-                    _form.Shown += delegate { started.Set(); };
-                    Application.Run(_form);
+                    _form.Show();
                 });
-                _ui.IsBackground = true;
-                _ui.SetApartmentState(ApartmentState.STA);
-                _ui.Start();
-                Assert.True(started.WaitOne(30000));
             }
 
             public void Ui(Action action)
