@@ -12,11 +12,12 @@ namespace ClientDriver
 {
     /// <summary>
     /// <c>ClientDriver.exe job port user password [extra] [step]</c> (extra: the login, dispatch
-    /// and eventlog jobs' licence module, the new password, the language file; step: the dispatch
-    /// job's, see DispatchJob.cs): runs the client's Program.Main and, on a background thread,
-    /// works its forms for one job (fields set, buttons clicked on the UI thread), printing what it
-    /// sees on standard output. Without arguments (the client's re-login starts the exe that runs
-    /// it) it only notes the login form in the file that CLIENTDRIVER_MARK names and cancels it.
+    /// and eventlog jobs' licence module, the new password, the language file, the settings job's
+    /// new account; step: the dispatch job's, see DispatchJob.cs): runs the client's Program.Main
+    /// and, on a background thread, works its forms for one job (fields set, buttons clicked on the
+    /// UI thread), printing what it sees on standard output. Without arguments (the client's
+    /// re-login starts the exe that runs it) it only notes the login form in the file that
+    /// CLIENTDRIVER_MARK names and cancels it.
     /// </summary>
     internal static partial class Program
     {
@@ -136,6 +137,9 @@ namespace ClientDriver
                         break;
                     case "gps":
                         RunGps(_args[5]);
+                        break;
+                    case "settings":
+                        RunSettings();
                         break;
                 }
             }
