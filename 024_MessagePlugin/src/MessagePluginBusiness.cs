@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using BusinessCenter;
 using MessageCenter;
 using BasicDataContainer;
+using LogEventPlugin;
 
 namespace MessagePlugin
 {
@@ -77,13 +78,13 @@ namespace MessagePlugin
                             return;
                         }
 
-                        // Type 0 reports always pass when the target is a group. Otherwise they
-                        // pass only if the target equals this user's trimmed call ID. All other
-                        // types need MessageHelper.HasAuthority on the target.
+                        // Type 0 reports pass when sent to all ("-1") or to this user's trimmed
+                        // call ID. All other types need the target talk group in this user's
+                        // list. The event log's helpers hold both tests.
                         if (pData.GetMsgType() == 0)
                         {
                             uint uTartgetID=pData.GetTargetID();
-                            if (!MessageHelper.IsMaster(uTartgetID.ToString()))//如果不是组群
+                            if (!LogEventHelper.IsMaster(uTartgetID.ToString()))//如果不是组群
                             {
                                 // This compares decimal text, so a call ID stored as "007" does
                                 // not match target 7.
@@ -95,7 +96,7 @@ namespace MessagePlugin
                         }
                         else
                         {
-                            if (!MessageHelper.HasAuthority(pData.GetTargetID().ToString()))
+                            if (!LogEventHelper.HasCalleeGroupAuthority(pData.GetTargetID().ToString()))
                             {
                                 return;
                             }

@@ -42,6 +42,7 @@ namespace MessagePlugin
             this.dgvTMModel = new ControlFactroy.DataGridViewExt();
             this.pnlTopBtn = new ControlFactroy.PanelUserPaint();
             this.btnTempModel = new ControlFactroy.MyButton();
+            this.btnSaveTemp = new ControlFactroy.MyButton();
             this.pnlRightPop.SuspendLayout();
             this.pnlGridView.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvTMModel)).BeginInit();
@@ -146,6 +147,7 @@ namespace MessagePlugin
             // 
             // pnlTopBtn
             // 
+            this.pnlTopBtn.Controls.Add(this.btnSaveTemp);
             this.pnlTopBtn.Controls.Add(this.btnTempModel);
             this.pnlTopBtn.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlTopBtn.Location = new System.Drawing.Point(0, 0);
@@ -168,6 +170,16 @@ namespace MessagePlugin
             this.btnTempModel.UseVisualStyleBackColor = true;
             this.btnTempModel.Click += new System.EventHandler(this.btnTempModel_Click);
             this.btnTempModel.MouseEnter += new System.EventHandler(this.btnTempModel_MouseEnter);
+            // 
+            // btnSaveTemp
+            // 
+            this.btnSaveTemp.Dock = System.Windows.Forms.DockStyle.Left;
+            this.btnSaveTemp.Location = new System.Drawing.Point(28, 0);
+            this.btnSaveTemp.Name = "btnSaveTemp";
+            this.btnSaveTemp.Size = new System.Drawing.Size(86, 30);
+            this.btnSaveTemp.TabIndex = 9;
+            this.btnSaveTemp.UseVisualStyleBackColor = true;
+            this.btnSaveTemp.Click += new System.EventHandler(this.btnSaveTemp_Click);
             // 
             // UCModel
             // 
@@ -196,6 +208,7 @@ namespace MessagePlugin
         private System.Windows.Forms.ToolTip toolTip;
         private ControlFactroy.PanelUserPaint pnlTopBtn;
         private ControlFactroy.MyButton btnTempModel;
+        private ControlFactroy.MyButton btnSaveTemp;
         private System.Windows.Forms.Panel pnlGridView;
         private ControlFactroy.DataGridViewExt dgvTMModel;
     }

@@ -137,6 +137,7 @@ namespace MessagePlugin
         {
             this.lblDelteRow.Text = ClientConfig.AppConfig.GetInstance.GetPluginLanguage("MessagePlugin", "lblDelteRow").ToString();
             this.lblEditModel.Text = ClientConfig.AppConfig.GetInstance.GetPluginLanguage("MessagePlugin", "lblEditModel").ToString();
+            this.btnSaveTemp.Text = ClientConfig.AppConfig.GetInstance.GetPluginLanguage("MessagePlugin", "btnSaveTemp").ToString();
         }
 
         /// <summary>
