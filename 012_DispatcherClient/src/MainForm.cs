@@ -105,6 +105,7 @@ namespace DispatcherClient
             Plugin<DispatchPlugin.DispatchPlugin>();
             Plugin<GPSPlugin.GPSPlugin>();
             Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
+            Plugin<MessagePlugin.MessagePlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();

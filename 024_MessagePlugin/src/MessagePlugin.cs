@@ -127,13 +127,8 @@ namespace MessagePlugin
             get { return false; }
         }
 
-        /// <summary>
-        /// Called by the host on its UI thread while the view is still visible: its handle is made
-        /// there, so replies and reports reach it before it is first shown.
-        /// </summary>
         public void OnInitFunction()
         {
-            _ucMessage.CreateControl();
         }
 
         public Image PluginImage

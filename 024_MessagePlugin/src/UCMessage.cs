@@ -115,11 +115,16 @@ namespace MessagePlugin
             _tipsFrm.Show(FindForm());
         }
 
+        /// <summary>
+        /// Runs the action on the view's thread: through its form until the view, first shown
+        /// later, has a handle of its own.
+        /// </summary>
         private void OnUiThread(MethodInvoker action)
         {
-            if (IsHandleCreated)
+            Control control = IsHandleCreated ? this : TopLevelControl;
+            if (control != null && control.IsHandleCreated)
             {
-                BeginInvoke(action);
+                control.BeginInvoke(action);
             }
         }
 

@@ -123,6 +123,9 @@ namespace ClientDriver
                     case "gps":
                         RunGps(_args[5]);
                         break;
+                    case "message":
+                        RunMessage(_args[5]);
+                        break;
                 }
             }
             catch (Exception ex)
