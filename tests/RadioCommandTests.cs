@@ -325,12 +325,10 @@ namespace Tests
 
             public void Start(int port)
             {
-                AppConfig.GetInstance.ServerIP = "127.0.0.1";
-                AppConfig.GetInstance.ServerPort = port;
                 AppConfig.GetInstance.UserName = "disp";
                 BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
                 BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-                BusinessCenter.BusinessCenter.GetInstance.ConnectSocket();
+                global::Tests.StandInServer.ConnectClient(port);
                 Assert.True(_loggedIn.WaitOne(15000), "no login");
             }
 
@@ -396,11 +394,12 @@ namespace Tests
             private readonly List<string> _output = new List<string>();
             public int Port { get; private set; }
 
-            public StandInServer()
+            /// <param name="dataFile">Its data file; by default the ServerData.xml beside it.</param>
+            public StandInServer(string dataFile = null)
             {
                 // Beside the tests in bin/ (CodeBase: the place before shadow copying).
                 string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath), "DispatchServer.exe");
-                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0")
+                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0" + (dataFile == null ? "" : " \"" + dataFile + "\""))
                 {
                     UseShellExecute = false,
                     RedirectStandardInput = true,
