@@ -7,11 +7,13 @@ namespace DispatchServer
     /// <summary>
     /// Text messages. <c>Send Message</c> (MsgType 0 to the radio TargetID, 1 to the talk group
     /// TargetID) is answered with <c>Send Message Response</c>; once sent, it reaches the other
-    /// logged-in dispatchers as a <c>Message Report</c> from the sender's RadioID. Result codes: 00
+    /// logged-in dispatchers as a <c>Message Report</c> from the sender's RadioID, and is logged for
+    /// the event log and the reports (module 4: 750 private, 751 group). Result codes: 00
     /// sent, 01 unknown radio or talk group, 02 radio offline, 03 radio disabled (as in Radio.cs),
     /// 04 bad request (no text, or another type). The console command
     /// <c>message &lt;radioID&gt; &lt;text...&gt;</c> sends a radio's private message to each
-    /// logged-in dispatcher (TargetID: the dispatcher's RadioID), if the radio can send.
+    /// logged-in dispatcher (TargetID: the dispatcher's RadioID), if the radio can send; each is
+    /// logged as 752 (private, from a radio).
     /// </summary>
     public sealed class MessagesArea : IHandlerArea
     {
@@ -29,13 +31,14 @@ namespace DispatchServer
             string msgType = request.Get("MsgType");
             string targetId = request.Get("TargetID");
             string text = request.Get("MsgText");
+            XmlElement target = null;
             string result;
             if (text.Length == 0)
                 result = "04";
             else if (msgType == "0")
-                result = RadioArea.Reach(_server.Data.Find("Devices", "Device", "RadioID", targetId), false);
+                result = RadioArea.Reach(target = _server.Data.Find("Devices", "Device", "RadioID", targetId), false);
             else if (msgType == "1")
-                result = _server.Data.Find("Groups", "Group", "GroupID", targetId) == null ? "01" : "00";
+                result = (target = _server.Data.Find("Groups", "Group", "GroupID", targetId)) == null ? "01" : "00";
             else
                 result = "04";
 
@@ -47,6 +50,8 @@ namespace DispatchServer
 
             string senderId = ServerData.Field(_server.Data.FindAccountByGuid(session.AccountGuid), "RadioID");
             _server.PushToAll(Report(request.Get("MasterGUID"), msgType, senderId, text, targetId), session);
+            ReportsArea.LogEvent(_server, session, "4", msgType == "0" ? "750" : "751", senderId, session.UserName,
+                targetId, ServerData.Field(target, "Alias"), text);
         }
 
         private void RadioMessage(string[] args)
@@ -69,6 +74,7 @@ namespace DispatchServer
             {
                 string targetId = ServerData.Field(_server.Data.FindAccountByGuid(s.AccountGuid), "RadioID");
                 s.Send(Report(ServerData.Field(device, "MasterGUID"), "0", args[0], text, targetId));
+                ReportsArea.LogEvent(_server, null, "4", "752", args[0], ServerData.Field(device, "Alias"), targetId, s.UserName, text);
             }
             System.Console.Out.WriteLine("message " + args[0] + ": sent to " + dispatchers.Length + " dispatcher(s)");
         }
