@@ -88,8 +88,8 @@ namespace Tests
         {
             private readonly BusinessCenter.BusinessCenter _businessCenter = BusinessCenter.BusinessCenter.GetInstance;
             private readonly StandInServer _server = new StandInServer();
-            private readonly DataCenterSink _dataCenter = new DataCenterSink();
-            private readonly LoginBusinessProcessor _processor = new LoginBusinessProcessor();
+            private readonly DataCenterSink _dataCenter = StandInServer.DataCenter;
+            private readonly LoginBusinessProcessor _processor = StandInServer.LoginProcessor;
             private readonly LoginProtocalStack _stack = new LoginProtocalStack();
             private bool _connected;
 
@@ -116,7 +116,6 @@ namespace Tests
             {
                 _businessCenter.UnRegisterProcessor(_processor);
                 _businessCenter.UnRegisterProtocalStack(_stack);
-                _dataCenter.DisposeBasicDataBusiness();
                 if (_connected)
                 {
                     _businessCenter.CloseSocketConnect();

@@ -210,7 +210,7 @@ namespace Tests
             {
                 IBusinessCenter center = BusinessCenter.BusinessCenter.GetInstance;
                 center.RegisterProcessor(this);
-                _dataCenter = new DataCenterSink();
+                _dataCenter = global::Tests.StandInServer.DataCenter;
                 _login.Start(Server.Port);
                 center.SendBusinessData(Request("Device List Request"), 0);
                 WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2003) != null);
@@ -310,7 +310,6 @@ namespace Tests
             {
                 BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
                 _login.Stop();
-                _dataCenter.DisposeBasicDataBusiness();
                 Server.Dispose();
             }
         }

@@ -384,8 +384,8 @@ _client.Click("mybtnModify");
         {
             public readonly StandInServer Server = new StandInServer();
             private readonly BusinessCenter.BusinessCenter _businessCenter = BusinessCenter.BusinessCenter.GetInstance;
-            private readonly DataCenterSink _dataCenter = new DataCenterSink();
-            private readonly LoginBusinessProcessor _loginProcessor = new LoginBusinessProcessor();
+            private readonly DataCenterSink _dataCenter = StandInServer.DataCenter;
+            private readonly LoginBusinessProcessor _loginProcessor = StandInServer.LoginProcessor;
             private readonly LoginProtocalStack _loginStack = new LoginProtocalStack();
             private Form _form;
             public SettingPlugin Plugin { get; private set; }
@@ -628,22 +628,7 @@ _client.Click("mybtnModify");
                 _businessCenter.CloseSocketConnect();
                 _businessCenter.UnRegisterProcessor(_loginProcessor);
                 _businessCenter.UnRegisterProtocalStack(_loginStack);
-                _dataCenter.DisposeBasicDataBusiness();
                 Server.Dispose();
-                // The message processor serves a dedicated queue for each of the first four
-                // processors that ask for one (the program has no more), for the process's life:
-                // the two of this fixture give theirs back for the next test class.
-                LeaveDedicatedQueue(_loginProcessor);
-                LeaveDedicatedQueue(typeof(DataCenterSink).GetField("_dataCenterProcessor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_dataCenter));
-            }
-
-            private static void LeaveDedicatedQueue(object processor)
-            {
-                object map = typeof(MessageCenter.MessageProcesser).GetField("_mapModule", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(MessageCenter.MessageProcesser.GetInstance);
-                lock (typeof(MessageCenter.MessageProcesser).GetField("_lock", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static).GetValue(MessageCenter.MessageProcesser.GetInstance))
-                {
-                    ((Dictionary<int, int>)map).Remove(processor.GetHashCode());
-                }
             }
         }
     }

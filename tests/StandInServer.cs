@@ -37,6 +37,23 @@ namespace Tests
         }
 
         private static bool _clientConnected;
+        private static readonly Lazy<DataCenter.DataCenterSink> _dataCenter = new Lazy<DataCenter.DataCenterSink>(() => new DataCenter.DataCenterSink());
+        private static readonly Lazy<DispatcherClient.LoginBusinessProcessor> _loginProcessor = new Lazy<DispatcherClient.LoginBusinessProcessor>(() => new DispatcherClient.LoginBusinessProcessor());
+
+        /// <summary>
+        /// The login's data sink and processor of the test process, made once as the login window
+        /// makes them once a run: the message processor keeps an ordered queue for each for the
+        /// process's life, and serves four.
+        /// </summary>
+        public static DataCenter.DataCenterSink DataCenter
+        {
+            get { return _dataCenter.Value; }
+        }
+
+        public static DispatcherClient.LoginBusinessProcessor LoginProcessor
+        {
+            get { return _loginProcessor.Value; }
+        }
 
         /// <summary>
         /// Points the process's one business-center connection at a server: ConnectSocket the first
