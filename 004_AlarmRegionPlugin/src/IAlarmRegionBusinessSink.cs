@@ -61,7 +61,7 @@ namespace AlarmRegionPlugin
         /// </summary>
         /// <param name="cmdGuid">command Guid</param>
         /// <param name="alarmDataList">alarm data</param>
-        void GeofencingAlarmQueryResponse(string cmdGuid, BusinessCenter.ReceiveAlarmDataList alarmDataList);
+        void GeofencingAlarmQueryResponse(string cmdGuid, global::BusinessCenter.ReceiveAlarmDataList alarmDataList);
 
         /// <summary>
         /// Change language

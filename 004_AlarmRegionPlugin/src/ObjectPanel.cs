@@ -17,7 +17,7 @@ namespace AlarmRegionPlugin
         public event Action<bool, string, Object> OnChangeObjectStatus;
         //存放选择设备信息
         Dictionary<string, ChooseObjectClass> _chooseObjectList = new Dictionary<string, ChooseObjectClass>();
-        private lightScrollbarV _lightScrollbarV = new lightScrollbarV();
+        private CustomScrollbarV _lightScrollbarV = new CustomScrollbarV();
         private int _nScrollbarValue;//存放滚动条滚动的值
         public ObjectPanel()
         {

@@ -26,7 +26,7 @@ namespace AlarmRegionPlugin {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("AlarmRegionPlugin.Resource", typeof(Resource).Assembly);
+                    global::System.Resources.ResourceManager temp = new PlaceholderResourceManager();
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -122,7 +122,7 @@ namespace AlarmRegionPlugin
         public event Action<String> OnSelecedRuleEvent;
         private Dictionary<String, RuleInfoPanel> _ruleInfoPanelList = new Dictionary<String, RuleInfoPanel>();
         private String _selecedRuleInfoGuid = String.Empty;
-        darkScrollbarV _darkScrollbarV = new darkScrollbarV();
+        CustomScrollbarV _darkScrollbarV = new CustomScrollbarV();
         int _nScrollbarValue;
         public RulePanel()
         {
