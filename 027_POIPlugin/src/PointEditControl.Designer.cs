@@ -92,7 +92,7 @@ namespace POIPlugin
             // 
             // pointImage
             // 
-            this.pointImage.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("pointImage.ImageStream")));
+            this.pointImage.Images.AddRange(new System.Drawing.Image[] { Resource.InterestPoint, Resource.WarningPoint, Resource.Police, Resource.Emergency, Resource.FireHouse, Resource.School });
             this.pointImage.TransparentColor = System.Drawing.Color.Transparent;
             this.pointImage.Images.SetKeyName(0, "InterestPoint.png");
             this.pointImage.Images.SetKeyName(1, "WarningPoint.png");
