@@ -101,6 +101,8 @@ namespace DispatcherClient
         {
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<AlarmRegionPlugin.AlarmRegionPlugin>(null, p => PluginContainer.GetInstance.AlarmRegionObject = p);
+            Plugin<POIPlugin.POIPlugin>(null, p => PluginContainer.GetInstance.POIPluginObject = p);
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
