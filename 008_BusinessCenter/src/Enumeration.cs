@@ -124,6 +124,11 @@ namespace BusinessCenter
         /// 导出成CSV
         /// </summary>
         ExportAsCSV,
+
+        // Other spellings, as the history track plug-in (016) names them.
+        Excel = ExportAsExcel,
+        Html = ExportAsHTML,
+        Excel_Csv = ExportAsCSV,
     }
 
     public enum RegionOperate
@@ -137,7 +142,23 @@ namespace BusinessCenter
         RegionChangeColor,
         RegionEditable,
         RegionCancelUpdateLocation,
+        /// <summary>
+        /// A patrol location removed from the line on the map (the GPS map's marker menu).
+        /// </summary>
+        AddPatrolLocationAndMapCenter,
 
+        // Other spellings, as the GPS plug-in (015) names them.
+        Add = RegionAdd,
+        Delete = RegionDelete,
+        Update = RegionUpdate,
+        Center = RegionCenter,
+        DrawStart = RegionDrawStart,
+        DrawEnd = RegionDrawEnd,
+        ChangeColor = RegionChangeColor,
+        LocationEnableEdit = RegionEditable,
+        LocationCancelUpdate = RegionCancelUpdateLocation,
+        // ... and the history track plug-in (016).
+        Del = RegionDelete,
     }
 
     /// <summary>

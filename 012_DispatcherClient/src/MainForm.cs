@@ -99,10 +99,14 @@ namespace DispatcherClient
         /// </summary>
         private void CreatePlugins()
         {
+            Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<AlarmRegionPlugin.AlarmRegionPlugin>(null, p => PluginContainer.GetInstance.AlarmRegionObject = p);
             Plugin<POIPlugin.POIPlugin>(null, p => PluginContainer.GetInstance.POIPluginObject = p);
+            Plugin<DispatchPlugin.DispatchPlugin>();
+            Plugin<GPSPlugin.GPSPlugin>();
+            Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
             Plugin<SpeedAlarmPlugin.SpeedAlarmPlugin>("OverSpeedAlarm");
             Plugin<TelemetryPlugin.TelemetryPlugin>("Telemetry");
             Plugin<WakeUpPlugin.WakeUpPlugin>();
