@@ -123,6 +123,9 @@ namespace ClientDriver
                     case "gps":
                         RunGps(_args[5]);
                         break;
+                    case "regions":
+                        RunRegions(_args[5]);
+                        break;
                 }
             }
             catch (Exception ex)
