@@ -104,6 +104,8 @@ namespace DispatcherClient
             Plugin<AlarmPlugin.AlarmPlugin>();
             Plugin<AlarmRegionPlugin.AlarmRegionPlugin>(null, p => PluginContainer.GetInstance.AlarmRegionObject = p);
             Plugin<POIPlugin.POIPlugin>(null, p => PluginContainer.GetInstance.POIPluginObject = p);
+            Plugin<LogEventPlugin.LogEventPlugin>();
+            Plugin<ReportingPlugin.ReportingPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
             Plugin<GPSPlugin.GPSPlugin>();
             Plugin<HistoryTrackPlugin.HistoryTrackPlugin>();
