@@ -8,7 +8,8 @@ namespace Tests
     /// stand-in server, licensed by the test for the dispatch, location, geofence and over-speed
     /// modules; the GPS view hosts the geofence and point pages in its right panel, and the map's
     /// polygon and point tools are clicked around 16.38, 48.21 (ServerData.xml: region Depot,
-    /// point Central station; radios 2001 Patrol 1, 2002 Truck 2, portables; MaxSpeed 80).
+    /// point Central station; radios 2001 Patrol 1, 2002 Truck 2, 2003 Patrol 3 offline, all
+    /// portables; MaxSpeed 80).
     /// </summary>
     public class RegionPoiSpeedTests
     {
@@ -83,10 +84,23 @@ namespace Tests
             using (StandInServer server = new StandInServer())
             using (ClientRun client = new ClientRun("regions", server.Port, "disp", "disp", Modules, "geofence"))
             {
-                Assert.Equal("before: GenAlarm=0 icon=MPortable_online", client.WaitLine("before: ", 120));
+                // 2003 is offline
+                Assert.Equal("before: GenAlarm=0 icon=MPortable_offline", client.WaitLine("before: ", 120));
                 Assert.NotNull(client.WaitLine("ready", 10));
-                server.Console("geofence 2002 Park");
-                Assert.Equal("alarm: GenAlarm=1 icon=MPortable_emerg", client.WaitLine("alarm: ", 60));
+                server.Console("geofence 2003 Park");
+                Assert.Equal("alarm: GenAlarm=1 icon=MPortable_emerg_offline", client.WaitLine("alarm: ", 60));
+            }
+        }
+
+        [Fact]
+        public void OpenGeofenceAlarmsAreListedAtTheStart()
+        {
+            // ServerData.xml: open alarms of 2001 (Harbour zone) and 2002 (Depot). The list's reply
+            // is read by the reports' protocol stack: the report module too.
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("regions", server.Port, "disp", "disp", Modules + ",CReportQueryServicePlugin", "list"))
+            {
+                Assert.Equal("geofence alarms: 2001=1,2002=1,2003=0,2004=0", client.WaitLine("geofence alarms: ", 90));
             }
         }
 

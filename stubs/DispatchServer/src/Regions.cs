@@ -26,7 +26,7 @@ namespace DispatchServer
     /// enabled rule of that radio and region gives (crossing the region's edge the way the rule
     /// watches); <c>overspeed &lt;radioID&gt; &lt;speed&gt;</c> reports the radio's speed (km/h):
     /// above Settings/MaxSpeed it opens an over-speed alarm, at or below it closes the open one.
-    /// Both push their report to every logged-in client.</para>
+    /// Both push their report to every logged-in client and log it (a system entry of the event log).</para>
     /// </summary>
     public sealed class RegionsArea : IHandlerArea
     {
@@ -247,6 +247,8 @@ namespace DispatchServer
             Message.AddLeaf(alarm, "AlarmDatetime", Message.Now());
             Message.AddLeaf(alarm, "UnalarmDatetime", "");
             SetStatus(device, "GenAlarm", "1");
+            ReportsArea.LogEvent(_server, null, "1", "90", args[0], ServerData.Field(device, "Alias"), "", "",
+                "[{0}] " + (ServerData.Field(alarm, "AlarmType") == "0" ? "left " : "entered ") + regionName + " (" + ServerData.Field(rule, "Name") + ")");
 
             Message report = Message.Push("Geofencing Alarm Report");
             report.Add("RadioGUID", ServerData.Field(device, "DeviceGUID"));
@@ -300,6 +302,8 @@ namespace DispatchServer
                 return;
             }
             SetStatus(device, "SpeedAlarm", speed > maxSpeed ? "1" : "0");
+            ReportsArea.LogEvent(_server, null, "1", "90", args[0], ServerData.Field(device, "Alias"), "", "",
+                "[{0}] " + (speed > maxSpeed ? "over " : "back within ") + "the speed limit: " + args[1] + " km/h (limit " + maxSpeed.ToString(CultureInfo.InvariantCulture) + ")");
 
             Message report = Message.Push("Over Speed Alarm Report");
             foreach (string field in new[] { "AlarmGUID", "RadioGUID", "RadioID", "AlarmStatus", "CfgMaxSpeed", "AlarmSpeed", "AlarmTime", "AlarmDesp" })

@@ -28,11 +28,12 @@ namespace ClientDriver
     /// rule: region Yard, then on the rule page a new rule Yard watch with Yard and radio 2001
     /// ticked, Save; prints the tip and the stored rule.
     /// inuse: as rule, then back on the region page Yard deleted; prints the tip and the region.
-    /// geofence: radio 2002 shown on the map from the tree, region Park and a rule for it and
-    /// 2002; prints the radio's alarm and map icon, "ready", then again once an alarm has come.
+    /// geofence: radio 2003 shown on the map from the tree, region Park and a rule for it and
+    /// 2003; prints the radio's alarm and map icon, "ready", then again once an alarm has come.
     /// poi: a point of each type at a clicked place; prints each point, in the store and on the map.
     /// poiedit: a fire house named Station 9, renamed Station 10, deleted; prints each state.
-    /// list: prints the regions and points of the pages and the rules, as the server has listed them.
+    /// list: prints the regions and points of the pages, the rules and each radio's geofence alarm,
+    /// as the server has listed them.
     /// overspeed: radio 2001 shown on the map from the tree; prints its speed alarm and map icon (as
     /// the alarms listed at the start left them), "ready", then again once a report has changed it.
     /// </summary>
@@ -47,7 +48,7 @@ namespace ClientDriver
             if (step == "geofence" || step == "overspeed")
             {
                 MasterTreeView masters = UI(main, () => Descendants(Find(main, "ResourceTree")).OfType<MasterTreeView>().First());
-                IDMRRadio shown = EquipmentList.GetIntance.GetDMRRadioByRadioID(step == "geofence" ? 2002 : 2001);
+                IDMRRadio shown = EquipmentList.GetIntance.GetDMRRadioByRadioID(step == "geofence" ? 2003 : 2001);
                 ClickRadioIcon(masters, shown, n => n.DrawImageOnMap);
                 WaitMarker(map, shown, 30);
             }
@@ -111,10 +112,10 @@ namespace ClientDriver
                     }
                     break;
                 case "geofence":
-                    IDMRRadio watched = EquipmentList.GetIntance.GetDMRRadioByRadioID(2002);
+                    IDMRRadio watched = EquipmentList.GetIntance.GetDMRRadioByRadioID(2003);
                     OpenPage(main, gps, "AlarmRegionPlugin");
                     string park = DrawRegion(main, map, regions, "Park", Color.Yellow);
-                    SaveRule(main, regions, "Park watch", park, 2002);
+                    SaveRule(main, regions, "Park watch", park, 2003);
                     int genAlarm = watched.GetStatus("GenAlarm");
                     Say("before: GenAlarm=" + genAlarm + " icon=" + UI(main, () => gps.GetOnMapShowImageName(watched)));
                     Say("ready");
@@ -162,6 +163,8 @@ namespace ClientDriver
                     break;
                 case "list":
                     Settle(() => AlarmRegionList.GetInstance.GetRuleInfoList().Count > 0);
+                    Settle(() => EquipmentList.GetIntance.GetRadioList().Values.Any(r => r.GetStatus("GenAlarm") == 1));
+                    Say("geofence alarms: " + string.Join(",", EquipmentList.GetIntance.GetRadioList().Values.OrderBy(r => r.GetRadioID()).Select(r => r.GetRadioID() + "=" + r.GetStatus("GenAlarm"))));
                     Say("regions: " + string.Join(",", UI(main, () => RegionField<Dictionary<string, RegionPanel>>(regions, "_regionList").Values.Select(r => r.RegionName).OrderBy(n => n).ToArray())));
                     Say("rules: " + string.Join(",", AlarmRegionList.GetInstance.GetRuleInfoList().Values.Select(r => r.RuleName + "(" + string.Join(";", r.GetRuleRegionGUIDList().Select(AlarmRegionList.GetInstance.GetRegionNameByGuid).Concat(r.GetRadioIDList())) + ")")));
                     Say("points: " + string.Join(",", UI(main, () => RegionField<Dictionary<string, POIPanelInfo>>(points, "_pointList").Values.Select(p => p.POIName + "=" + p.POIType).OrderBy(n => n).ToArray())));
