@@ -102,6 +102,8 @@ namespace DispatcherClient
             Plugin<AdminSetPlugin.SettingPlugin>();
             Plugin<AirConfigPlugin.AirConfigPlugin>("AirConfig");
             Plugin<AlarmPlugin.AlarmPlugin>();
+            Plugin<AlarmRegionPlugin.AlarmRegionPlugin>(null, p => PluginContainer.GetInstance.AlarmRegionObject = p);
+            Plugin<POIPlugin.POIPlugin>(null, p => PluginContainer.GetInstance.POIPluginObject = p);
             Plugin<LogEventPlugin.LogEventPlugin>();
             Plugin<ReportingPlugin.ReportingPlugin>();
             Plugin<DispatchPlugin.DispatchPlugin>();
