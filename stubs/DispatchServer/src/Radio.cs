@@ -229,7 +229,7 @@ namespace DispatchServer
             return "00";
         }
 
-        private static string Status(XmlElement device, string name)
+        internal static string Status(XmlElement device, string name)
         {
             XmlElement status = device["Status"];
             return status == null ? "" : ServerData.Field(status, name);
