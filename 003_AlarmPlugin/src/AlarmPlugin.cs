@@ -100,13 +100,12 @@ namespace AlarmPlugin
         }
 
         /// <summary>
-        /// Called by the host on its UI thread: the panel's handle is made there, so the panel's
+        /// Called by the host on its UI thread: the panel makes its handle there, so the panel's
         /// Invoke runs on that thread.
         /// </summary>
         public void OnInitFunction()
         {
             UCAlarmPnl alarmPnl = UCAlarmPnl.GetInstance(this);
-            alarmPnl.CreateControl();
             _pAlarmPluginBusiness.SetAlarmPluginBusinessSink(alarmPnl);
         }
 

@@ -46,6 +46,9 @@ namespace AlarmPlugin
         public UCAlarmPnl(AlarmPlugin my)
         {
             InitializeComponent();
+            // The handle is made here, on the creating (UI) thread: an open alarm found below
+            // starts its sound through this control's Invoke.
+            CreateControl();
             this.myPlugin = my;
 
             this._pBusinessCenter = BusinessCenter.BusinessCenter.GetInstance;

@@ -41,6 +41,7 @@ namespace DispatcherClient
         private List<IComPlugin> _plugins = new List<IComPlugin>();
         private List<MyButton> _tabs = new List<MyButton>();
         private IComPlugin _currentPlugin;
+        private Dictionary<string, FrmEmgAlarm> _emgAlarmBars = new Dictionary<string, FrmEmgAlarm>();
         private int _leftFoldWidth = LeftWidth;
 
         private MenuPanel _menuPanel = new MenuPanel();
@@ -71,6 +72,9 @@ namespace DispatcherClient
             _mainMenuStrip.OnClickMainMenuFunction += new Action<ClickMainMenuStrip, string>(_mainMenuStrip_OnClickMainMenuFunction);
             _soundAdjustor.OnCallMuteEvent += new Action<bool>(_soundAdjustor_OnCallMuteEvent);
 
+            // The plug-ins' notices during their start (an open emergency alarm) come here
+            // through BeginInvoke, which needs the handle.
+            CreateHandle();
             CreatePlugins();
             _plugins = _plugins.OrderBy(p => p.SortNum).ToList();
             foreach (IComPlugin plugin in _plugins.Where(p => p.SortNum >= 0))
@@ -275,6 +279,8 @@ namespace DispatcherClient
                 case "PlayCallErrorMusic":
                 case "PlayCallSuccessMusic":
                 case "PlayReceivePrivateCallSuccessMusic":
+                case "EmgAlarmNotice":
+                case "StartPlayEmgVoice":
                     try
                     {
                         BeginInvoke(new Action<SegMessage>(OnMainFormMessage), message);
@@ -333,6 +339,53 @@ namespace DispatcherClient
                 case "PlayReceivePrivateCallSuccessMusic":
                     _mediaPlayerFacade.PlayReceivePrivateCallSuccessMusic(this);
                     break;
+                case "EmgAlarmNotice":
+                    EmgAlarmNotice((AlarmPluginBusinessData)message.Message);
+                    break;
+                case "StartPlayEmgVoice":
+                    _mediaPlayerFacade.PlayEmergencyMusic(this);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The alarm plug-in's notice of an emergency alarm, which carries only its GUID (the alarm
+        /// itself is in EmgAlarmList): IsShow "1" (state "1") a new open alarm, whose bar is shown;
+        /// "0" with state "4" taken, "0" with "0" ended, its bar closed. Taken or ended, the alarm
+        /// sound stops, as the plug-in stops repeating it.
+        /// </summary>
+        private void EmgAlarmNotice(AlarmPluginBusinessData notice)
+        {
+            FrmEmgAlarm bar;
+            _emgAlarmBars.TryGetValue(notice.EmgGUID, out bar);
+            EmgAlarmInfo alarm;
+            EmgAlarmList.GetIntance.GetEmgAlarmList().TryGetValue(notice.EmgGUID, out alarm);
+            if (notice.IsShow == "1")
+            {
+                if (bar == null && alarm != null)
+                {
+                    bar = new FrmEmgAlarm(alarm.EmgState, alarm.RadioID, alarm.RadioAlias, 647, alarm.AlarmDatetime, alarm.UnLocker);
+                    bar.Tag = notice.EmgGUID;
+                    bar.StartPosition = FormStartPosition.Manual;
+                    bar.Location = new Point(Left + (Width - bar.Width) / 2, Top + 60 + _emgAlarmBars.Count * bar.Height);
+                    _emgAlarmBars.Add(notice.EmgGUID, bar);
+                    bar.Show(this);
+                }
+                return;
+            }
+            _mediaPlayerFacade.StopEmergencyMusic();
+            if (bar == null)
+            {
+                return;
+            }
+            if (notice.EmgState == "4")
+            {
+                bar.SetAlarmState("4", alarm == null ? string.Empty : alarm.UnLocker);
+            }
+            else
+            {
+                _emgAlarmBars.Remove(notice.EmgGUID);
+                bar.Close();
             }
         }
 

@@ -6,8 +6,9 @@ namespace DispatchPlugin
 {
     /// <summary>
     /// The dispatch plug-in's protocol stack. It reads the status pushes that keep the resource
-    /// tree live (Master Radio Status, Device Status); the call commands are not handled here yet,
-    /// so it builds nothing.
+    /// tree live (Master Radio Status, Device Status) and builds the tree menu's stop of a
+    /// radio's lone work (StopLoneWorkRequest) and reads its reply; the call commands are not
+    /// handled here yet.
     /// </summary>
     public class DispatchProtocalStack : IProtocalStack
     {
@@ -17,11 +18,23 @@ namespace DispatchPlugin
         {
             _ParserCommandList.Add("Master Radio Status", Parser_MasterRadioStatus);
             _ParserCommandList.Add("Device Status", Parser_DeviceStatus);
+            _ParserCommandList.Add("StopLoneWorkResponse", Parser_LoneWorkResponse);
         }
 
+        /// <summary>
+        /// StopLoneWorkRequest{RadioID}; null for anything else.
+        /// </summary>
         public IParam GetNetBuffer(IBusinessData pData)
         {
-            return null;
+            StopAloneWorkBusinessData stopLoneWork = pData as StopAloneWorkBusinessData;
+            if (stopLoneWork == null || stopLoneWork.GetCommandName() != "StopLoneWorkRequest")
+            {
+                return null;
+            }
+            CommandParam param = new CommandParam(stopLoneWork.GetCommandName());
+            param.SetCommandGUID(stopLoneWork.GetCommandGUID());
+            param.AddProperty("RadioID", stopLoneWork.RadioID.ToString());
+            return param;
         }
 
         /// <summary>
@@ -63,6 +76,21 @@ namespace DispatchPlugin
             business.StatusOnline = online;
             business.SN = param.GetPropertyValue("SN");
             business.Firmware = param.GetPropertyValue("Firmware");
+            return business;
+        }
+
+        /// <summary>
+        /// {RadioID, Result ("00" done)}.
+        /// </summary>
+        private static IBusinessData Parser_LoneWorkResponse(IParam param)
+        {
+            LoneWorkResponseBusinessData business = new LoneWorkResponseBusinessData();
+            business.SetCommandName(param.GetCommandName());
+            business.SetCommandGUID(param.GetCommandGUID());
+            int radioID = 0;
+            int.TryParse(param.GetPropertyValue("RadioID"), out radioID);
+            business.RadioID = radioID;
+            business.Result = param.GetPropertyValue("Result");
             return business;
         }
 

@@ -193,7 +193,8 @@ namespace DispatchPlugin
             TSMI_Telemetry.DropDownItems.Clear();
             TSMI_Telemetry.Visible = radio.GetHasTms();
             TSMI_Telemetry.Enabled = free;
-            if (!TSMI_Telemetry.Visible)
+            // Visible reads false while the menu itself is not shown, as it is not here yet.
+            if (!radio.GetHasTms())
             {
                 return;
             }

@@ -140,7 +140,10 @@ namespace DispatchServer
             _server.PushToAll(ext);
         }
 
-        /// <summary>Ends the radio's lone work (Status/Lonework 0).</summary>
+        /// <summary>
+        /// Ends the radio's lone work (Status/Lonework 0); the radio's new state then goes to
+        /// every logged-in client (Device Status, as <see cref="StatusArea"/> sends it).
+        /// </summary>
         private void StopLoneWork(Session session, Request request)
         {
             XmlElement device = FindRadio(request.Get("RadioID"));
@@ -152,6 +155,15 @@ namespace DispatchServer
             reply.Add("RadioID", request.Get("RadioID"));
             reply.Add("Result", result);
             session.Send(reply);
+            if (result != "00")
+                return;
+            Message push = Message.Push("Device Status");
+            push.Add("MasterGUID", ServerData.Field(device, "MasterGUID"));
+            push.Add("RadioGUID", ServerData.Field(device, "DeviceGUID"));
+            push.Add("RadioID", request.Get("RadioID"));
+            push.Add("IsSuccess", "1");
+            Message.AddLeaf(push.AddElement("Status"), "Lonework", "0");
+            _server.PushToAll(push);
         }
 
         /// <summary>

@@ -137,6 +137,9 @@ namespace ClientDriver
                     case "gps":
                         RunGps(_args[5]);
                         break;
+                    case "radio":
+                        RunRadio(_args[5]);
+                        break;
                 }
             }
             catch (Exception ex)
@@ -171,23 +174,23 @@ namespace ClientDriver
             return main;
         }
 
-        /// <summary>Reads the open message box's text, then clicks its OK.</summary>
-        private static void AnswerMessage(int seconds)
+        /// <summary>Reads the open message box's text, then clicks its OK (or the button named).</summary>
+        private static void AnswerMessage(int seconds, string button = "OK")
         {
             Form box = WaitForm("MessageDialogForm", seconds);
             Say("message: " + UI(box, () => string.Join(" ", box.Controls.OfType<Label>().Select(l => l.Text))));
-            Button ok = UI(box, () => box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).First(b => b.Tag.ToString() == "OK"));
+            Button ok = UI(box, () => box.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).First(b => b.Tag.Equals(Enum.Parse(b.Tag.GetType(), button))));
             ClickLater(box, ok);
         }
 
-        private static Form WaitForm(string typeName, int seconds)
+        private static Form WaitForm(string typeName, int seconds, Func<Form, bool> which = null)
         {
             DateTime until = DateTime.Now.AddSeconds(seconds);
             while (DateTime.Now < until)
             {
                 try
                 {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.IsHandleCreated && f.Visible);
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.IsHandleCreated && f.Visible && (which == null || which(f)));
                     if (form != null)
                     {
                         return form;
