@@ -364,11 +364,13 @@ namespace DispatcherClient
             {
                 if (bar == null && alarm != null)
                 {
-                    bar = new FrmEmgAlarm(alarm.EmgState, alarm.RadioID, alarm.RadioAlias, 647, alarm.AlarmDatetime, alarm.UnLocker);
+                    // the taker: the list's Locker, or UnLocker where the plug-in has recorded a lock
+                    bar = new FrmEmgAlarm(alarm.EmgState, alarm.RadioID, alarm.RadioAlias, 647, alarm.AlarmDatetime,
+                        string.IsNullOrEmpty(alarm.UnLocker) ? alarm.Locker : alarm.UnLocker);
                     bar.Tag = notice.EmgGUID;
                     bar.StartPosition = FormStartPosition.Manual;
-                    bar.Location = new Point(Left + (Width - bar.Width) / 2, Top + 60 + _emgAlarmBars.Count * bar.Height);
                     _emgAlarmBars.Add(notice.EmgGUID, bar);
+                    StackEmgAlarmBars();
                     bar.Show(this);
                 }
                 return;
@@ -386,6 +388,18 @@ namespace DispatcherClient
             {
                 _emgAlarmBars.Remove(notice.EmgGUID);
                 bar.Close();
+                StackEmgAlarmBars();
+            }
+        }
+
+        /// <summary>The alarm bars one below the other, centred near the top of the window.</summary>
+        private void StackEmgAlarmBars()
+        {
+            int top = Top + 60;
+            foreach (FrmEmgAlarm bar in _emgAlarmBars.Values)
+            {
+                bar.Location = new Point(Left + (Width - bar.Width) / 2, top);
+                top += bar.Height;
             }
         }
 
