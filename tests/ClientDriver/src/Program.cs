@@ -11,12 +11,11 @@ using DispatcherClient;
 namespace ClientDriver
 {
     /// <summary>
-    /// <c>ClientDriver.exe job port user password [extra] [step]</c> (extra: the login, dispatch
-    /// and eventlog jobs' licence module, the new password, the language file; step: the dispatch
-    /// job's, see DispatchJob.cs): runs the client's Program.Main and, on a background thread,
-    /// works its forms for one job (fields set, buttons clicked on the UI thread), printing what it
-    /// sees on standard output. Without arguments (the client's re-login starts the exe that runs
-    /// it) it only notes the login form in the file that CLIENTDRIVER_MARK names and cancels it.
+    /// <c>ClientDriver.exe job port user password [extra...]</c> (extra: the job's own arguments,
+    /// see its Run method): runs the client's Program.Main and, on a background thread, works its
+    /// forms for one job (fields set, buttons clicked on the UI thread), printing what it sees on
+    /// standard output. Without arguments (the client's re-login starts the exe that runs it) it
+    /// only notes the login form in the file that CLIENTDRIVER_MARK names and cancels it.
     /// </summary>
     internal static partial class Program
     {
@@ -139,6 +138,12 @@ namespace ClientDriver
                         break;
                     case "radio":
                         RunRadio(_args[5]);
+                        break;
+                    case "settings":
+                        RunSettings();
+                        break;
+                    case "message":
+                        RunMessage(_args[5]);
                         break;
                 }
             }
