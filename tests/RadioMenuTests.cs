@@ -86,6 +86,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ProgramEndsWithAnAlarmStillOpen()
+        {
+            using (StandInServer server = new StandInServer())
+            {
+                server.Console("emergency 2002");
+                using (ClientRun client = Run(server, Dispatch + ",CEmgAlarmServicePlugin", "exit"))
+                {
+                    Assert.Equal("message: Log out and exit?", client.WaitLine("message: ", 60));
+                    // the alarm sound's thread does not keep the process
+                    Assert.True(client.WaitExit(90));
+                }
+            }
+        }
+
+        [Fact]
         public void MuteGroupOffAndOnFromTheTalkGroupMenu()
         {
             using (StandInServer server = new StandInServer())

@@ -305,6 +305,9 @@ namespace AlarmPlugin
                               // Lowest priority keeps this polling loop from competing with the UI
                               // thread.
                               _threadEmgVoicPlay.Priority = ThreadPriority.Lowest;
+                              // An alarm still open when the main window closes does not keep
+                              // the process running.
+                              _threadEmgVoicPlay.IsBackground = true;
                               _threadEmgVoicPlay.Start();
                           }
                       };

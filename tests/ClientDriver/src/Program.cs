@@ -41,8 +41,8 @@ namespace ClientDriver
 
             typeof(LoginForm).Assembly.EntryPoint.Invoke(null, null);
             Say("main returned");
-            // The exit job leaves the process to end by itself; the others need not wait for it.
-            if (job != "exit")
+            // The exit jobs leave the process to end by itself; the others need not wait for it.
+            if (job != "exit" && !(job == "radio" && _args[5] == "exit"))
             {
                 Environment.Exit(0);
             }

@@ -29,6 +29,8 @@ namespace ClientDriver
     /// time.
     /// lonework: the lone work item of radio 2004 (on lone work), then again; prints the radio's
     /// lone work state before each and the form the second click opens.
+    /// exit: with an alarm open (the test opens it before the login), Exit from the main menu
+    /// and OK; the process is left to end by itself.
     /// reset: Reset tracking on radio 2001, a 10 s interval in its form and Confirm; prints the
     /// radio's tracking before and after and whether the GPS view is shown.
     /// </summary>
@@ -134,6 +136,11 @@ namespace ClientDriver
                     Form loneWork = WaitForm("FrmLoneWoke", 10);
                     Say("form: " + UI(main, () => loneWork.Text + " | " + string.Join(" | ", loneWork.Controls.OfType<Label>().Select(l => l.Text))));
                     break;
+                case "exit":
+                    WaitForm("FrmEmgAlarm", 30);
+                    ClickLater(main, MenuItem(main, "TSMI_Exit"));
+                    AnswerMessage(60);
+                    return;
                 case "reset":
                     IDMRRadio tracked = EquipmentList.GetIntance.GetDMRRadioByRadioID(2001);
                     Say("before: " + Tracking(tracked));
