@@ -139,6 +139,9 @@ namespace ClientDriver
                     case "radio":
                         RunRadio(_args[5]);
                         break;
+                    case "regions":
+                        RunRegions(_args[5]);
+                        break;
                     case "settings":
                         RunSettings();
                         break;
