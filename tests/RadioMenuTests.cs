@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Xml;
 using Xunit;
 
 namespace Tests
@@ -48,7 +50,7 @@ namespace Tests
         [Fact]
         public void TelemetryFromTheRadioMenuShowsInTheEventLog()
         {
-            using (StandInServer server = new StandInServer())
+            using (StandInServer server = new StandInServer(RadioData()))
             using (ClientRun client = Run(server, Dispatch + ",CTelemetryServerPlugin", "telemetry"))
             {
                 Assert.Equal("item: Read status", client.WaitLine("item: ", 60));
@@ -118,7 +120,7 @@ namespace Tests
         [Fact]
         public void LoneWorkStopFromTheRadioMenu()
         {
-            using (StandInServer server = new StandInServer())
+            using (StandInServer server = new StandInServer(RadioData()))
             using (ClientRun client = Run(server, Dispatch, "lonework"))
             {
                 Assert.Equal("lonework: 1", client.WaitLine("lonework: ", 60));
@@ -141,6 +143,28 @@ namespace Tests
                 Assert.NotEmpty(server.Logged("<- GPS Command Response"));
                 Assert.NotEmpty(server.Logged("<- Device Edit Acknowledge"));
             }
+        }
+
+        /// <summary>
+        /// The stand-in's data with a telemetry point ("Open gate", output active) given to VIO2
+        /// of radio 2001, and radio 2004 on lone work; written beside the tests.
+        /// </summary>
+        private static string RadioData()
+        {
+            XmlDocument data = new XmlDocument();
+            data.Load(Path.Combine(StandInServer.BinDirectory, "ServerData.xml"));
+            XmlElement points = data.CreateElement("TelemetryList");
+            points.InnerXml = "<Telemetry><TelemetryGUID>{c1a7e5d2-4b38-4f0e-9d61-7e2a5b9c0a11}</TelemetryGUID>"
+                + "<Description>Open gate</Description><Direction>0</Direction><Action>1</Action></Telemetry>";
+            data.DocumentElement.AppendChild(points);
+            XmlElement vio = data.CreateElement("TelemetryList");
+            vio.InnerXml = "<Telemetry><VIO>2</VIO><Enable>1</Enable><Alias>Gate</Alias>"
+                + "<TelemetryGUIDList><TelemetryGUID>{c1a7e5d2-4b38-4f0e-9d61-7e2a5b9c0a11}</TelemetryGUID></TelemetryGUIDList></Telemetry>";
+            data.SelectSingleNode("/ServerData/Devices/Device[RadioID='2001']").AppendChild(vio);
+            data.SelectSingleNode("/ServerData/Devices/Device[RadioID='2004']/Status/Lonework").InnerText = "1";
+            string file = Path.Combine(StandInServer.BinDirectory, "RadioMenuData.xml");
+            data.Save(file);
+            return file;
         }
 
         private static ClientRun Run(StandInServer server, string modules, string step)

@@ -18,9 +18,11 @@ namespace Tests
 
         public int Port { get; private set; }
 
-        public StandInServer()
+        /// <param name="dataFile">Its data file; by default the ServerData.xml beside it.</param>
+        public StandInServer(string dataFile = null)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", Quote(Path.Combine(BinDirectory, "DispatchServer.exe")) + " 0");
+            ProcessStartInfo info = new ProcessStartInfo("mono", Quote(Path.Combine(BinDirectory, "DispatchServer.exe")) + " 0"
+                + (dataFile == null ? "" : " " + Quote(dataFile)));
             info.UseShellExecute = false;
             info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;
