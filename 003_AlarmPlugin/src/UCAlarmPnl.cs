@@ -46,6 +46,9 @@ namespace AlarmPlugin
         public UCAlarmPnl(AlarmPlugin my)
         {
             InitializeComponent();
+            // The handle is made here, on the creating (UI) thread: an open alarm found below
+            // starts its sound through this control's Invoke.
+            CreateControl();
             this.myPlugin = my;
 
             this._pBusinessCenter = BusinessCenter.BusinessCenter.GetInstance;
@@ -302,6 +305,9 @@ namespace AlarmPlugin
                               // Lowest priority keeps this polling loop from competing with the UI
                               // thread.
                               _threadEmgVoicPlay.Priority = ThreadPriority.Lowest;
+                              // An alarm still open when the main window closes does not keep
+                              // the process running.
+                              _threadEmgVoicPlay.IsBackground = true;
                               _threadEmgVoicPlay.Start();
                           }
                       };

@@ -41,6 +41,7 @@ namespace DispatcherClient
         private List<IComPlugin> _plugins = new List<IComPlugin>();
         private List<MyButton> _tabs = new List<MyButton>();
         private IComPlugin _currentPlugin;
+        private Dictionary<string, FrmEmgAlarm> _emgAlarmBars = new Dictionary<string, FrmEmgAlarm>();
         private int _leftFoldWidth = LeftWidth;
 
         private MenuPanel _menuPanel = new MenuPanel();
@@ -71,6 +72,9 @@ namespace DispatcherClient
             _mainMenuStrip.OnClickMainMenuFunction += new Action<ClickMainMenuStrip, string>(_mainMenuStrip_OnClickMainMenuFunction);
             _soundAdjustor.OnCallMuteEvent += new Action<bool>(_soundAdjustor_OnCallMuteEvent);
 
+            // The plug-ins' notices during their start (an open emergency alarm) come here
+            // through BeginInvoke, which needs the handle.
+            CreateHandle();
             CreatePlugins();
             _plugins = _plugins.OrderBy(p => p.SortNum).ToList();
             foreach (IComPlugin plugin in _plugins.Where(p => p.SortNum >= 0))
@@ -278,6 +282,8 @@ namespace DispatcherClient
                 case "PlayCallErrorMusic":
                 case "PlayCallSuccessMusic":
                 case "PlayReceivePrivateCallSuccessMusic":
+                case "EmgAlarmNotice":
+                case "StartPlayEmgVoice":
                     try
                     {
                         BeginInvoke(new Action<SegMessage>(OnMainFormMessage), message);
@@ -336,6 +342,67 @@ namespace DispatcherClient
                 case "PlayReceivePrivateCallSuccessMusic":
                     _mediaPlayerFacade.PlayReceivePrivateCallSuccessMusic(this);
                     break;
+                case "EmgAlarmNotice":
+                    EmgAlarmNotice((AlarmPluginBusinessData)message.Message);
+                    break;
+                case "StartPlayEmgVoice":
+                    _mediaPlayerFacade.PlayEmergencyMusic(this);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The alarm plug-in's notice of an emergency alarm, which carries only its GUID (the alarm
+        /// itself is in EmgAlarmList): IsShow "1" (state "1") a new open alarm, whose bar is shown;
+        /// "0" with state "4" taken, "0" with "0" ended, its bar closed. Taken or ended, the alarm
+        /// sound stops, as the plug-in stops repeating it.
+        /// </summary>
+        private void EmgAlarmNotice(AlarmPluginBusinessData notice)
+        {
+            FrmEmgAlarm bar;
+            _emgAlarmBars.TryGetValue(notice.EmgGUID, out bar);
+            EmgAlarmInfo alarm;
+            EmgAlarmList.GetIntance.GetEmgAlarmList().TryGetValue(notice.EmgGUID, out alarm);
+            if (notice.IsShow == "1")
+            {
+                if (bar == null && alarm != null)
+                {
+                    // the taker: the list's Locker, or UnLocker where the plug-in has recorded a lock
+                    bar = new FrmEmgAlarm(alarm.EmgState, alarm.RadioID, alarm.RadioAlias, 647, alarm.AlarmDatetime,
+                        string.IsNullOrEmpty(alarm.UnLocker) ? alarm.Locker : alarm.UnLocker);
+                    bar.Tag = notice.EmgGUID;
+                    bar.StartPosition = FormStartPosition.Manual;
+                    _emgAlarmBars.Add(notice.EmgGUID, bar);
+                    StackEmgAlarmBars();
+                    bar.Show(this);
+                }
+                return;
+            }
+            _mediaPlayerFacade.StopEmergencyMusic();
+            if (bar == null)
+            {
+                return;
+            }
+            if (notice.EmgState == "4")
+            {
+                bar.SetAlarmState("4", alarm == null ? string.Empty : alarm.UnLocker);
+            }
+            else
+            {
+                _emgAlarmBars.Remove(notice.EmgGUID);
+                bar.Close();
+                StackEmgAlarmBars();
+            }
+        }
+
+        /// <summary>The alarm bars one below the other, centred near the top of the window.</summary>
+        private void StackEmgAlarmBars()
+        {
+            int top = Top + 60;
+            foreach (FrmEmgAlarm bar in _emgAlarmBars.Values)
+            {
+                bar.Location = new Point(Left + (Width - bar.Width) / 2, top);
+                top += bar.Height;
             }
         }
 

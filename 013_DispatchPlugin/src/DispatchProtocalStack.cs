@@ -40,6 +40,7 @@ namespace DispatchPlugin
             _ParserCommandList.Add("SIP Call Status Monitor", Parser_SIPCallStatusReport);
             _ParserCommandList.Add("SIP Call PTT Up Response", Parser_SIPCallPTTUpResponse);
             _ParserCommandList.Add("SIP Call Convert Request Response", Parser_SIPCallConvertRequestResponse);
+            _ParserCommandList.Add("StopLoneWorkResponse", Parser_LoneWorkResponse);
 
             _NetBufferList.Add("RTP Port Request", GetNetBuffer_RTPPortRequest);
             _NetBufferList.Add("Send Call Request", GetNetBuffer_SendCallRequest);
@@ -617,6 +618,21 @@ namespace DispatchPlugin
             param.AddProperty("RadioID", data.RadioID);
             param.AddProperty("TrackingStatus", data.TrackingStatus);
             return param;
+        }
+
+        /// <summary>
+        /// {RadioID, Result ("00" done)}.
+        /// </summary>
+        private static IBusinessData Parser_LoneWorkResponse(IParam param)
+        {
+            LoneWorkResponseBusinessData business = new LoneWorkResponseBusinessData();
+            business.SetCommandName(param.GetCommandName());
+            business.SetCommandGUID(param.GetCommandGUID());
+            int radioID = 0;
+            int.TryParse(param.GetPropertyValue("RadioID"), out radioID);
+            business.RadioID = radioID;
+            business.Result = param.GetPropertyValue("Result");
+            return business;
         }
 
         /// <summary>
