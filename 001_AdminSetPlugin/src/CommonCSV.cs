@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using BusinessCenter;
+using ClientConfig;
 using Calviria.Common.LINQtoCSV;
 
 namespace AdminSetPlugin
@@ -86,7 +87,7 @@ namespace AdminSetPlugin
                 // left by an earlier export.
                 if (System.IO.File.Exists(this._fileName))
                 {
-                    System.Diagnostics.Process.Start(this._fileName);
+                    FileOpener.OpenFile(this._fileName);
                 }
 
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("ExprotCSV", 4, "Success!");

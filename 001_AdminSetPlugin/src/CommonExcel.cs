@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using BasicDataContainer;
 using BusinessCenter;
+using ClientConfig;
 using System.Windows.Forms;
 using System.Threading;
 using System.Reflection;
@@ -193,7 +194,7 @@ namespace AdminSetPlugin
                 {
                     if (System.IO.File.Exists(saveFileName))
                     {
-                        System.Diagnostics.Process.Start(saveFileName);
+                        FileOpener.OpenFile(saveFileName);
                     }
                 }
                 else
@@ -301,7 +302,7 @@ namespace AdminSetPlugin
                 // whatever the OS version.
                 if (System.IO.File.Exists(saveFileName))
                 {
-                    System.Diagnostics.Process.Start(saveFileName);
+                    FileOpener.OpenFile(saveFileName);
                 }
                    
                 return true;

@@ -7,6 +7,7 @@ using System.IO;
 
 using BasicDataContainer;
 using BusinessCenter;
+using ClientConfig;
 
 namespace AdminSetPlugin
 {
@@ -99,7 +100,7 @@ namespace AdminSetPlugin
                 fs.Close();
                 if (System.IO.File.Exists(savePath))
                 {
-                    System.Diagnostics.Process.Start(savePath);
+                    FileOpener.OpenFile(savePath);
                 }
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent(this.className + "ExportHtml", 4, "End");
                 return true;

@@ -549,7 +549,7 @@ namespace AdminSetPlugin
                             {
                                 myConn.Dispose();
                                 myCommand.Dispose();
-                                System.Diagnostics.Process.Start(pathXls);
+                                FileOpener.OpenFile(pathXls);
                                 return;
                             }
                         }
@@ -606,7 +606,7 @@ namespace AdminSetPlugin
                             {
                                 myConn.Dispose();
                                 myCommand.Dispose();
-                                System.Diagnostics.Process.Start(pathXls);
+                                FileOpener.OpenFile(pathXls);
                                 return;
                             }
                         }

@@ -136,7 +136,7 @@ namespace ReportingPlugin
                     {
                         if (File.Exists(fileExportPathName))
                         {
-                            OpenFile(fileExportPathName);
+                            FileOpener.OpenFile(fileExportPathName);
                         }
                     }
                     else
@@ -158,7 +158,7 @@ namespace ReportingPlugin
                 }
                 else if(File.Exists(fileExportPathName))
                 {
-                    OpenFile(fileExportPathName);
+                    FileOpener.OpenFile(fileExportPathName);
                 }
                 
             }
@@ -166,25 +166,8 @@ namespace ReportingPlugin
             {
                 if (File.Exists(fileExportPathName))
                 {
-                    OpenFile(fileExportPathName);
+                    FileOpener.OpenFile(fileExportPathName);
                 }
-            }
-        }
-
-        /// <summary>
-        /// Opens the file with the desktop's program for it. On Linux that is the desktop opener
-        /// xdg-open, started here (Mono's shell execute finds it but does not start it), given the
-        /// path with this system's separators.
-        /// </summary>
-        private static void OpenFile(string fileName)
-        {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                System.Diagnostics.Process.Start("xdg-open", "\"" + fileName.Replace('\\', '/') + "\"");
-            }
-            else
-            {
-                System.Diagnostics.Process.Start(fileName);
             }
         }
 

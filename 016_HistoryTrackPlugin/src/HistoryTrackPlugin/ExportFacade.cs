@@ -137,7 +137,7 @@ namespace HistoryTrackPlugin
                         if (File.Exists(fileExportPathName))
                         {
                             // On XP the file opens through its shell file association.
-                            Process.Start(fileExportPathName);
+                            FileOpener.OpenFile(fileExportPathName);
                         }
                     }
                     else
@@ -166,7 +166,7 @@ namespace HistoryTrackPlugin
                     {
                         // The CSV file opens with whatever program is associated with its
                         // extension.
-                        Process.Start(fileExportPathName);
+                        FileOpener.OpenFile(fileExportPathName);
                         return;
                     }
                 }
@@ -175,7 +175,7 @@ namespace HistoryTrackPlugin
             {
                 if (File.Exists(fileExportPathName))
                 {
-                    Process.Start(fileExportPathName);
+                    FileOpener.OpenFile(fileExportPathName);
                 }
             }
         }
