@@ -28,6 +28,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ChoosingAnotherMapInTheMapMenuPutsItInTheGpsView()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("mapswitch", server.Port, "disp", "disp", Modules, "MapX"))
+            {
+                Assert.Equal("map: OpenStreetMap,True", client.WaitLine("map: ", 90));
+                Assert.Equal("switched: MapX,True", client.WaitLine("switched: ", 30));
+                Assert.Equal("back: OpenStreetMap,True", client.WaitLine("back: ", 30));
+            }
+        }
+
+        [Fact]
         public void HoveringAMarkerShowsItsRadioAndRightClickItsMenu()
         {
             using (StandInServer server = new StandInServer())

@@ -136,6 +136,9 @@ namespace ClientDriver
                     case "gps":
                         RunGps(_args[5]);
                         break;
+                    case "mapswitch":
+                        RunMapSwitch(_args[5]);
+                        break;
                     case "call":
                         RunCall(_args[5]);
                         break;
