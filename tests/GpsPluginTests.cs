@@ -45,7 +45,7 @@ namespace Tests
         [Fact]
         public void LocateFromTheMarkerMenuMovesTheMarkerToTheReportedPlace()
         {
-            using (RadioCommandTests.StandInServer server = new RadioCommandTests.StandInServer())
+            using (StandInServer server = new StandInServer())
             {
                 // the radio has moved since it last reported
                 server.Console("move 2001 16.4000 48.2150");

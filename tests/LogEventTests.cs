@@ -12,7 +12,6 @@ using System.Windows.Forms;
 using BasicDataContainer;
 using BusinessCenter;
 using ClientConfig;
-using DataCenter;
 using LogEventPlugin;
 using Xunit;
 
@@ -212,17 +211,14 @@ namespace Tests
 
     /// <summary>
     /// The client side as the program joins it, for plug-ins tried in a window: the stand-in
-    /// server, the business center logged in as disp (the login stand-in), DataCenter's stack
-    /// registered before the plug-ins' (the login window's DataCenterSink does that; its processor
-    /// is left out: each one takes one of the message processor's four ordered queues for the
-    /// whole test run), the language texts, and a window with the main window's left, centre and
-    /// bottom panels on a UI thread, in which the plug-ins are created.
+    /// server, the business center logged in as disp (DataCenter's stack registered before the
+    /// plug-ins'), the language texts, and a window with the main window's left, centre and bottom
+    /// panels on the test process's UI thread, in which the plug-ins are created.
     /// </summary>
     public sealed class PluginWindow : IDisposable, IBusinessProcessor
     {
-        public readonly RadioCommandTests.StandInServer Server;
+        public readonly StandInServer Server;
         public Panel Left, Center, Bottom;
-        private readonly RadioCommandTests.LoginStandIn _login = new RadioCommandTests.LoginStandIn();
         private readonly List<IBusinessData> _received = new List<IBusinessData>();
         // held like the main window holds its plug-ins (their finalizers unregister them)
         private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
@@ -232,19 +228,16 @@ namespace Tests
 
         public PluginWindow(string dataFile, Action<PluginWindow> createPlugins)
         {
-            string bin = Path.GetDirectoryName(new Uri(typeof(PluginWindow).Assembly.CodeBase).LocalPath);
-            AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(bin, "Language") + Path.DirectorySeparatorChar);
+            AppConfig.GetInstance.ReadAllLanguageFile("English", Path.Combine(StandInServer.BinDirectory, "Language") + Path.DirectorySeparatorChar);
             AppConfig.GetInstance.SetInitLanguage();
 
+            Server = new StandInServer(dataFile);
+            StandInServer.LogIn(Server.Port, "disp", "disp");
             _stacksBefore = Registered<IProtocalStack>("_protocalStackList");
             _processorsBefore = Registered<IBusinessProcessor>("_processorList");
-            Server = new RadioCommandTests.StandInServer(dataFile);
             BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-            BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(new DataCenterStack());
-            _login.Start(Server.Port);
 
-            ManualResetEvent shown = new ManualResetEvent(false);
-            Thread ui = new Thread(() =>
+            Ui(() =>
             {
                 _window = new Form { Size = new System.Drawing.Size(1200, 800) };
                 Left = new Panel { Dock = DockStyle.Left, Width = 282 };
@@ -252,13 +245,8 @@ namespace Tests
                 Bottom = new Panel { Dock = DockStyle.Bottom, Height = 200 };
                 _window.Controls.AddRange(new Control[] { Center, Bottom, Left });
                 createPlugins(this);
-                _window.Shown += (s, e) => shown.Set();
-                Application.Run(_window);
+                _window.Show();
             });
-            ui.IsBackground = true;
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(shown.WaitOne(30000));
         }
 
         /// <summary>What the server's licence would grant.</summary>
@@ -273,17 +261,15 @@ namespace Tests
             return plugin;
         }
 
+        /// <summary>Runs on the test process's UI thread (see UiThread.cs).</summary>
         public void Ui(Action action)
         {
-            Ui<object>(() => { action(); return null; });
+            Tests.Ui.Run(action);
         }
 
-        /// <summary>Runs on the UI thread; a UI thread that does not answer fails the test.</summary>
         public T Ui<T>(Func<T> func)
         {
-            IAsyncResult call = _window.BeginInvoke(func);
-            Assert.True(call.AsyncWaitHandle.WaitOne(30000), "the UI thread does not answer");
-            return (T)_window.EndInvoke(call);
+            return Tests.Ui.Run(func);
         }
 
         /// <summary>A local notification, as the main window or the business center sends it.</summary>
@@ -350,14 +336,8 @@ namespace Tests
 
         public void Dispose()
         {
-            try
-            {
-                Ui(_window.Close);
-            }
-            catch (InvalidOperationException)
-            {
-            }
-            _login.Stop();
+            Ui(_window.Close);
+            StandInServer.LogOut();
             // what the plug-ins registered ends with the window, as it would with the program
             foreach (IProtocalStack stack in Registered<IProtocalStack>("_protocalStackList").Except(_stacksBefore))
                 BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(stack);

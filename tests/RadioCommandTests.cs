@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
-using System.Windows.Forms;
 using AlarmPlugin;
 using BasicDataContainer;
 using BusinessCenter;
 using ClientConfig;
-using DataCenter;
 using Xunit;
 
 namespace Tests
@@ -192,28 +188,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// The client side as the program joins it: the business center connected to a stand-in
-        /// server, logged in as disp, the login data (devices) loaded by DataCenter, and the
-        /// licensed radio plug-ins; the alarm plug-in started on a UI thread after radio 2002 has
-        /// raised an alarm.
+        /// The client side as the program joins it: the business center logged in to a stand-in
+        /// server as disp, the login data (devices) loaded by DataCenter, and the licensed radio
+        /// plug-ins; the alarm plug-in started on the UI thread after radio 2002 has raised an alarm.
         /// </summary>
         public sealed class RadioClient : IDisposable, IBusinessProcessor
         {
             public readonly StandInServer Server = new StandInServer();
             private readonly List<IBusinessData> _received = new List<IBusinessData>();
-            private readonly LoginStandIn _login = new LoginStandIn();
-            private readonly DataCenterSink _dataCenter;
             private readonly List<ComPlugin.IComPlugin> _plugins = new List<ComPlugin.IComPlugin>();
             private UCAlarmPnl _alarmPnl;
 
             public RadioClient()
             {
-                IBusinessCenter center = BusinessCenter.BusinessCenter.GetInstance;
-                center.RegisterProcessor(this);
-                _dataCenter = global::Tests.StandInServer.DataCenter;
-                _login.Start(Server.Port);
-                center.SendBusinessData(Request("Device List Request"), 0);
-                WaitFor(() => EquipmentList.GetIntance.GetDMRRadioByRadioID(2003) != null);
+                BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
+                StandInServer.LogIn(Server.Port, "disp", "disp");
 
                 // what the server's licence would grant
                 LicenseInfo.GetIntance.AppendModule(new List<string> { "CDisableServerPlugin", "ConfigRadioOverAir", "CTelemetryServerPlugin", "CEmgAlarmServicePlugin" });
@@ -298,155 +287,11 @@ namespace Tests
                 }
             }
 
-            private static RequestBusinessData Request(string commandName)
-            {
-                RequestBusinessData request = new RequestBusinessData();
-                request.SetCommandGUID(GlobalCommandName.GUID);
-                request.SetCommandName(commandName);
-                return request;
-            }
-
             public void Dispose()
             {
                 BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
-                _login.Stop();
+                StandInServer.LogOut();
                 Server.Dispose();
-            }
-        }
-
-        /// <summary>
-        /// Stands in for the login window (012, not built yet): on the command socket's connect it
-        /// sends the Login, and waits for its Login Response.
-        /// </summary>
-        public sealed class LoginStandIn : IProtocalStack, IBusinessProcessor
-        {
-            private readonly ManualResetEvent _loggedIn = new ManualResetEvent(false);
-
-            public void Start(int port)
-            {
-                AppConfig.GetInstance.UserName = "disp";
-                BusinessCenter.BusinessCenter.GetInstance.RegisterProtocalStack(this);
-                BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
-                global::Tests.StandInServer.ConnectClient(port);
-                Assert.True(_loggedIn.WaitOne(15000), "no login");
-            }
-
-            public void Stop()
-            {
-                BusinessCenter.BusinessCenter.GetInstance.CloseSocketConnect();
-                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
-                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(this);
-            }
-
-            public void ProcessBusinessData(IBusinessData pData)
-            {
-                if (pData.GetCommandName() == GlobalCommandName.SocketCommandConnected)
-                {
-                    BusinessData login = new BusinessData();
-                    login.SetCommandGUID(GlobalCommandName.GUID);
-                    login.SetCommandName("Login");
-                    BusinessCenter.BusinessCenter.GetInstance.SendBusinessData(login, 0);
-                }
-                else if (pData is LoginResponse && ((LoginResponse)pData).Status == "00")
-                {
-                    _loggedIn.Set();
-                }
-            }
-
-            public IParam GetNetBuffer(IBusinessData pData)
-            {
-                if (pData.GetCommandName() != "Login" || pData.GetType() != typeof(BusinessData))
-                    return null;
-                CommandParam login = new CommandParam("Login");
-                login.SetCommandGUID(pData.GetCommandGUID());
-                login.AddProperty("LoginType", "Dispatcher");
-                login.AddProperty("ConnectType", "Command");
-                login.AddProperty("Username", "disp");
-                login.AddProperty("Password", ConvetSecurityCode.EncryptDES("disp"));
-                return login;
-            }
-
-            public IBusinessData Parser(IParam param)
-            {
-                LoginResponse response = new LoginResponse();
-                response.SetCommandName(param.GetCommandName());
-                response.SetCommandGUID(param.GetCommandGUID());
-                response.Status = param.GetPropertyValue("Status");
-                return response;
-            }
-
-            public List<string> GetSurpportCommand()
-            {
-                return new List<string> { "Login Response" };
-            }
-
-            private sealed class LoginResponse : BusinessData
-            {
-                public string Status;
-            }
-        }
-
-        /// <summary>The stand-in server (bin/DispatchServer.exe) on a free port, its console on stdin.</summary>
-        public sealed class StandInServer : IDisposable
-        {
-            private readonly Process _process;
-            private readonly List<string> _output = new List<string>();
-            public int Port { get; private set; }
-
-            /// <param name="dataFile">Its data file; by default the ServerData.xml beside it.</param>
-            public StandInServer(string dataFile = null)
-            {
-                // Beside the tests in bin/ (CodeBase: the place before shadow copying).
-                string exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath), "DispatchServer.exe");
-                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" 0" + (dataFile == null ? "" : " \"" + dataFile + "\""))
-                {
-                    UseShellExecute = false,
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
-                _process = Process.Start(info);
-                StringBuilder errors = new StringBuilder();
-                _process.ErrorDataReceived += (s, e) => { lock (errors) errors.AppendLine(e.Data); };
-                _process.BeginErrorReadLine();
-                string line = _process.StandardOutput.ReadLine();
-                lock (errors)
-                    Assert.True(line != null && line.StartsWith("listening on 127.0.0.1:"), exe + ": " + errors);
-                Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
-                new Thread(() =>
-                {
-                    string printed;
-                    while ((printed = _process.StandardOutput.ReadLine()) != null)
-                    {
-                        lock (_output)
-                            _output.Add(printed);
-                    }
-                }) { IsBackground = true }.Start();
-            }
-
-            /// <summary>Whether a console command has printed a line starting so.</summary>
-            public bool Printed(string start)
-            {
-                lock (_output)
-                    return _output.Any(l => l.StartsWith(start));
-            }
-
-            public void Console(string line)
-            {
-                _process.StandardInput.WriteLine(line);
-                _process.StandardInput.Flush();
-            }
-
-            public void Dispose()
-            {
-                try
-                {
-                    _process.Kill();
-                }
-                catch (InvalidOperationException)
-                {
-                }
-                _process.Dispose();
             }
         }
     }

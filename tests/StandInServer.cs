@@ -15,6 +15,7 @@ namespace Tests
     {
         private readonly Process _process;
         private readonly List<string> _log = new List<string>();
+        private readonly List<string> _printed = new List<string>();
 
         public int Port { get; private set; }
 
@@ -36,9 +37,19 @@ namespace Tests
                 throw new InvalidOperationException("stand-in server did not start: " + line);
             }
             Port = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+            // what its console commands print (standard output)
+            new Thread(() =>
+            {
+                string printed;
+                while ((printed = _process.StandardOutput.ReadLine()) != null)
+                {
+                    lock (_printed) _printed.Add(printed);
+                }
+            }) { IsBackground = true }.Start();
         }
 
         private static bool _clientConnected;
+        private static DispatcherClient.LoginProtocalStack _loginStack;
         private static readonly Lazy<DataCenter.DataCenterSink> _dataCenter = new Lazy<DataCenter.DataCenterSink>(() => new DataCenter.DataCenterSink());
         private static readonly Lazy<DispatcherClient.LoginBusinessProcessor> _loginProcessor = new Lazy<DispatcherClient.LoginBusinessProcessor>(() => new DispatcherClient.LoginBusinessProcessor());
 
@@ -76,6 +87,38 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Logs the business center in as the login window does (its sink, the process's login
+        /// processor and a login stack, then the connection) and waits until the login's lists are
+        /// loaded; LogOut closes the connection and unregisters them.
+        /// </summary>
+        public static void LogIn(int port, string user, string password)
+        {
+            BusinessCenter.BusinessCenter center = BusinessCenter.BusinessCenter.GetInstance;
+            DispatcherClient.LoginBusinessSink sink = new DispatcherClient.LoginBusinessSink(center);
+            ManualResetEvent loaded = new ManualResetEvent(false);
+            sink.OnRequestDataFinish += () => loaded.Set();
+            LoginProcessor.SetBusinessSink(sink);
+            _loginStack = new DispatcherClient.LoginProtocalStack();
+            center.RegisterProtocalStack(_loginStack);
+            center.RegisterProcessor(LoginProcessor);
+            GC.KeepAlive(DataCenter); // registered: it loads the lists
+            ClientConfig.AppConfig.GetInstance.UserName = user;
+            ClientConfig.AppConfig.GetInstance.UserPassword = password;
+            ConnectClient(port);
+            if (!loaded.WaitOne(30000))
+            {
+                throw new TimeoutException("no login as " + user);
+            }
+        }
+
+        public static void LogOut()
+        {
+            BusinessCenter.BusinessCenter.GetInstance.CloseSocketConnect();
+            BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(LoginProcessor);
+            BusinessCenter.BusinessCenter.GetInstance.UnRegisterProtocalStack(_loginStack);
+        }
+
         public static string BinDirectory
         {
             get { return AppDomain.CurrentDomain.BaseDirectory; }
@@ -84,6 +127,15 @@ namespace Tests
         public static string Quote(string path)
         {
             return "\"" + path + "\"";
+        }
+
+        /// <summary>Whether a console command has printed a line starting so.</summary>
+        public bool Printed(string start)
+        {
+            lock (_printed)
+            {
+                return _printed.Any(l => l.StartsWith(start));
+            }
         }
 
         /// <summary>A line on the server's console, e.g. "kickout admin".</summary>
