@@ -383,10 +383,6 @@ _client.Click("mybtnModify");
         public sealed class SettingClient : IDisposable
         {
             public readonly StandInServer Server = new StandInServer();
-            private readonly BusinessCenter.BusinessCenter _businessCenter = BusinessCenter.BusinessCenter.GetInstance;
-            private readonly DataCenterSink _dataCenter = StandInServer.DataCenter;
-            private readonly LoginBusinessProcessor _loginProcessor = StandInServer.LoginProcessor;
-            private readonly LoginProtocalStack _loginStack = new LoginProtocalStack();
             private Form _form;
             public SettingPlugin Plugin { get; private set; }
             public Configuration Page { get; private set; }
@@ -401,18 +397,7 @@ _client.Click("mybtnModify");
                 // before both.
                 LicenseInfo.GetIntance.AppendModule(new List<string> { "AudioLink", "CTimeMessagePlugin", "CTelemetryServerPlugin", "CEncryptPeer2PeerPlugin", "MailServerPlugin" });
 
-                LoginBusinessSink sink = new LoginBusinessSink(_businessCenter);
-                _loginProcessor.SetBusinessSink(sink);
-                _businessCenter.RegisterProtocalStack(_loginStack);
-                _businessCenter.RegisterProcessor(_loginProcessor);
-                ManualResetEvent loaded = new ManualResetEvent(false);
-                sink.OnRequestDataFinish += () => loaded.Set();
-                AppConfig.GetInstance.ServerIP = "127.0.0.1";
-                AppConfig.GetInstance.ServerPort = Server.Port;
-                AppConfig.GetInstance.UserName = "admin";
-                AppConfig.GetInstance.UserPassword = "admin";
-                _businessCenter.ConnectSocket();
-                Assert.True(loaded.WaitOne(30000), "no login");
+                StandInServer.LogIn(Server.Port, "admin", "admin");
 
                 // on the test process's UI thread (see UiThread.cs)
                 Tests.Ui.Run(() =>
@@ -625,9 +610,7 @@ _client.Click("mybtnModify");
                 // comes for it from now on
                 Plugin.myControl = null;
                 _form.BeginInvoke(new Action(() => _form.Close()));
-                _businessCenter.CloseSocketConnect();
-                _businessCenter.UnRegisterProcessor(_loginProcessor);
-                _businessCenter.UnRegisterProtocalStack(_loginStack);
+                StandInServer.LogOut();
                 Server.Dispose();
             }
         }
