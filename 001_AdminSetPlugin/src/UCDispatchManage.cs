@@ -140,8 +140,7 @@ namespace AdminSetPlugin
             {
                 this.clbGroups.SetItemChecked(i, groupIDs.Contains(_groups[i].GetRadioID()));
             }
-            IDMRDigitMaster master = EquipmentList.GetIntance.GetDigitMaster().ContainsKey(ht["EquipmentGUID"].ToString())
-                ? EquipmentList.GetIntance.GetDigitMaster()[ht["EquipmentGUID"].ToString()] : null;
+            IDMRDigitMaster master = EquipmentList.GetIntance.GetEquipment(ht["EquipmentGUID"].ToString()) as IDMRDigitMaster;
             _zones = master == null ? new List<IZone>() : master.GetZoneList();
         }
 

@@ -228,10 +228,7 @@ namespace BusinessCenter
         MuteIN = Mute,
         MuteOUT = CancelMute
     }
-}
 
-namespace BusinessCenter
-{
     /// <summary>
     /// Log priority of GetWriteLogFileContent: a lower value is more important
     /// </summary>

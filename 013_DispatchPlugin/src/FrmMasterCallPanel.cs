@@ -1268,7 +1268,7 @@ namespace DispatchPlugin
                 int encryptKeyID = 0;
 
                 IDMRDigitMaster IHDM = this._pEquipment as IDMRDigitMaster;
-                // Codec and encryption come from the current channel only on a digital master with
+                // Codec and encryption come from the current channel only on a repeater master with
                 // RTP enabled. In every other case all three are sent as 0.
                 if (null != IHDM && this._pEquipment.MasterType == MasterType.RepeaterMaster)
                 {

@@ -253,7 +253,7 @@ namespace DispatchPlugin
         //设置通道图标，0正常，1禁用，2离线
         private void SetChannelImage(int isFlag)
         {
-            // Slave masters always show the analog channel icons. Flag 0 is normal, 1 is disabled,
+            // Analog masters always show the analog channel icons. Flag 0 is normal, 1 is disabled,
             // 2 is offline.
             if (_CurrentMasterType == MasterType.AnalogMaster || _CurrentMasterType == MasterType.RepeaterAnalogMaster)
             {
@@ -1248,7 +1248,7 @@ namespace DispatchPlugin
 
                 //获取加密信息
                 IDMRDigitMaster pRepeater = _pEquipment as IDMRDigitMaster;
-                // Encryption and codec values are read only for a digital master with RTP enabled.
+                // Encryption and codec values are read only for a repeater master with RTP enabled.
                 // In every other case, zeros are sent.
                 if (pRepeater != null && _pEquipment.MasterType == MasterType.RepeaterMaster && pRepeater.RTPEnable)
                 {
@@ -2760,7 +2760,7 @@ namespace DispatchPlugin
             try
             {
                 int ALLCall = GlobalDispatch.GetInstance.AllCallNumber;
-                // On slave masters, only the all-call number counts as an existing target.
+                // On analog masters, only the all-call number counts as an existing target.
                 if (_CurrentMasterType != MasterType.AnalogMaster && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {
                     IDMRDigitMaster digiMaster = _pEquipment as IDMRDigitMaster;
@@ -2828,7 +2828,7 @@ namespace DispatchPlugin
         {
             try
             {
-                // Slave masters always use All Call.
+                // Analog masters always use All Call.
                 if (_CurrentMasterType != MasterType.AnalogMaster
                     && _CurrentMasterType != MasterType.RepeaterAnalogMaster)
                 {

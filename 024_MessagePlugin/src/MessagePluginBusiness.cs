@@ -78,9 +78,9 @@ namespace MessagePlugin
                             return;
                         }
 
-                        // Type 0 reports pass when sent to all ("-1") or to this user's trimmed
-                        // call ID. All other types need the target talk group in this user's
-                        // list. The event log's helpers hold both tests.
+                        // Type 0 reports pass when sent to this user's trimmed call ID (the event
+                        // log's broadcast test, "-1", never matches the unsigned target). All other
+                        // types need the target talk group in this user's list.
                         if (pData.GetMsgType() == 0)
                         {
                             uint uTartgetID=pData.GetTargetID();

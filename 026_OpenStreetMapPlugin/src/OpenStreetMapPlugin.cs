@@ -617,18 +617,14 @@ namespace OpenStreetMapPlugin
         /// An image of the Image folder under g_openStreetMapPath (which is relative to the
         /// process's current directory unless an absolute path was configured), by its name with
         /// extension, e.g. "arrow\\1.png"; the path takes the system's separator. The icons ship as
-        /// no files: one that is not there is first written as a blank 32×32 placeholder.
+        /// no files: one that is not there is a blank 32×32 placeholder.
         /// </summary>
         private Image LoadImage(string name)
         {
             string imgPath = (g_openStreetMapPath + "\\Image\\" + name).Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(imgPath))
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(imgPath));
-                using (Bitmap blank = new Bitmap(32, 32))
-                {
-                    blank.Save(imgPath, ImageFormat.Png);
-                }
+                return new Bitmap(32, 32);
             }
             return Image.FromFile(imgPath);
         }

@@ -164,7 +164,7 @@ namespace DispatchServer
 
         /// <summary>
         /// Registers the handler of a client command. It runs with <see cref="Lock"/> held and
-        /// answers with <c>session.Send(Message.Reply(request, "...")))</c>. Unless
+        /// answers with <c>session.Send(Message.Reply(request, "..."))</c>. Unless
         /// <paramref name="needsLogin"/> is false, requests on a socket that has not logged in are
         /// logged and dropped.
         /// </summary>
