@@ -194,7 +194,7 @@ namespace AdminSetPlugin
                     dr[10] = radio.Value.GetHasTms();
                     dr[11] = radio.Value.GetEnableGps();
                     dr[12] = radio.Value.GetGpsInterval();
-                    dr[DeviceColumnCount] = radio.Value.GetRRSInterval();
+                    dr[13] = radio.Value.GetRRSInterval();
                     IDMRGroup group = EquipmentList.GetIntance.GetDMRGroupByGroupGuid(radio.Value.GetTalkGroupGUID());
                     if (group != null && !group.GetRadioID().Equals(16777215))
                     {

@@ -157,13 +157,19 @@ namespace DispatchServer
             session.Send(reply);
             if (result != "00")
                 return;
+            _server.PushToAll(DeviceStatus(device, "Lonework", "0"));
+        }
+
+        /// <summary>The Device Status push of one field of the radio's status.</summary>
+        internal static Message DeviceStatus(XmlElement device, string name, string value)
+        {
             Message push = Message.Push("Device Status");
             push.Add("MasterGUID", ServerData.Field(device, "MasterGUID"));
             push.Add("RadioGUID", ServerData.Field(device, "DeviceGUID"));
-            push.Add("RadioID", request.Get("RadioID"));
+            push.Add("RadioID", ServerData.Field(device, "RadioID"));
             push.Add("IsSuccess", "1");
-            Message.AddLeaf(push.AddElement("Status"), "Lonework", "0");
-            _server.PushToAll(push);
+            Message.AddLeaf(push.AddElement("Status"), name, value);
+            return push;
         }
 
         /// <summary>
@@ -247,7 +253,7 @@ namespace DispatchServer
             return status == null ? "" : ServerData.Field(status, name);
         }
 
-        private static void SetStatus(XmlElement device, string name, string value)
+        internal static void SetStatus(XmlElement device, string name, string value)
         {
             XmlElement status = device["Status"] ?? Message.AddElement(device, "Status");
             XmlElement e = status[name] ?? Message.AddElement(status, name);

@@ -35,12 +35,7 @@ namespace DispatchServer
             if (device != null)
             {
                 item = device;
-                push = Message.Push("Device Status");
-                push.Add("MasterGUID", ServerData.Field(device, "MasterGUID"));
-                push.Add("RadioGUID", ServerData.Field(device, "DeviceGUID"));
-                push.Add("RadioID", args[0]);
-                push.Add("IsSuccess", "1");
-                Message.AddLeaf(push.AddElement("Status"), "Online", online);
+                push = RadioArea.DeviceStatus(device, "Online", online);
             }
             else if (master != null)
             {
@@ -56,9 +51,7 @@ namespace DispatchServer
                 System.Console.Error.WriteLine("status: no radio or master with radio ID " + args[0]);
                 return;
             }
-            XmlElement status = item["Status"] ?? Message.AddElement(item, "Status");
-            XmlElement onlineElement = status["Online"] ?? Message.AddElement(status, "Online");
-            onlineElement.InnerText = online;
+            RadioArea.SetStatus(item, "Online", online);
             int n = _server.PushToAll(push);
             System.Console.Out.WriteLine("status " + args[0] + " " + args[1] + ": sent to " + n + " client(s)");
         }
