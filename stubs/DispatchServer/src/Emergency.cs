@@ -8,7 +8,8 @@ namespace DispatchServer
     /// <c>EmgInfo</c> each, the fields of the client's <c>Emergency Alarm List</c>), and each
     /// radio's Status/EmgAlarm follows its alarm: 1 open, 4 taken, 0 none. The console command
     /// <c>emergency &lt;radioID&gt;</c> opens an alarm as the radio's emergency button would and
-    /// pushes <c>Emergency Alarm Broadcast</c> to every logged-in client. <c>Emergency Alarm
+    /// pushes <c>Emergency Alarm Broadcast</c> to every logged-in client, and logs it (a system
+    /// event, <see cref="ReportsArea.LogEvent"/>). <c>Emergency Alarm
     /// Lock</c> takes an alarm, <c>Emergency Alarm Unlock</c> closes it; both are passed on to every
     /// logged-in client. A lock or unlock of an alarm that is not open is answered with its unlock.
     /// </summary>
@@ -72,6 +73,7 @@ namespace DispatchServer
             Message broadcast = Message.Push("Emergency Alarm Broadcast");
             AddAlarm(broadcast, alarm);
             int n = _server.PushToAll(broadcast);
+            ReportsArea.LogEvent(_server, null, "1", "90", args[0], ServerData.Field(device, "Alias"), "", "", "[{0}] raised an emergency alarm");
             System.Console.Out.WriteLine("emergency " + args[0] + ": alarm " + ServerData.Field(alarm, "EmgGUID") + " sent to " + n + " client(s)");
         }
 

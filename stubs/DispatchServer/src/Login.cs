@@ -7,7 +7,8 @@ namespace DispatchServer
     /// <summary>
     /// <c>Login</c> (both sockets; its ConnectType tells which socket this is), the refusing
     /// <c>License Info</c> after each command-socket login, <c>Logout</c>, and the console command
-    /// <c>kickout &lt;user&gt; [reason...]</c>.
+    /// <c>kickout &lt;user&gt; [reason...]</c>. A dispatcher's login and logout on a command socket
+    /// (a kick-out too) go to the other logged-in clients as <c>Dispatcher Status</c>.
     /// </summary>
     public sealed class LoginArea : IHandlerArea
     {
@@ -78,6 +79,7 @@ namespace DispatchServer
             if (kind == ConnectKind.Command)
             {
                 session.Send(LicenseInfo());
+                DispatcherStatus(_server, session, "1");
                 ReportsArea.LogEvent(_server, session, "1", "90", ServerData.Field(account, "RadioID"), userName, "", "", "[{0}] logged in");
             }
         }
@@ -100,6 +102,8 @@ namespace DispatchServer
         {
             Message reply = Message.Reply(request, "Logout Response");
             reply.Add("Username", session.UserName);
+            if (session.Kind == ConnectKind.Command)
+                DispatcherStatus(_server, session, "0");
             session.LogOut();
             session.Send(reply);
         }
@@ -138,10 +142,28 @@ namespace DispatchServer
                 kick.Add("Reason", reason);
                 s.Send(kick);
             }
+            DispatcherStatus(server, targets[0], "0");
             // The user's sockets stay open but are no longer logged in (and leave the online list).
             foreach (Session s in server.Sessions.Where(x => x.UserName == userName))
                 s.LogOut();
             return targets.Length;
+        }
+
+        /// <summary>
+        /// The logged-in dispatcher of the session came online ("1") or left ("0"): Dispatcher
+        /// Status{DispatcherGUID, UserName, DisplayName, PictureGUID, StatusOnline} to every other
+        /// logged-in client, the fields of the Online Dispatcher List.
+        /// </summary>
+        private static void DispatcherStatus(Server server, Session session, string online)
+        {
+            XmlElement account = server.Data.FindAccountByGuid(session.AccountGuid);
+            Message status = Message.Push("Dispatcher Status");
+            status.Add("DispatcherGUID", session.AccountGuid);
+            status.Add("UserName", session.UserName);
+            status.Add("DisplayName", account == null ? session.UserName : ServerData.Field(account, "DisplayName"));
+            status.Add("PictureGUID", account == null ? "" : ServerData.Field(account, "PictureGUID"));
+            status.Add("StatusOnline", online);
+            server.PushToAll(status, session);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DispatchServer
 {
     /// <summary>
     /// What the dispatch tree's radio and talk-group menus send: wake-up and disable, over-the-air
-    /// configuration, telemetry, stop lone work, reset tracking (<c>Update Device</c>; its
+    /// configuration, telemetry, start and stop lone work, reset tracking (<c>Update Device</c>; its
     /// <c>GPS Tracking Start</c> is <see cref="GpsArea"/>'s) and mute group on/off. A radio answers only when it is in the data
     /// file and online (Status/Online 1); a disabled radio (Status/Disable not 0) answers nothing
     /// but a wake-up or disable. Result codes: 00 done, 01 unknown radio, 02 radio offline,
@@ -26,7 +26,8 @@ namespace DispatchServer
             server.On("AirConfigRequest", AirConfig);
             server.On("TP StdStatus Request", StdStatus);
             server.On("TP RemoteCtrl Request", RemoteCtrl);
-            server.On("StopLoneWorkRequest", StopLoneWork);
+            server.On("StartLoneWorkRequest", (s, r) => LoneWork(s, r, "StartLoneWorkResponse", "1"));
+            server.On("StopLoneWorkRequest", (s, r) => LoneWork(s, r, "StopLoneWorkResponse", "0"));
             server.On("Update Device", UpdateDevice);
             server.On("Update MuteGroup", UpdateMuteGroup);
         }
@@ -141,23 +142,23 @@ namespace DispatchServer
         }
 
         /// <summary>
-        /// Ends the radio's lone work (Status/Lonework 0); the radio's new state then goes to
-        /// every logged-in client (Device Status, as <see cref="StatusArea"/> sends it).
+        /// Starts (Status/Lonework 1) or ends (0) the radio's lone work; the radio's new state then
+        /// goes to every logged-in client (Device Status, as <see cref="StatusArea"/> sends it).
         /// </summary>
-        private void StopLoneWork(Session session, Request request)
+        private void LoneWork(Session session, Request request, string replyName, string lonework)
         {
             XmlElement device = FindRadio(request.Get("RadioID"));
             string result = Reach(device, false);
             if (result == "00")
-                SetStatus(device, "Lonework", "0");
+                SetStatus(device, "Lonework", lonework);
 
-            Message reply = Message.Reply(request, "StopLoneWorkResponse");
+            Message reply = Message.Reply(request, replyName);
             reply.Add("RadioID", request.Get("RadioID"));
             reply.Add("Result", result);
             session.Send(reply);
             if (result != "00")
                 return;
-            _server.PushToAll(DeviceStatus(device, "Lonework", "0"));
+            _server.PushToAll(DeviceStatus(device, "Lonework", lonework));
         }
 
         /// <summary>The Device Status push of one field of the radio's status.</summary>

@@ -11,8 +11,9 @@ namespace DispatchServer
     /// The event log and the reports.
     /// <para>The log is the data section <c>LogNodeList</c> (one <c>LogNode</c> each, the fields of
     /// the client's log records): the records of the data file and what happens during the run,
-    /// logged through <see cref="LogEvent"/> (a dispatcher's login here; calls, messages and alarms
-    /// from their areas), each pushed to every logged-in client as <c>Add Event Log</c>.</para>
+    /// logged through <see cref="LogEvent"/> (a dispatcher's login here; calls, messages, alarms
+    /// and status changes from their areas), each pushed to every logged-in client as <c>Add Event
+    /// Log</c>.</para>
     /// <para><c>Log Record Count Query</c> and <c>Log Record Query</c> filter it by the request's
     /// fields (ModuleType bits, MessageType unless 0, the time range, SenderID, ReceiverID and the
     /// message text MsgContent where given), newest first, paged by CountOfPage and PageIndex;

@@ -8,7 +8,8 @@ namespace DispatchServer
     /// that radio ID came online or went offline. The new state is kept in the data, so later
     /// lists show it, and pushed to every logged-in client: <c>Device Status</c>{MasterGUID,
     /// RadioGUID, RadioID, IsSuccess, Status{Online}} for a radio, <c>Master Radio
-    /// Status</c>{MasterGUID, StatusOnline, SN, Firmware} for a master.
+    /// Status</c>{MasterGUID, StatusOnline, SN, Firmware} for a master. The change is logged too
+    /// (a status event, <see cref="ReportsArea.LogEvent"/>).
     /// </summary>
     public sealed class StatusArea : IHandlerArea
     {
@@ -53,6 +54,7 @@ namespace DispatchServer
             }
             RadioArea.SetStatus(item, "Online", online);
             int n = _server.PushToAll(push);
+            ReportsArea.LogEvent(_server, null, "2", "0", args[0], ServerData.Field(item, "Alias"), "", "", "", online);
             System.Console.Out.WriteLine("status " + args[0] + " " + args[1] + ": sent to " + n + " client(s)");
         }
     }
