@@ -7,7 +7,7 @@ namespace Tests
 {
     /// <summary>
     /// The dispatch plug-in's resource tree in the main window: the client runs in its own process
-    /// (bin/ClientDriver.exe, job "dispatch") against the stand-in server, licensed for the dispatch
+    /// (bin/ClientDriver.exe, job "dispatch", or "live") against the stand-in server, licensed for the dispatch
     /// module (CCallctrlPlugin) by the test. The expected equipment is the stand-in's
     /// ServerData.xml: Base Radio 1 (1001, a data master, so not in the tree), Base Radio 2 (1002),
     /// talk groups 101 and 102, radios 2001 and 2003 (logged in on Base Radio 1), 2002 and 2004 (on
@@ -80,6 +80,29 @@ namespace Tests
                 Assert.StartsWith("menu 2003: True ", offline);
                 Assert.Contains("ToolStripMenu_CheckOnline=True", offline);
                 Assert.Contains("ToolStripMenu_Call=False", offline);
+            }
+        }
+
+        [Fact]
+        public void OtherDispatchersAndRadioEventsShowAsTheyHappen()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("live", server.Port, "disp", "disp", DispatchModule))
+            {
+                Assert.Equal("dispatchers: ", client.WaitLine("dispatchers: ", 60));
+                using (RawClient admin = new RawClient(server.Port, "admin", "admin"))
+                {
+                    Assert.NotNull(WaitOutput(client, l => l == "dispatchers: Administrator", 20));
+                    admin.Send("Logout");
+                    // gone again
+                    PluginWindow.WaitFor(() => client.Output.Split('\n').Count(l => l == "dispatchers: ") == 2);
+                }
+
+                // the event log's GPS Events view gets the radio's status, the log the emergency
+                server.Console("status 2003 online");
+                Assert.NotNull(WaitOutput(client, l => l == "gps: Status [Patrol 3] is online", 20));
+                server.Console("emergency 2002");
+                Assert.NotNull(WaitOutput(client, l => l == "newest: System [Truck 2] raised an emergency alarm", 20));
             }
         }
 

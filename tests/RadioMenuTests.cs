@@ -50,14 +50,14 @@ namespace Tests
         [Fact]
         public void TelemetryFromTheRadioMenuShowsInTheEventLog()
         {
-            using (StandInServer server = new StandInServer(RadioData()))
+            using (StandInServer server = new StandInServer())
             using (ClientRun client = Run(server, Dispatch + ",CTelemetryServerPlugin", "telemetry"))
             {
                 Assert.Equal("item: Read status", client.WaitLine("item: ", 60));
                 Assert.Equal("tip: Patrol 1: telemetry status read", client.WaitLine("tip: ", 30));
                 Assert.Equal("log: Patrol 1,0,0,0,", client.WaitLine("log: ", 10));
 
-                // the control the settings give VIO2 of radio 2001: its output turns on
+                // the control the data file gives VIO2 of radio 2001: its output turns on
                 Assert.NotNull(client.WaitLine("item: Open gate", 30));
                 Assert.NotNull(client.WaitLine("tip: Patrol 1: telemetry control done", 30));
                 Assert.NotNull(client.WaitLine("log: Patrol 1,0,1,0,Open gate", 10));
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LoneWorkStopFromTheRadioMenu()
+        public void LoneWorkStopAndStartFromTheRadioMenu()
         {
             using (StandInServer server = new StandInServer(RadioData()))
             using (ClientRun client = Run(server, Dispatch, "lonework"))
@@ -127,6 +127,8 @@ namespace Tests
                 Assert.True(server.WaitLogged("<- StopLoneWorkResponse", 30));
                 // stopped, the radio's next lone work is started from the form
                 Assert.Equal("form: Lone Worker | Alarm after (min) | Notice before (min) | Message | Portable 4 (2004)", client.WaitLine("form: ", 30));
+                Assert.Equal("started: 1", client.WaitLine("started: ", 30));
+                Assert.True(server.WaitLogged("<- StartLoneWorkResponse", 10));
             }
         }
 
@@ -146,21 +148,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// The stand-in's data with a telemetry point ("Open gate", output active) given to VIO2
-        /// of radio 2001, and radio 2004 on lone work; written beside the tests.
+        /// The stand-in's data with radio 2004 on lone work; written beside the tests.
         /// </summary>
         private static string RadioData()
         {
             XmlDocument data = new XmlDocument();
             data.Load(Path.Combine(StandInServer.BinDirectory, "ServerData.xml"));
-            XmlElement points = data.CreateElement("TelemetryList");
-            points.InnerXml = "<Telemetry><TelemetryGUID>{c1a7e5d2-4b38-4f0e-9d61-7e2a5b9c0a11}</TelemetryGUID>"
-                + "<Description>Open gate</Description><Direction>0</Direction><Action>1</Action></Telemetry>";
-            data.DocumentElement.AppendChild(points);
-            XmlElement vio = data.CreateElement("TelemetryList");
-            vio.InnerXml = "<Telemetry><VIO>2</VIO><Enable>1</Enable><Alias>Gate</Alias>"
-                + "<TelemetryGUIDList><TelemetryGUID>{c1a7e5d2-4b38-4f0e-9d61-7e2a5b9c0a11}</TelemetryGUID></TelemetryGUIDList></Telemetry>";
-            data.SelectSingleNode("/ServerData/Devices/Device[RadioID='2001']").AppendChild(vio);
             data.SelectSingleNode("/ServerData/Devices/Device[RadioID='2004']/Status/Lonework").InnerText = "1";
             string file = Path.Combine(StandInServer.BinDirectory, "RadioMenuData.xml");
             data.Save(file);

@@ -154,6 +154,9 @@ namespace ClientDriver
                     case "message":
                         RunMessage(_args[5]);
                         break;
+                    case "live":
+                        RunLive();
+                        break;
                 }
             }
             catch (Exception ex)

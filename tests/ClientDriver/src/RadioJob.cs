@@ -27,7 +27,8 @@ namespace ClientDriver
     /// mute: the mute item of talk group 102's menu, clicked twice; prints the item shown each
     /// time.
     /// lonework: the lone work item of radio 2004 (on lone work), then again; prints the radio's
-    /// lone work state before each and the form the second click opens.
+    /// lone work state before each and the form the second click opens, then confirms the form
+    /// and prints the radio's lone work state once it changes (within 30 s).
     /// exit: with an alarm open (the test opens it before the login), Exit from the main menu
     /// and OK; the process is left to end by itself.
     /// reset: Reset tracking on radio 2001, a 10 s interval in its form and Confirm; prints the
@@ -134,6 +135,13 @@ namespace ClientDriver
                     }
                     Form loneWork = WaitForm("FrmLoneWoke", 10);
                     Say("form: " + UI(main, () => loneWork.Text + " | " + string.Join(" | ", loneWork.Controls.OfType<Label>().Select(l => l.Text))));
+                    ClickLater(main, UI(main, () => loneWork.Controls.OfType<Button>().First()));
+                    DateTime started = DateTime.Now.AddSeconds(30);
+                    while (alone.GetStatus("Lonework") != 1 && DateTime.Now < started)
+                    {
+                        Thread.Sleep(200);
+                    }
+                    Say("started: " + alone.GetStatus("Lonework"));
                     break;
                 case "exit":
                     WaitForm("FrmEmgAlarm", 30);
