@@ -383,5 +383,49 @@ namespace Tests
                 }
             });
         }
+
+        [Fact]
+        public void DatePickerTakesTheTimeTypedInItsBoxesAndClosesWhenFocusLeaves()
+        {
+            Ui.Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    DateTimePickerText picker = new DateTimePickerText();
+                    picker.Width = 180;
+                    picker.DateTimeFormat = AppConfig.GetInstance.TimeFormat;
+                    picker.SetValue(new DateTime(2024, 3, 10, 8, 30, 0));
+                    TextBox other = new TextBox();
+                    other.Top = 40;
+                    form.Controls.Add(picker);
+                    form.Controls.Add(other);
+                    form.Show();
+                    Application.DoEvents();
+
+                    Raise(picker.Controls.OfType<PictureBox>().Single(), "OnMouseDown", Left(new Point(3, 3)));
+                    Application.DoEvents();
+                    DataTimePickerForm popup = Application.OpenForms.OfType<DataTimePickerForm>().Single();
+                    TextBox hour = (TextBox)Field(popup, "_tbHour"), minute = (TextBox)Field(popup, "_tbMinute"), second = (TextBox)Field(popup, "_tbSecond");
+
+                    // from box to box, as the clicks move the focus: the pop-up stays open
+                    hour.Focus();
+                    hour.Text = "9";
+                    minute.Focus();
+                    Application.DoEvents();
+                    minute.Text = "45";
+                    second.Focus();
+                    Application.DoEvents();
+                    second.Text = "15";
+                    Assert.False(popup.IsDisposed);
+                    Assert.True(second.Focused);
+
+                    // the focus leaves the pop-up: it closes with the time typed
+                    other.Focus();
+                    Application.DoEvents();
+                    Assert.True(popup.IsDisposed);
+                    Assert.Equal(new DateTime(2024, 3, 10, 9, 45, 15), picker.Value);
+                }
+            });
+        }
     }
 }

@@ -1170,16 +1170,20 @@ namespace ControlFactroy
 
         public void SetCloseForm()
         {
-            // Non-short-circuit & operators evaluate all three Focused checks. The event fires
-            // only when none of the time boxes holds focus. It passes null sender and args, so
-            // handlers must not use them.
-            if (!this._tbHour.Focused & !_tbMinute.Focused & !_tbSecond.Focused)
+            // The check runs once the focus has moved: under Mono the box that takes it is not yet
+            // Focused while the one left raises LostFocus. Non-short-circuit & operators evaluate
+            // all three Focused checks. The event fires only when none of the time boxes holds
+            // focus. It passes null sender and args, so handlers must not use them.
+            this.BeginInvoke(new MethodInvoker(delegate
             {
-                if (OnCloseFormEvent != null)
+                if (!this._tbHour.Focused & !_tbMinute.Focused & !_tbSecond.Focused)
                 {
-                    OnCloseFormEvent(null, null);
+                    if (OnCloseFormEvent != null)
+                    {
+                        OnCloseFormEvent(null, null);
+                    }
                 }
-            }
+            }));
         }
 
         #endregion
