@@ -55,6 +55,8 @@ namespace Tests
                 Assert.Equal("file: True", client.WaitLine("file: ", 10));
                 Assert.Equal("list: On my way", client.WaitLine("list: ", 30));
                 Assert.Equal("text box: On my way", client.WaitLine("text box: ", 30));
+                // the right-click menu stays open once the button is released
+                Assert.Equal("menu: True", client.WaitLine("menu: ", 30));
                 Assert.Equal("deleted: 0 False", client.WaitLine("deleted: ", 30));
             }
         }

@@ -422,7 +422,11 @@ namespace MessagePlugin
         /// <param name="e"></param>
         private void dgvTMModel_Click(object sender, EventArgs e)
         {
-            this.pnlRightPop.Visible = false;
+            // Mono raises Click on the right button's release too: that one leaves the menu open.
+            if (!(e is MouseEventArgs && ((MouseEventArgs)e).Button == MouseButtons.Right))
+            {
+                this.pnlRightPop.Visible = false;
+            }
         }
 
         /// <summary>

@@ -19,8 +19,8 @@ namespace ClientDriver
     /// shown, the tips and the bubbles.
     /// receive: waits on the Dispatch tab for a message from a radio; prints the tip and the bubble.
     /// phrases: on the Messages tab, saves the typed text as a phrase (twice), opens the list,
-    /// double-clicks the phrase into the emptied text box and deletes it; prints the tips, the
-    /// list and the text box.
+    /// double-clicks the phrase into the emptied text box and deletes it through the right-click
+    /// menu; prints the tips, the list, the text box and the menu.
     /// </summary>
     internal static partial class Program
     {
@@ -96,14 +96,18 @@ namespace ClientDriver
 
                     ClickLater(main, UI(main, () => Find(main, "btnTempModel")));
                     MessageWait(() => UI(main, () => model.Height > 28 && grid.Rows.Count > 0));
+                    Control delete = UI(main, () => Find(main, "lblDelteRow"));
                     UI(main, () =>
                     {
+                        // the right button pressed and released on the row, as the window system
+                        // sends them (WM_RBUTTONDOWN with MK_RBUTTON, WM_RBUTTONUP)
                         grid.CurrentCell = grid.Rows[0].Cells[1];
-                        typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
+                        MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+                        wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x204, (IntPtr)2, (IntPtr)(10 << 16 | 10)) });
+                        wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x205, IntPtr.Zero, (IntPtr)(10 << 16 | 10)) });
                         return 0;
                     });
-                    Control delete = UI(main, () => Find(main, "lblDelteRow"));
-                    MessageWait(() => UI(main, () => delete.Parent.Visible));
+                    Say("menu: " + UI(main, () => delete.Parent.Visible));
                     UI(main, () =>
                     {
                         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(delete, new object[] { EventArgs.Empty });
