@@ -126,28 +126,16 @@ namespace Tests
         }
 
         [Fact]
-        public void ExcelExportFailsOverAsTheCodeDoes()
+        public void ExcelExportWithoutExcelWritesCsv()
         {
             _client.Query("Call", "treeViewTextCall", Day, Day.AddDays(1).AddSeconds(-1), sender: "2001");
 
-            // Excel can't be had: no workbook, the query released
+            // Excel can't be had and CSV is not forced: the export button writes the CSV the code
+            // falls back to, and no workbook
             AppConfig.GetInstance.SetAppConfigValue("EnforceExportCsv", "0");
-            int released = _client.Released;
-            _client.Export(null, null);
-            PluginWindow.WaitFor(() => _client.Released > released);
+            string csv = _client.Export(null, "tempCsvhyt.csv");
+            Assert.Contains("1\tPatrol 1(2001)\tTruck 2(2002)", File.ReadAllText(csv, Encoding.Unicode));
             Assert.False(File.Exists(Path.Combine(ReportClient.ExportFolder, "tempExcelhyt.xls")));
-
-            // forced CSV: the export button writes CSV
-            AppConfig.GetInstance.SetAppConfigValue("EnforceExportCsv", "1");
-            try
-            {
-                string csv = _client.Export(null, "tempCsvhyt.csv");
-                Assert.Contains("1\tPatrol 1(2001)\tTruck 2(2002)", File.ReadAllText(csv, Encoding.Unicode));
-            }
-            finally
-            {
-                AppConfig.GetInstance.SetAppConfigValue("EnforceExportCsv", "0");
-            }
         }
 
         [Fact]

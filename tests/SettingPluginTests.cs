@@ -201,12 +201,16 @@ _client.Click("mybtnModify");
         }
 
         [Fact]
-        public void ExcelJobsFailWithTheirOwnMessage()
+        public void WithoutExcelTheExportWritesCsvAndTheSheetJobsFail()
         {
             _client.OpenPage("pnlDevice");
-            // Excel's export, its import template and the import from a sheet: Excel and the ACE
-            // provider are not here
-            Assert.Equal(Text("ExportFailedInfo"), _client.Tip(() => _client.Click("btnExport")));
+            // Excel is not here: the Export button writes the CSV the code falls back to
+            string file = new ExportFacade().GetFileName(ExportMenuEnum.ExportAsCSV);
+            File.Delete(file);
+            _client.Click("btnExport");
+            Assert.Contains("2001\tPatrol 1\t", File.ReadAllText(file));
+            // Excel's import template and the import from a sheet: Excel and the ACE provider are
+            // not here
             Assert.Equal(Text("OpenModelFailed"), _client.Tip(() => _client.Click("btnGenModel")));
             string sheet = Path.Combine(Path.GetTempPath(), "h001-radios.xls");
             File.WriteAllText(sheet, "");

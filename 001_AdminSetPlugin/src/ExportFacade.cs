@@ -82,8 +82,16 @@ namespace AdminSetPlugin
             get
             {
                 // This checks only that the ProgID is registered; it does not start Excel.
-                Type objClassType = Type.GetTypeFromProgID("Excel.Application");
-                return objClassType != null;
+                try
+                {
+                    Type objClassType = Type.GetTypeFromProgID("Excel.Application");
+                    return objClassType != null;
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono resolves no ProgID: no Excel there.
+                    return false;
+                }
             }
         }
         private Boolean IsEnforceExportCsv

@@ -188,10 +188,17 @@ namespace ReportingPlugin
             {
                 // Looks up the ProgID without starting Excel; a registered but broken install
                 // still counts as present.
-                Type t = Type.GetTypeFromProgID("Excel.Application");
-                if (t != null)
+                try
                 {
-                    return true;
+                    Type t = Type.GetTypeFromProgID("Excel.Application");
+                    if (t != null)
+                    {
+                        return true;
+                    }
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono resolves no ProgID: no Excel there.
                 }
                 return false;
             }

@@ -204,8 +204,16 @@ namespace HistoryTrackPlugin
             {
                 // Returns null when the Excel ProgID is not registered, so the check starts no
                 // Excel instance.
-                Type officeType = Type.GetTypeFromProgID("Excel.Application");
-                return (officeType != null);
+                try
+                {
+                    Type officeType = Type.GetTypeFromProgID("Excel.Application");
+                    return (officeType != null);
+                }
+                catch (NotImplementedException)
+                {
+                    // Mono resolves no ProgID: no Excel there.
+                    return false;
+                }
             }
         }
 
