@@ -43,6 +43,8 @@ namespace DispatcherClient
         private IComPlugin _currentPlugin;
         private Dictionary<string, FrmEmgAlarm> _emgAlarmBars = new Dictionary<string, FrmEmgAlarm>();
         private int _leftFoldWidth = LeftWidth;
+        // the event log's height in the bottom panel (the History Track tab sets its own there)
+        private int _logHeight = 200;
 
         private MenuPanel _menuPanel = new MenuPanel();
         private MyButton _btnMenu = new MyButton();
@@ -162,7 +164,7 @@ namespace DispatcherClient
             _pnlCenter.Dock = DockStyle.Fill;
             _pnlBottom.Name = "pnlBottom";
             _pnlBottom.Dock = DockStyle.Bottom;
-            _pnlBottom.Height = 200;
+            _pnlBottom.Height = _logHeight;
             _pnlActive.Name = "pnlActive";
             _pnlActive.Dock = DockStyle.Top;
             _pnlActive.Height = 33;
@@ -248,6 +250,10 @@ namespace DispatcherClient
                 tab.BackgroundImage = p == plugin ? p.PluginImageSelect : p.PluginImage;
             }
             _pnlBottom.Visible = !plugin.RightBottomCollapsed;
+            if (!(plugin is HistoryTrackPlugin.HistoryTrackPlugin))
+            {
+                _pnlBottom.Height = _logHeight;
+            }
             _pnlLeft.Width = plugin.IsForceFold ? LeftWidth : _leftFoldWidth;
             plugin.OnShowMainView();
             plugin.OnShowLeftView(_leftFoldWidth);
@@ -321,6 +327,10 @@ namespace DispatcherClient
                     if (!fold.IsMain)
                     {
                         _pnlBottom.Height = fold.Height;
+                        if (!(_currentPlugin is HistoryTrackPlugin.HistoryTrackPlugin))
+                        {
+                            _logHeight = fold.Height;
+                        }
                     }
                     break;
                 case "KickOut":
@@ -430,8 +440,18 @@ namespace DispatcherClient
                     map.mapName = name;
                     SendBusinessData(map, "GPSSwitchMap");
                     break;
+                case ClickMainMenuStrip.Setting:
+                    ShowPlugin(_plugins.OfType<AdminSetPlugin.SettingPlugin>().FirstOrDefault());
+                    break;
                 case ClickMainMenuStrip.ChangePsw:
                     new ManagePwdFrm().ShowDialog(this);
+                    break;
+                case ClickMainMenuStrip.ChangeCallID:
+                    new ManageCallIDFrm().ShowDialog(this);
+                    break;
+                case ClickMainMenuStrip.About:
+                    MyMessageBox.Show(GlobalFunction.GetInstance.GetLanguageName("Main_Title") + " " + Application.ProductVersion,
+                        GlobalFunction.GetInstance.GetLanguageName("MainMenuStrip_About"), MsgBoxButtons.OK, MsgBoxIcon.Information);
                     break;
                 case ClickMainMenuStrip.ReLogin:
                     AppConfig.GetInstance.SetAppConfigValue("IsLogout", "1");
