@@ -35,6 +35,19 @@ namespace Tests
         }
 
         [Fact]
+        public void DispatchTabShowsTheLogAtItsHeightAfterTheHistoryTab()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("logheight", server.Port, "admin", "admin", Modules))
+            {
+                string dispatch = client.WaitLine("dispatch: ", 90).Substring(10);
+                // the history tab's empty list: one row's height
+                Assert.Equal("history: 18", client.WaitLine("history: ", 30));
+                Assert.Equal("dispatch again: " + dispatch, client.WaitLine("dispatch again: ", 10));
+            }
+        }
+
+        [Fact]
         public void PlaybackMovesThroughThePositionsAndPausesStopsAndChangesSpeed()
         {
             using (StandInServer server = new StandInServer())

@@ -111,6 +111,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ChangedCallIdIsCheckedStoredAndPassedOn()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("callid", server.Port, "admin", "admin", "2001", "9100"))
+            {
+                Assert.Equal("empty: The call ID is a number from 1 to 16776415.", client.WaitLine("empty: ", 60));
+                // radio 2001's ID
+                Assert.Equal("used: This ID is already used by a radio or an account.", client.WaitLine("used: ", 20));
+                Assert.Equal("good: Saved.", client.WaitLine("good: ", 20));
+                Assert.Equal("closed: True", client.WaitLine("closed: ", 20));
+                Assert.Equal("call id: 9100", client.WaitLine("call id: ", 10));
+                Assert.True(server.WaitLogged("<- Update Account", 10));
+            }
+        }
+
+        [Fact]
         public void LanguageMenuListsEachFileAndAppliesTheChosenOne()
         {
             string file = Path.Combine(ClientRun.NewFolder(), "Pseudo.xml");

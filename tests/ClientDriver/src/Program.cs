@@ -154,6 +154,12 @@ namespace ClientDriver
                     case "message":
                         RunMessage(_args[5]);
                         break;
+                    case "callid":
+                        RunCallId();
+                        break;
+                    case "logheight":
+                        RunLogHeight();
+                        break;
                 }
             }
             catch (Exception ex)
