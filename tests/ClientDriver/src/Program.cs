@@ -157,6 +157,12 @@ namespace ClientDriver
                     case "live":
                         RunLive();
                         break;
+                    case "callid":
+                        RunCallId();
+                        break;
+                    case "logheight":
+                        RunLogHeight();
+                        break;
                 }
             }
             catch (Exception ex)
