@@ -249,7 +249,7 @@ _client.Click("mybtnModify");
         }
 
         [Fact]
-        public void TelemetryPointIsSaved()
+        public void TelemetryPointsAreSavedShownAndDeleted()
         {
             _client.OpenPage("pnlTelemetry");
             _client.Click("mybtnAdd");
@@ -257,6 +257,33 @@ _client.Click("mybtnModify");
             _client.Save();
             WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.FirstOrDefault(t => t.Description == "Door open"));
             _client.WaitRow(3, "Door open");
+
+            // an output that pulses, modified; the list takes clicks again after the save
+            _client.SelectRow(3, "Door open");
+            _client.Click("mybtnModify");
+            _client.Choose("cmbAction", Text("cmbAction4"));
+            _client.Save();
+            WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.Any(t => t.Description == "Door open" && t.Action == 3));
+            Assert.True(_client.Ui(() => _client.Find("dgvList").Enabled));
+
+            _client.Click("mybtnAdd");
+            _client.Type("tbDescription", "Gate");
+            _client.Choose("cmbDirection", Text("TelemetryDirection2"));
+            _client.Choose("cmbAction", Text("TelemetryStatus2"));
+            _client.Save();
+            WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.FirstOrDefault(t => t.Description == "Gate" && t.Direction == 1));
+
+            // the input, shown in the details after the output, with its own direction and action
+            _client.Ui(() => ((UCCheckBox)_client.Find("ucCheckDetail")).Selected = true);
+            _client.Click("ucCheckDetail");
+            _client.SelectRow(3, "Door open");
+            _client.SelectRow(3, "Gate");
+            Assert.Equal(Text("TelemetryDirection2"), _client.Ui(() => _client.Find("cmbDirection").Text));
+            Assert.Equal(Text("TelemetryStatus2"), _client.Ui(() => _client.Find("cmbAction").Text));
+
+            _client.DeleteConfirmed();
+            WaitFor(() => !TelemetryList.GetIntance.GetTelemetryList().Values.Any(t => t.Description == "Gate"));
+            WaitFor(() => !_client.Column(3).Contains("Gate"));
         }
 
         [Fact]

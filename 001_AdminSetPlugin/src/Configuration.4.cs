@@ -522,6 +522,7 @@ namespace AdminSetPlugin
                                     // A successful save hides the save panel and puts the mail
                                     // page back into view mode.
                                     pnlSave.Visible = false;
+                                    this.dgvList.Enabled = true;
                                     this.mybtnModify.Enabled = true;
                                     this.mybtnModify.BackgroundImage = Resource.btn1;
                                     this.mybtnModify.ForeColor = Color.FromArgb(26, 29, 41);

@@ -754,6 +754,7 @@ namespace AdminSetPlugin
         private void RefreshData()
         {
             _bImport = false;
+            this.dgvList.Enabled = true;
             // In logic group view the refresh is done by btnOrgBlock_Click. Otherwise the edit
             // state is reset to 255, buttons and the detail panel are restored, and the data is
             // reloaded and sent.

@@ -793,7 +793,7 @@ namespace AdminSetPlugin
         {
             TelemetryDataBusinessData telemetry = new TelemetryDataBusinessData();
             telemetry.TelemetryGuid = telemetryGuid;
-            telemetry.SetCommandGUID(cmdGuid);
+            telemetry.CommandGuid = cmdGuid;
             telemetry.SetCommandName("Delete Telemetry");
             SendData(telemetry, 0);
         }

@@ -69,13 +69,14 @@ namespace AdminSetPlugin
             {
                 // Values outside 0..1 become 0 without rebinding the action list. _direction is
                 // written before SelectedIndex, so cmbDirection_SelectedIndexChanged sees no
-                // change and leaves _actionStatus alone.
+                // change; _actionStatus is cleared here instead, as the new list may be shorter.
                 if (value < 0 || value > 1)
                 {
                     this._direction = 0;
                 }
                 else if (this._direction != value)
                 {
+                    this._actionStatus = 0;
                     this._direction = value;
                     this.BindActionStatus();
                 }
