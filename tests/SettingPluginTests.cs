@@ -653,6 +653,13 @@ _client.Click("mybtnModify");
             {
                 using (ClientRun admin = new ClientRun("settings", server.Port, "admin", "admin", "oper9"))
                 {
+                    // the lists show their own columns (header=width), readable, from the first
+                    // time they show: the first page's, then after a page switch
+                    string[] first = admin.WaitLine("first columns: ", 90).Substring(15).Split(',');
+                    string[] accounts = admin.WaitLine("accounts columns: ", 30).Substring(18).Split(',');
+                    Assert.Equal(new[] { "ID", "Name", "Station type", "Serial number" }, first.Select(c => c.Split('=')[0]));
+                    Assert.Equal(new[] { "User name", "Display name", "Call ID", "Role", "Description" }, accounts.Select(c => c.Split('=')[0]));
+                    Assert.All(first.Concat(accounts), c => Assert.True(int.Parse(c.Split('=')[1]) >= 80, c));
                     Assert.Contains("oper9", admin.WaitLine("accounts: ", 90).Substring(10).Split(','));
                 }
                 using (ClientRun oper = new ClientRun("login", server.Port, "oper9", "oper9"))

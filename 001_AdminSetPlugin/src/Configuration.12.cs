@@ -137,6 +137,8 @@ namespace AdminSetPlugin
                         this.dgvList.Columns[i].Visible = i == 8;
                     }
                 }
+                // Fill widths for the visible columns only
+                this.dgvList.PerformLayout();
             }
             catch (Exception ex)
             {
@@ -212,6 +214,8 @@ namespace AdminSetPlugin
                 {
                     this.dgvList.Columns[i].Visible = i == 1 || i == 2 || i == 3 || i == 14;
                 }
+                // Fill widths for the visible columns only
+                this.dgvList.PerformLayout();
             }
             catch (Exception ex)
             {

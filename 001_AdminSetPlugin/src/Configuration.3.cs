@@ -422,6 +422,9 @@ namespace AdminSetPlugin
             this.pnlDetail.Height = 0;
             _dgvHeight = pnlDataGrid.Height - _pnlGroupTypeHeight;
             _opDetailHeight = pnlDetail.Height;
+            // The first page's list again, now that the page is in its window: Mono's grid makes
+            // its bound columns again there and shows the hidden ones.
+            initData();
         }
 
         private void btnRefresh_Click(object sender, EventArgs e)

@@ -1025,6 +1025,8 @@ namespace AdminSetPlugin
                 this.dgvList.Columns[21].Visible = false;
                 this.dgvList.Columns[22].Visible = false;
                 this.dgvList.Columns[23].Visible = false;
+                // Fill widths for the visible columns only
+                this.dgvList.PerformLayout();
             }
             catch
             { }

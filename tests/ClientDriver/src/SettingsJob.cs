@@ -9,7 +9,8 @@ namespace ClientDriver
     /// <summary>
     /// The settings job (<c>ClientDriver.exe settings port user password account</c>): logged in,
     /// the Configuration tab, its Accounts page, Add, the new account (its user name, password and
-    /// display name all <c>account</c>), Save; prints the user names the list then shows.
+    /// display name all <c>account</c>), Save; prints the user names the list then shows, and
+    /// before, the columns (header=width) the list shows on the first page and on the Accounts page.
     /// </summary>
     internal static partial class Program
     {
@@ -17,9 +18,13 @@ namespace ClientDriver
         {
             Form main = LogIn();
             Click(main, "tabConfiguration");
+            Thread.Sleep(500);
+            DataGridView list = (DataGridView)UI(main, () => Find(main, "dgvList"));
+            Say("first columns: " + Columns(main, list));
             Control users = UI(main, () => Find(main, "pnlUsers"));
             UI(main, () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(users, new object[] { EventArgs.Empty }));
             Thread.Sleep(500);
+            Say("accounts columns: " + Columns(main, list));
             Click(main, "mybtnAdd");
             Thread.Sleep(500);
             foreach (string box in new[] { "txtUserName", "txtPassword", "txtRePassword", "txtDisplayName" })
@@ -37,6 +42,11 @@ namespace ClientDriver
             }
             Say("accounts: " + names);
             main.BeginInvoke(new MethodInvoker(main.Close));
+        }
+
+        private static string Columns(Form main, DataGridView list)
+        {
+            return UI(main, () => string.Join(",", list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText + "=" + c.Width)));
         }
     }
 }
