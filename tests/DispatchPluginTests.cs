@@ -10,8 +10,8 @@ namespace Tests
     /// (bin/ClientDriver.exe, job "dispatch") against the stand-in server, licensed for the dispatch
     /// module (CCallctrlPlugin) by the test. The expected equipment is the stand-in's
     /// ServerData.xml: Base Radio 1 (1001, a data master, so not in the tree), Base Radio 2 (1002),
-    /// talk groups 101 and 102, radios 2001 and 2003 (logged in on Base Radio 1), 2002 and 2004 (on
-    /// Base Radio 2); 2003 is offline.
+    /// Base Radio 3 (1003, no radios), talk groups 101 to 104, radios 2001 and 2003 (logged in on
+    /// Base Radio 1), 2002 and 2004 (on Base Radio 2); 2003 is offline.
     /// </summary>
     public class DispatchPluginTests
     {
@@ -24,8 +24,8 @@ namespace Tests
             using (ClientRun client = new ClientRun("dispatch", server.Port, "admin", "admin", DispatchModule, "tree"))
             {
                 Assert.Equal("shown: True", client.WaitLine("shown: ", 60));
-                Assert.Equal("masters: Base Radio 2=MRD_online,Other radios=others", client.WaitLine("masters: ", 30));
-                Assert.Equal("groups: Talkgroup 101=2001/2003,Talkgroup 102=2004/2002", client.WaitLine("groups: ", 10));
+                Assert.Equal("masters: Base Radio 2=MRD_online,Base Radio 3=MRD_online,Other radios=others", client.WaitLine("masters: ", 30));
+                Assert.Equal("groups: Talkgroup 101=2001/2003,Talkgroup 102=2004/2002,Talkgroup 103=,Talkgroup 104=", client.WaitLine("groups: ", 10));
                 // radios under a master that is not in the tree are listed under "Other radios"
                 Assert.Equal("radios: 2001=Portable_online@Other radios,2002=Portable_online@Base Radio 2,2003=Portable_offline@Other radios,2004=Portable_online@Base Radio 2",
                     client.WaitLine("radios: ", 10));
