@@ -253,7 +253,7 @@ _client.Click("mybtnModify");
         }
 
         [Fact]
-        public void TelemetryPointIsSaved()
+        public void TelemetryPointsAreSavedShownAndDeleted()
         {
             _client.OpenPage("pnlTelemetry");
             _client.Click("mybtnAdd");
@@ -261,6 +261,33 @@ _client.Click("mybtnModify");
             _client.Save();
             WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.FirstOrDefault(t => t.Description == "Door open"));
             _client.WaitRow(3, "Door open");
+
+            // an output that pulses, modified; the list takes clicks again after the save
+            _client.SelectRow(3, "Door open");
+            _client.Click("mybtnModify");
+            _client.Choose("cmbAction", Text("cmbAction4"));
+            _client.Save();
+            WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.Any(t => t.Description == "Door open" && t.Action == 3));
+            Assert.True(_client.Ui(() => _client.Find("dgvList").Enabled));
+
+            _client.Click("mybtnAdd");
+            _client.Type("tbDescription", "Gate");
+            _client.Choose("cmbDirection", Text("TelemetryDirection2"));
+            _client.Choose("cmbAction", Text("TelemetryStatus2"));
+            _client.Save();
+            WaitFor(() => TelemetryList.GetIntance.GetTelemetryList().Values.FirstOrDefault(t => t.Description == "Gate" && t.Direction == 1));
+
+            // the input, shown in the details after the output, with its own direction and action
+            _client.Ui(() => ((UCCheckBox)_client.Find("ucCheckDetail")).Selected = true);
+            _client.Click("ucCheckDetail");
+            _client.SelectRow(3, "Door open");
+            _client.SelectRow(3, "Gate");
+            Assert.Equal(Text("TelemetryDirection2"), _client.Ui(() => _client.Find("cmbDirection").Text));
+            Assert.Equal(Text("TelemetryStatus2"), _client.Ui(() => _client.Find("cmbAction").Text));
+
+            _client.DeleteConfirmed();
+            WaitFor(() => !TelemetryList.GetIntance.GetTelemetryList().Values.Any(t => t.Description == "Gate"));
+            WaitFor(() => !_client.Column(3).Contains("Gate"));
         }
 
         [Fact]
@@ -630,6 +657,13 @@ _client.Click("mybtnModify");
             {
                 using (ClientRun admin = new ClientRun("settings", server.Port, "admin", "admin", "oper9"))
                 {
+                    // the lists show their own columns (header=width), readable, from the first
+                    // time they show: the first page's, then after a page switch
+                    string[] first = admin.WaitLine("first columns: ", 90).Substring(15).Split(',');
+                    string[] accounts = admin.WaitLine("accounts columns: ", 30).Substring(18).Split(',');
+                    Assert.Equal(new[] { "ID", "Name", "Station type", "Serial number" }, first.Select(c => c.Split('=')[0]));
+                    Assert.Equal(new[] { "User name", "Display name", "Call ID", "Role", "Description" }, accounts.Select(c => c.Split('=')[0]));
+                    Assert.All(first.Concat(accounts), c => Assert.True(int.Parse(c.Split('=')[1]) >= 80, c));
                     Assert.Contains("oper9", admin.WaitLine("accounts: ", 90).Substring(10).Split(','));
                 }
                 using (ClientRun oper = new ClientRun("login", server.Port, "oper9", "oper9"))

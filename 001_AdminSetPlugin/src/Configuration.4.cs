@@ -522,6 +522,7 @@ namespace AdminSetPlugin
                                     // A successful save hides the save panel and puts the mail
                                     // page back into view mode.
                                     pnlSave.Visible = false;
+                                    this.dgvList.Enabled = true;
                                     this.mybtnModify.Enabled = true;
                                     this.mybtnModify.BackgroundImage = Resource.btn1;
                                     this.mybtnModify.ForeColor = Color.FromArgb(26, 29, 41);
@@ -1024,6 +1025,8 @@ namespace AdminSetPlugin
                 this.dgvList.Columns[21].Visible = false;
                 this.dgvList.Columns[22].Visible = false;
                 this.dgvList.Columns[23].Visible = false;
+                // Fill widths for the visible columns only
+                this.dgvList.PerformLayout();
             }
             catch
             { }
