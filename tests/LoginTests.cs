@@ -35,9 +35,16 @@ namespace Tests
             _login.Sink.OnRequestDataFinish += onFinish;
             try
             {
-                _login.Start("admin", "admin");
-                // well before the sink's own 30 s time-out, which would end the wait as well
-                Assert.True(finished.WaitOne(20000));
+                // behind the test's own telemetry licence the login loads the data file's telemetry
+                // points too; the second login is a reconnect's, into the lists of the first
+                LicenseInfo.GetIntance.AppendModule("CTelemetryServerPlugin");
+                for (int login = 0; login < 2; login++)
+                {
+                    finished.Reset();
+                    _login.Start("admin", "admin");
+                    // well before the sink's own 30 s time-out, which would end the wait as well
+                    Assert.True(finished.WaitOne(20000));
+                }
             }
             finally
             {

@@ -131,6 +131,7 @@ namespace DispatcherClient
                 {
                     case "00":
                         EquipmentList.GetIntance.ClearEquipment();
+                        TelemetryList.GetIntance.ClearTelemetry();
 
                         UserAccount account = new UserAccount();
                         account.SetUserGUID(pLoginResponse.UserGUID);
