@@ -42,7 +42,8 @@ namespace OpenStreetMapPlugin
         Dictionary<string, OverlayItem> g_InterestPointOverlay = new Dictionary<string, OverlayItem>();
 
         //轨迹Marter
-        UrlOperateTool g_mouseStatus;
+        // Starts as NormalOperate leaves it, the views' first tool (the tool bar's Pointer): a drag pans.
+        UrlOperateTool g_mouseStatus = UrlOperateTool.Move;
         OverlayItem g_TrackMarter;
         followLine g_TrackLine;
         Dictionary<string, followLine> g_FollowLine = new Dictionary<string, followLine>();
