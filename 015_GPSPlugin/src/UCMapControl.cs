@@ -1043,6 +1043,10 @@ namespace GPSPlugin
                         // Shown owned by the parent form, so it stays above the map without being
                         // a child control.
                         this._ucEquipmentToolTip.Show(this.Parent);
+                        // The tip takes activation, and Mono gives the wheel to the focused
+                        // window: the map's form and the map get them back, so the wheel zooms.
+                        this.FindForm().Activate();
+                        this._mapControl.Focus();
                     }
                     this._ucEquipmentToolTip.BringToFront();
                 }

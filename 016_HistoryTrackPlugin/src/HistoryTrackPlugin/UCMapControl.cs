@@ -1164,6 +1164,10 @@ namespace HistoryTrackPlugin
                     {
                         _ucEquipmentToolTip.Visible = false;
                         _ucEquipmentToolTip.Show(this.Parent);
+                        // The tip takes activation, and Mono gives the wheel to the focused
+                        // window: the map's form and the map get them back, so the wheel zooms.
+                        this.FindForm().Activate();
+                        _mapControl.Focus();
                     }
 
                     _ucEquipmentToolTip.BringToFront();
