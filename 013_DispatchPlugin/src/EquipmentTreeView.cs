@@ -415,18 +415,15 @@ namespace DispatchPlugin
         /// </summary>
         protected string InterceptString(string showText, string addText, Font f, float length, out SizeF sizeName)
         {
-            using (Graphics g = CreateGraphics())
+            string endShowText = string.Format("{0}{1}", showText, addText);
+            sizeName = TextRenderer.MeasureText(endShowText, f);
+            while (sizeName.Width >= length && showText.Length > 0)
             {
-                string endShowText = string.Format("{0}{1}", showText, addText);
-                sizeName = g.MeasureString(endShowText, f);
-                while (sizeName.Width >= length && showText.Length > 0)
-                {
-                    showText = showText.Remove(showText.Length - 1);
-                    endShowText = string.Format("{0}...{1}", showText, addText);
-                    sizeName = g.MeasureString(endShowText, f);
-                }
-                return endShowText;
+                showText = showText.Remove(showText.Length - 1);
+                endShowText = string.Format("{0}...{1}", showText, addText);
+                sizeName = TextRenderer.MeasureText(endShowText, f);
             }
+            return endShowText;
         }
 
         #endregion
