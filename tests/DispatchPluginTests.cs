@@ -83,6 +83,17 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void ViewSwitchShowsTalkGroupsThenMastersInTheSection()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("treeswitch", server.Port, "admin", "admin", DispatchModule))
+            {
+                Assert.Equal("groups: GroupTreeView,True", client.WaitLine("groups: ", 60));
+                Assert.Equal("masters: MasterTreeView,True", client.WaitLine("masters: ", 20));
+            }
+        }
+
         /// <summary>The first output line that matches, waiting up to the given time; null if none.</summary>
         private static string WaitOutput(ClientRun client, Func<string, bool> match, int seconds)
         {

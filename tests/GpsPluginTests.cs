@@ -55,6 +55,27 @@ namespace Tests
         }
 
         [Fact]
+        public void FreshlyShownMapPansByTheDrag()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("mapmouse", server.Port, "disp", "disp", Modules, "drag"))
+            {
+                // one tile dragged to the left moves the centre one tile east
+                Assert.Equal("panned: 1.00", client.WaitLine("panned: ", 90));
+            }
+        }
+
+        [Fact]
+        public void WheelOverTheMapZoomsItWithItsTipShown()
+        {
+            using (StandInServer server = new StandInServer())
+            using (ClientRun client = new ClientRun("mapmouse", server.Port, "disp", "disp", Modules, "wheel"))
+            {
+                Assert.Equal("wheel: 3,True", client.WaitLine("wheel: ", 90));
+            }
+        }
+
+        [Fact]
         public void LocateFromTheMarkerMenuMovesTheMarkerToTheReportedPlace()
         {
             using (StandInServer server = new StandInServer())

@@ -130,6 +130,12 @@ namespace ClientDriver
                     case "dispatch":
                         RunDispatch(LogIn(), _args[5]);
                         break;
+                    case "treeswitch":
+                        RunTreeSwitch();
+                        break;
+                    case "mapmouse":
+                        RunMapMouse(_args[5]);
+                        break;
                     case "history":
                         RunHistory(_args[5]);
                         break;
