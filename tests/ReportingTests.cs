@@ -388,6 +388,8 @@ namespace Tests
             /// <summary>Selects the row and clicks the player's play button.</summary>
             public void Play(int row)
             {
+                // as a user clicks once the results are shown (an export before may still be ending)
+                PluginWindow.WaitFor(() => Window.Ui(() => PluginWindow.Find<Control>(View, "btnExport").Enabled));
                 Window.Ui(() =>
                 {
                     DataGridView grid = PluginWindow.Find<DataGridView>(View, "dgvMsgReport");
