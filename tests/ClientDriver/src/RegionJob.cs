@@ -164,6 +164,8 @@ namespace ClientDriver
                 case "list":
                     Settle(() => AlarmRegionList.GetInstance.GetRuleInfoList().Count > 0);
                     Settle(() => EquipmentList.GetIntance.GetRadioList().Values.Any(r => r.GetStatus("GenAlarm") == 1));
+                    // the pages fill their lists on the UI thread, after the store (the data file has a region and a point)
+                    Settle(() => UI(main, () => RegionField<Dictionary<string, RegionPanel>>(regions, "_regionList").Count > 0 && RegionField<Dictionary<string, POIPanelInfo>>(points, "_pointList").Count > 0));
                     Say("geofence alarms: " + string.Join(",", EquipmentList.GetIntance.GetRadioList().Values.OrderBy(r => r.GetRadioID()).Select(r => r.GetRadioID() + "=" + r.GetStatus("GenAlarm"))));
                     Say("regions: " + string.Join(",", UI(main, () => RegionField<Dictionary<string, RegionPanel>>(regions, "_regionList").Values.Select(r => r.RegionName).OrderBy(n => n).ToArray())));
                     Say("rules: " + string.Join(",", AlarmRegionList.GetInstance.GetRuleInfoList().Values.Select(r => r.RuleName + "(" + string.Join(";", r.GetRuleRegionGUIDList().Select(AlarmRegionList.GetInstance.GetRegionNameByGuid).Concat(r.GetRadioIDList())) + ")")));
