@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Tests
 {
@@ -180,7 +181,21 @@ namespace Tests
             catch (InvalidOperationException)
             {
             }
-            _process.Dispose();
+            DisposeAtEndOfOutput(_process);
+        }
+
+        /// <summary>
+        /// Disposes a process once its redirected output has ended. Mono closes the pipes under a
+        /// read still blocked on them (a relaunched client holds the pipe open); retried after a
+        /// signal, that read takes 1 KB from whatever file next gets the descriptor (the next
+        /// test's language file came out garbled). Left undisposed if the output goes on.
+        /// </summary>
+        public static void DisposeAtEndOfOutput(Process process)
+        {
+            if (Task.Run(() => process.WaitForExit()).Wait(60000))
+            {
+                process.Dispose();
+            }
         }
     }
 }

@@ -279,7 +279,7 @@ namespace Tests
             {
                 _process.Kill();
             }
-            _process.Dispose();
+            StandInServer.DisposeAtEndOfOutput(_process);
             try
             {
                 Directory.Delete(_configFolder, true);
