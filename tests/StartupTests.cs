@@ -231,7 +231,7 @@ namespace Tests
                 lock (_lines)
                 {
                     string error = _lines.FirstOrDefault(l => l.StartsWith("error: "));
-                    Assert.True(error == null, error);
+                    Assert.True(error == null, string.Join("\n", _lines.SkipWhile(l => l != error)));
                     string line = _lines.FirstOrDefault(l => l.StartsWith(prefix));
                     if (line != null || DateTime.Now > until)
                     {

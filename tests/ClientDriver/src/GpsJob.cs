@@ -151,6 +151,23 @@ namespace ClientDriver
         /// <summary>The radio's marker on the map as "longitude,latitude", or "none".</summary>
         private static string Marker(Control map, IDMRRadio radio)
         {
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    return MarkerOnce(map, radio);
+                }
+                catch (TargetInvocationException ex) when (tries < 20 && (ex.InnerException is NullReferenceException || ex.InnerException is InvalidOperationException))
+                {
+                    // the business thread adds and removes markers in the map's plain dictionary
+                    // while this reads it: read again
+                    Thread.Sleep(50);
+                }
+            }
+        }
+
+        private static string MarkerOnce(Control map, IDMRRadio radio)
+        {
             return UI(map.FindForm(), () =>
             {
                 IDictionary markers = (IDictionary)map.GetType().GetField("g_marterOverlayItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
