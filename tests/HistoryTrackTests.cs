@@ -44,6 +44,8 @@ namespace Tests
                 // the history tab's empty list: one row's height
                 Assert.Equal("history: 18", client.WaitLine("history: ", 30));
                 Assert.Equal("dispatch again: " + dispatch, client.WaitLine("dispatch again: ", 10));
+                // the history tab's list, hidden under the Reporting tab, no longer sets the height
+                Assert.Equal("dispatch after reports: " + dispatch, client.WaitLine("dispatch after reports: ", 10));
             }
         }
 

@@ -249,7 +249,6 @@ namespace DispatcherClient
                 IComPlugin p = (IComPlugin)tab.Tag;
                 tab.BackgroundImage = p == plugin ? p.PluginImageSelect : p.PluginImage;
             }
-            _pnlBottom.Visible = !plugin.RightBottomCollapsed;
             if (!(plugin is HistoryTrackPlugin.HistoryTrackPlugin))
             {
                 _pnlBottom.Height = _logHeight;
@@ -258,6 +257,7 @@ namespace DispatcherClient
             plugin.OnShowMainView();
             plugin.OnShowLeftView(_leftFoldWidth);
             plugin.OnShowBottomView();
+            _pnlBottom.Visible = !plugin.RightBottomCollapsed;
             plugin.OnBringToFront();
 
             SendMessageBusinessData data = new SendMessageBusinessData();

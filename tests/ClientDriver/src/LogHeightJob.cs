@@ -10,7 +10,8 @@ namespace ClientDriver
     /// The log height job (<c>ClientDriver.exe logheight port user password modules</c>, modules:
     /// the test's licence, comma-separated, with the dispatch and history track modules): logged
     /// in, prints the bottom panel's height on the Dispatch tab, on the HistoryTrack tab (once its
-    /// list has set it) and on the Dispatch tab again.
+    /// list has set it) and on the Dispatch tab again, straight from the HistoryTrack tab and then
+    /// by way of the HistoryTrack and Reporting tabs.
     /// </summary>
     internal static partial class Program
     {
@@ -31,6 +32,13 @@ namespace ClientDriver
             Click(main, "tabDispatch");
             Thread.Sleep(1000);
             Say("dispatch again: " + UI(main, () => bottom.Height));
+            Click(main, "tabHistoryTrack");
+            Thread.Sleep(1000);
+            Click(main, "tabReporting");
+            Thread.Sleep(1000);
+            Click(main, "tabDispatch");
+            Thread.Sleep(1000);
+            Say("dispatch after reports: " + UI(main, () => bottom.Height));
             main.BeginInvoke(new MethodInvoker(main.Close));
         }
     }
