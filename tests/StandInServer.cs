@@ -122,7 +122,7 @@ namespace Tests
 
         public static string BinDirectory
         {
-            get { return AppDomain.CurrentDomain.BaseDirectory; }
+            get { return Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath); }
         }
 
         public static string Quote(string path)
