@@ -180,8 +180,12 @@ namespace Tests
             Assert.True(_client.Window.Ui(() => ((Form)PluginWindow.Field(_client.Left, "_tipsFrm")).Visible));
 
             // an equal start and end is let through
+            int released = _client.Released;
             _client.Query("All", "treeViewTextAll", Day.AddHours(9), Day.AddHours(9));
             Assert.Equal(asked + 1, _client.Asked);
+            // it finds no record: the view releases the query once more after its tip, before the
+            // next query may start
+            PluginWindow.WaitFor(() => _client.Released > released + 1);
         }
 
         /// <summary>

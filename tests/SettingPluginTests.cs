@@ -397,12 +397,28 @@ _client.Click("mybtnModify");
         {
             Stopwatch watch = Stopwatch.StartNew();
             T value;
-            while ((value = found()) == null || value.Equals(false))
+            while ((value = Read(found)) == null || value.Equals(false))
             {
                 Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
                 Thread.Sleep(50);
             }
             return value;
+        }
+
+        /// <summary>
+        /// The value, or the default when the business thread changed the list under the read (the
+        /// equipment lists have no lock); the next poll reads it again.
+        /// </summary>
+        private static T Read<T>(Func<T> found)
+        {
+            try
+            {
+                return found();
+            }
+            catch (InvalidOperationException)
+            {
+                return default(T);
+            }
         }
 
         /// <summary>

@@ -59,11 +59,19 @@ namespace ClientDriver
                     // the tree title's tip box turns the equipment tips on
                     UCEquipmentTitle title = UI(main, () => Descendants(Find(main, "ResourceTree")).OfType<UCEquipmentTitle>().First());
                     ClickRow(title, MouseButtons.Left, () => new Rectangle(232, 10, 13, 13));
-                    Point over = PointAtMarker(map, radio);
-                    UI(main, () => MouseEvent(map, "OnMouseMove", MouseButtons.None, over));
-                    Thread.Sleep(500);
-                    Say("tip: " + UI(main, () => string.Join("|", Application.OpenForms.OfType<UCEquipmentToolTip>().Where(t => t.Visible)
-                        .Select(t => t.Text.Replace("\r\n", "/")))));
+                    // as a user moves the mouse back onto the marker when the freshly shown map
+                    // has moved under it (at most three times)
+                    Point over = Point.Empty;
+                    string hovered = "";
+                    for (int i = 0; i < 3 && !hovered.StartsWith(radio.GetEquipmentName()); i++)
+                    {
+                        over = PointAtMarker(map, radio);
+                        UI(main, () => MouseEvent(map, "OnMouseMove", MouseButtons.None, over));
+                        Thread.Sleep(500);
+                        hovered = UI(main, () => string.Join("|", Application.OpenForms.OfType<UCEquipmentToolTip>().Where(t => t.Visible)
+                            .Select(t => t.Text.Replace("\r\n", "/"))));
+                    }
+                    Say("tip: " + hovered);
                     ContextMenuStrip menu = MarkerMenu(main, gps, map, over);
                     Say("menu: " + UI(main, () => menu.Visible + " " + string.Join(",", menu.Items.Cast<ToolStripItem>().Where(i => i.Available).Select(i => i.Name + "=" + i.Enabled))));
                     break;
