@@ -237,9 +237,8 @@ namespace Tests
             /// <summary>The stand-in's data file with the local recording's call.</summary>
             private string DataFile()
             {
-                string bin = Path.GetDirectoryName(new Uri(typeof(ReportClient).Assembly.CodeBase).LocalPath);
                 XmlDocument doc = new XmlDocument();
-                doc.Load(Path.Combine(bin, "ServerData.xml"));
+                doc.Load(Path.Combine(StandInServer.BinDirectory, "ServerData.xml"));
                 XmlElement node = doc.CreateElement("LogNode");
                 string[] fields =
                 {
