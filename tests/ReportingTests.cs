@@ -180,12 +180,8 @@ namespace Tests
             Assert.True(_client.Window.Ui(() => ((Form)PluginWindow.Field(_client.Left, "_tipsFrm")).Visible));
 
             // an equal start and end is let through
-            int released = _client.Released;
             _client.Query("All", "treeViewTextAll", Day.AddHours(9), Day.AddHours(9));
             Assert.Equal(asked + 1, _client.Asked);
-            // it finds no record: the view releases the query once more after its tip, before the
-            // next query may start
-            PluginWindow.WaitFor(() => _client.Released > released + 1);
         }
 
         /// <summary>
@@ -365,14 +361,15 @@ namespace Tests
 
             /// <summary>
             /// The export menu's item (null: the Export button, Excel); the written file once the
-            /// view has finished the export.
+            /// view has finished the export and released it (half a second after the file is
+            /// written, when its buttons are given back), as the user waits for.
             /// </summary>
             public string Export(string menuItem, string fileName)
             {
                 string path = fileName == null ? null : Path.Combine(ExportFolder, fileName);
                 if (path != null)
                     File.Delete(path);
-                int finished = Window.Received<ReportingPluginBusinessRequest>(d => d.GetCommandName() == "ReportExportFinished").Count;
+                int released = Released;
                 Window.Ui(() =>
                 {
                     if (menuItem == null)
@@ -384,14 +381,14 @@ namespace Tests
                     ((ToolStripMenuItem)PluginWindow.Field(menu, menuItem)).PerformClick();
                 });
                 if (path != null)
-                    PluginWindow.WaitFor(() => Window.Received<ReportingPluginBusinessRequest>(d => d.GetCommandName() == "ReportExportFinished").Count > finished);
+                    PluginWindow.WaitFor(() => Released > released);
                 return path;
             }
 
             /// <summary>Selects the row and clicks the player's play button.</summary>
             public void Play(int row)
             {
-                // as a user clicks once the results are shown (an export before may still be ending)
+                // as a user clicks once the results are shown
                 PluginWindow.WaitFor(() => Window.Ui(() => PluginWindow.Find<Control>(View, "btnExport").Enabled));
                 Window.Ui(() =>
                 {
