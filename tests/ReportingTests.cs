@@ -361,8 +361,8 @@ namespace Tests
 
             /// <summary>
             /// The export menu's item (null: the Export button, Excel); the written file once the
-            /// view has finished the export and released it (half a second after the file is
-            /// written, when its buttons are given back), as the user waits for.
+            /// view has released the export and given its buttons back, as the user waits for it
+            /// (half a second after the file is written).
             /// </summary>
             public string Export(string menuItem, string fileName)
             {
