@@ -76,6 +76,7 @@ namespace AdminSetPlugin
         /// <returns></returns>
         public bool ExportExcel(string saveFileName, DataTable dtTemp, Byte itype)
         {
+            excel::Application startedApp = null;
             try
             {
                
@@ -90,6 +91,7 @@ namespace AdminSetPlugin
                     return false;
                 }
 
+                startedApp = excelApp;
                 excel::Workbooks workBooks = excelApp.Workbooks;
                 // xlWBATWorksheet creates a workbook with exactly one sheet, which is why sheet
                 // index 1 is always present.
@@ -223,6 +225,10 @@ namespace AdminSetPlugin
             catch (Exception e)
             {
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("ExportExcel", 0, e.Message+e.StackTrace);
+                if (startedApp != null)
+                {
+                    try { startedApp.Quit(); } catch { }
+                }
                 return false;
             }
         }
@@ -236,6 +242,7 @@ namespace AdminSetPlugin
         /// <returns></returns>
         public bool ExportExcelModel(string saveFileName, DataTable dtTemp, Byte itype)
         {
+            excel::Application startedApp = null;
             try
             {
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("ExprotExcel", 4, "begin export...");
@@ -247,6 +254,7 @@ namespace AdminSetPlugin
                     return false;
                 }
 
+                startedApp = excelApp;
                 excel::Workbooks workBooks = excelApp.Workbooks;
                 excel::Workbook workBook = workBooks.Add(excel::XlWBATemplate.xlWBATWorksheet);
                 excel::Worksheet _wsh = (excel::Worksheet)workBook.Worksheets[1];
@@ -310,6 +318,10 @@ namespace AdminSetPlugin
             catch (Exception e)
             {
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent("AdminSetPlugin", 4, e.ToString());
+                if (startedApp != null)
+                {
+                    try { startedApp.Quit(); } catch { }
+                }
                 return false;
             }
         }
