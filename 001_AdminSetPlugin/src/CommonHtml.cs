@@ -40,7 +40,7 @@ namespace AdminSetPlugin
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent(this.className+"doExport", 4, "begin export...");
                 _dtTemp = dtTemp;
                 string savePath = fileName;
-                string title = dtTemp.TableName;
+                string title = System.Net.WebUtility.HtmlEncode(dtTemp.TableName);
 
                 string HtmlTop = "<html><head><meta http-equiv='Content-Type' content='text/html; charset=utf-8' /><title>" + title + "";
                 string HtmlTop2 = "</title></head><body bgcolor=white  style='margin-top:40px;'><h1 align='center'>" + title + "</h1><table align=\"center\"  cellpadding=\"5px\"  border=\"1px\" bordercolor=\"#0000\"width =90%  style=\"border-collapse:collapse;padding=2px;font-size:14px;\">";
@@ -66,7 +66,7 @@ namespace AdminSetPlugin
                     if (!(_dtTemp.Columns[j].ColumnName.Equals("colCallHisRecFilePath")
                        || _dtTemp.Columns[j].ColumnName.Equals("ReplayReco") || _dtTemp.Columns[j].ColumnName.Equals("OnlyUsedAsKey")))
                     {
-                        oStrTable.Append(string.Format("<th  nowrap=false>{0}</th>", _dtTemp.Columns[j].ColumnName));
+                        oStrTable.Append(string.Format("<th  nowrap=false>{0}</th>", System.Net.WebUtility.HtmlEncode(_dtTemp.Columns[j].ColumnName)));
                     }
                 }
                 oStrTable.Append(Environment.NewLine);
@@ -81,9 +81,9 @@ namespace AdminSetPlugin
                         if (!(_dtTemp.Columns[j].ColumnName.Equals("colCallHisRecFilePath")
                        || _dtTemp.Columns[j].ColumnName.Equals("ReplayReco") || _dtTemp.Columns[j].ColumnName.Equals("OnlyUsedAsKey")))
                         {
-                            // Cell values are inserted without HTML encoding, so any markup
-                            // characters in the data become part of the page.
-                            oStrTable.Append(string.Format("<td  >{0}</td>", _dtTemp.Rows[i][j]));
+                            // Cell values are HTML-encoded, so markup characters in the data
+                            // are shown as text.
+                            oStrTable.Append(string.Format("<td  >{0}</td>", System.Net.WebUtility.HtmlEncode(Convert.ToString(_dtTemp.Rows[i][j]))));
                         }
                     }
                     oStrTable.Append("</tr>");
