@@ -387,6 +387,7 @@ namespace AdminSetPlugin
                                 if (_thread == null || _thread.ThreadState == System.Threading.ThreadState.Aborted || _thread.ThreadState == System.Threading.ThreadState.Stopped)
                                 {
                                     _thread = new Thread(TimeCount);
+                                    _thread.IsBackground = true;
                                     _thread.Priority = ThreadPriority.Lowest;       //设置线程的优先级为最低
                                     _thread.Start();
                                 }
@@ -429,6 +430,7 @@ namespace AdminSetPlugin
                                 if (_thread == null || _thread.ThreadState == System.Threading.ThreadState.Aborted || _thread.ThreadState == System.Threading.ThreadState.Stopped)
                                 {
                                     _thread = new Thread(TimeCount);
+                                    _thread.IsBackground = true;
                                     _thread.Priority = ThreadPriority.Lowest;       //设置线程的优先级为最低
                                     _thread.Start();
                                 }
