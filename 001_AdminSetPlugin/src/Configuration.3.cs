@@ -23,11 +23,10 @@ namespace AdminSetPlugin
                 }
                 // The switch is allowed only when editing is possible, when a non-mail list is
                 // empty, on the mail page with Modify enabled, or on the dispatch page when column
-                // 7 of the selected row is "0". The dispatch test reads SelectedRows[0], so it
-                // throws when no row is selected and the earlier conditions are all false.
+                // 7 of the selected row is "0". With no row selected, the dispatch test is false.
                 if (!(mybtnModify.Enabled || (dgvList.RowCount <= 0 && !_tempType.Equals("pnlMail")) ||
                     (_tempType.Equals("pnlMail") && mybtnModify.Enabled) ||
-                    (_tempType.Equals("pnlDispatch") && dgvList.SelectedRows[0].Cells[7].Value.Equals("0"))))
+                    (_tempType.Equals("pnlDispatch") && dgvList.SelectedRows.Count > 0 && dgvList.SelectedRows[0].Cells[7].Value.Equals("0"))))
                 {
                     return;
                 }
@@ -406,7 +405,7 @@ namespace AdminSetPlugin
                         // When the selected row is past the fifth, the list scrolls so that row
                         // shows fifth from the top after the grid shrinks. Row 9 gives a first
                         // displayed row of 5.
-                        if (dgvList.Rows.Count > 5 && dgvList.SelectedRows[0].Index > 4)
+                        if (dgvList.Rows.Count > 5 && dgvList.SelectedRows.Count > 0 && dgvList.SelectedRows[0].Index > 4)
                         {
                             dgvList.FirstDisplayedScrollingRowIndex = dgvList.SelectedRows[0].Index - 4;
                         }
@@ -561,7 +560,7 @@ namespace AdminSetPlugin
                     }
                     // The scroll rule matches the detail toggle handler, so the selected row stays
                     // visible after the grid shrinks.
-                    if (dgvList.Rows.Count > 5 && dgvList.SelectedRows[0].Index > 4)
+                    if (dgvList.Rows.Count > 5 && dgvList.SelectedRows.Count > 0 && dgvList.SelectedRows[0].Index > 4)
                     {
                         dgvList.FirstDisplayedScrollingRowIndex = dgvList.SelectedRows[0].Index - 4;
                     }
@@ -580,8 +579,8 @@ namespace AdminSetPlugin
             if (!ucCheckDetail.Selected && dgvList.SelectedRows.Count > 0)
             {
                 // Double-clicking a row whose first cell is empty does not open the detail panel.
-                // The cell value is read without a null check.
-                if (!dgvList.SelectedRows[0].Cells[0].Value.ToString().Equals(string.Empty))
+                // A null cell value counts as empty.
+                if (dgvList.SelectedRows[0].Cells[0].Value != null && !dgvList.SelectedRows[0].Cells[0].Value.ToString().Equals(string.Empty))
                 {
                     ucCheckDetail.Selected = true;
                     // The toggle is set before the handler is called, because the handler reads
