@@ -75,9 +75,6 @@ namespace AdminSetPlugin
 
                             Action sa = new Action(() =>
                             {
-                                // Completion is checked only inside the success branch. If the
-                                // last reply to arrive is a failure, this block does not run for
-                                // it, even though _haveDoneCount has reached the row count.
                                 if (_haveDoneCount == _dtExcel.Rows.Count)//全部完成-导入数目与导入已完成数目一致
                                 {
                                     this.RefreshData();
@@ -197,6 +194,31 @@ namespace AdminSetPlugin
                                     {
                                         this.pnlBatch.Visible = false;
                                     }
+                                }
+                                // A failure can be the last reply of an import, so completion is
+                                // checked here as well.
+                                if (_haveDoneCount == _dtExcel.Rows.Count)//全部完成-导入数目与导入已完成数目一致
+                                {
+                                    this.RefreshData();
+                                    if (_importingForm != null)
+                                    {
+                                        _importingForm.Close();
+                                        _importingForm.Dispose();
+                                    }
+                                    _showfrom = false;
+                                    if (((_tempType.Equals("pnlGroupSelect") && !_isLogicGroup) && (_ucGroupsManage != null)) ||
+                                        _tempType.Equals("pnlDevice"))
+                                    {
+                                        this.pnlBatch.Visible = true;
+                                        this.btnExport.Visible = this.dgvList.RowCount > 0;
+                                    }
+                                    else
+                                    {
+                                        this.pnlBatch.Visible = false;
+                                    }
+                                    this.showTipsForm(0, GetLanguageName("ImportSuccessInfo"));
+                                    _thread.Abort();
+                                    _importthread.Abort();
                                 }
 
                             });
