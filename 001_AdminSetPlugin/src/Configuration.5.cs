@@ -265,11 +265,12 @@ namespace AdminSetPlugin
                 return;
             }
 
-            // CallID is optional. When it is given it must parse as an int, or int.Parse throws,
+            // CallID is optional. When it is given it must parse as an int,
             // and it must lie in 1..16776415 inclusive.
             if (_ucAccount.CallID != string.Empty)
             {
-                if ((int.Parse(_ucAccount.CallID) > 16776415) || int.Parse(_ucAccount.CallID) <= 0)
+                int callID;
+                if (!int.TryParse(_ucAccount.CallID, out callID) || (callID > 16776415) || callID <= 0)
                 {
                     showTipsForm(2, GetLanguageName("RuleCallID"));
                     return;
@@ -383,10 +384,11 @@ namespace AdminSetPlugin
         {
 
             // RadioType 0 accepts IDs 1..16776415. Any other type uses the 1..57070 range and its
-            // own tip. A non-numeric ID throws in int.Parse.
+            // own tip. A non-numeric ID fails the check and shows the tip.
+            int radioID;
             if (_ucDeviceManage.RadioType == 0)
             {
-                if (_ucDeviceManage.RadioID.Length <= 0 || int.Parse(_ucDeviceManage.RadioID) > 16776415 || int.Parse(_ucDeviceManage.RadioID) <= 0)
+                if (_ucDeviceManage.RadioID.Length <= 0 || !int.TryParse(_ucDeviceManage.RadioID, out radioID) || radioID > 16776415 || radioID <= 0)
                 {
                     showTipsForm(2, GetLanguageName("RuleRadioID"));
                     return;
@@ -394,7 +396,7 @@ namespace AdminSetPlugin
             }
             else
             {
-                if (_ucDeviceManage.RadioID.Length <= 0 || int.Parse(_ucDeviceManage.RadioID) > 57070 || int.Parse(_ucDeviceManage.RadioID) <= 0)
+                if (_ucDeviceManage.RadioID.Length <= 0 || !int.TryParse(_ucDeviceManage.RadioID, out radioID) || radioID > 57070 || radioID <= 0)
                 {
                     showTipsForm(2, GetLanguageName("RuleGroupIDOfAnalog"));
                     return;
