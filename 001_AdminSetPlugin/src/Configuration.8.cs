@@ -199,6 +199,8 @@ namespace AdminSetPlugin
         /// <param name="dgv"></param>
         public void EcxelToDataGridView(string filePath, DataGridView dgv)
         {
+            OleDbConnection Conn = null;
+            System.Data.OleDb.OleDbDataAdapter da = null;
             try
             {
                 string strConn;
@@ -210,15 +212,14 @@ namespace AdminSetPlugin
                 // .xlsx files.
                 connBuilder["Extended Properties"] = "Excel 12.0;HDR=YES";
                 strConn = connBuilder.ConnectionString;
-                OleDbConnection Conn = new OleDbConnection(strConn);//传入连接字符串，读取指定路径的 Excel 文件
+                Conn = new OleDbConnection(strConn);//传入连接字符串，读取指定路径的 Excel 文件
                 Conn.Open();//打开连接
                 string strSQL = "";
-                System.Data.OleDb.OleDbDataAdapter da = null;
                 DataSet myset = null;
                 //读取 Excel 的地方，Excel 的表名需要"sheet1"   
                 strSQL = "select  * from   [sheet1$]";
                 //使用前面的连接读取 Excel 文件中的 sheet1 表中的数据   
-                da = new OleDbDataAdapter(strSQL, strConn);
+                da = new OleDbDataAdapter(strSQL, Conn);
                 myset = new DataSet();
                 da.Fill(myset, "table1");
                 _dtExcel = myset.Tables[0];
@@ -510,6 +511,18 @@ namespace AdminSetPlugin
                 BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent(this.className + "EcxelToDataGridView", 0, ex.Message + ex.StackTrace);
 
                 showTipsForm(2, GetLanguageName("ImportFailedInfo").ToString());
+            }
+            finally
+            {
+                if (da != null)
+                {
+                    da.Dispose();
+                }
+                if (Conn != null)
+                {
+                    Conn.Close();
+                    Conn.Dispose();
+                }
             }
         }
         #endregion
