@@ -460,7 +460,7 @@ namespace AdminSetPlugin
                     // When the grid holds more than five rows and the selection is below the
                     // fifth, it scrolls so the selected row is the last of five visible rows. For
                     // example, selected index 9 scrolls the first visible row to 5.
-                    if (this.dgvList.Rows.Count > 5)
+                    if (this.dgvList.Rows.Count > 5 && this.dgvList.SelectedRows.Count > 0)
                     {
                         if (this.dgvList.SelectedRows[0].Index > 4)
                         {
