@@ -122,8 +122,7 @@ namespace AlarmRegionPlugin
                 List<string> radioIDList = ruleInfo.GetRadioIDList();
                 CmdParamProterty ruleRadioListProterty = new CmdParamProterty("RadioList");
                 // Each radio ID is wrapped in a "Radio" node. The parser for "Update Rule List
-                // Request" looks for "RadioID" directly under RadioList, so it does not read this
-                // exact shape back.
+                // Request" reads this shape back as well as bare "RadioID" nodes.
                 foreach (string radioID in radioIDList)
                 {
                     CmdParamProterty radioProterty = new CmdParamProterty("Radio");
@@ -299,14 +298,17 @@ namespace AlarmRegionPlugin
                     List<IParamProperty> ruleRadioListProterty = ruleProterty.GetChild("RadioList");
                     if (ruleRadioListProterty.Count == 1)
                     {
-                        // Reads "RadioID" children directly under RadioList. The rule list
-                        // response reads "Radio" wrappers instead, so the two paths expect
-                        // different layouts.
+                        // Reads "RadioID" children directly under RadioList, and also "Radio"
+                        // wrappers holding a "RadioID" child, the layout the rule list response uses.
                         List<IParamProperty> radioIDList = ruleRadioListProterty[0].GetChild("RadioID");
                         foreach (IParamProperty radioIDProterty in radioIDList)
                         {
                             string radioID = radioIDProterty.GetValue();
                             ruleInfo.AppendRadioID(radioID);
+                        }
+                        foreach (IParamProperty radioProterty in ruleRadioListProterty[0].GetChild("Radio"))
+                        {
+                            ruleInfo.AppendRadioID(radioProterty.GetChildValue("RadioID"));
                         }
                     }
                     updateRuleListData.AppendRuleInfo(ruleInfo);
