@@ -234,6 +234,11 @@ namespace AlarmRegionPlugin
                     // the scrollbar value.
                     _nScrollbarValue = 0;
                 }
+                else
+                {
+                    _lightScrollbarV.Visible = false;
+                    _nScrollbarValue = 0;
+                }
 
 
                 foreach (var pair in _chooseObjectList)
