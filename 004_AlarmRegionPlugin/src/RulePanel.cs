@@ -286,6 +286,10 @@ namespace AlarmRegionPlugin
                         this._selecedRuleInfoGuid = item.Key;
                         bFirst = false;
                     }
+                    else
+                    {
+                        temp.IsSeleced = false;
+                    }
                     locationY += 32;
                 }
                 this.OnSelecedRuleEvent(this._selecedRuleInfoGuid);
