@@ -142,6 +142,10 @@ namespace AnalyseXML
             xmlHeard.AppendChild(xmlBody);
             // The payload is moved under the header, not copied.
             xmlHeard.AppendChild(payload);
+            if (doc.DocumentElement != null)
+            {
+                doc.RemoveChild(doc.DocumentElement);
+            }
 
             doc.AppendChild(xmlHeard);
             return doc.OuterXml;
