@@ -48,9 +48,9 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                // The live dictionary escapes the lock; callers must not enumerate it while other
-                // threads modify it.
-                return _pAudioLinks;
+                // A copy is taken under the lock, so callers may enumerate it while other
+                // threads modify the list.
+                return new Dictionary<string, IAudioLink>(_pAudioLinks);
             }
         }
 
