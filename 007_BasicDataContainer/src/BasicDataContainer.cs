@@ -323,14 +323,17 @@ namespace BasicDataContainer
         public PatrolLocation GetPatroLocationByGuid(string locationGuid)
         {
             PatrolLocation temp = null;
-            foreach (PatrolLocation location in _patrolLocationList)
+            lock (_lock)
             {
-                // String Equals is ordinal and case-sensitive. The first matching location wins,
-                // and null is returned when none match.
-                if (location.GUID.Equals(locationGuid))
+                foreach (PatrolLocation location in _patrolLocationList)
                 {
-                    temp = location;
-                    break;
+                    // String Equals is ordinal and case-sensitive. The first matching location wins,
+                    // and null is returned when none match.
+                    if (location.GUID.Equals(locationGuid))
+                    {
+                        temp = location;
+                        break;
+                    }
                 }
             }
             return temp;
