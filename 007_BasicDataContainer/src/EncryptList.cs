@@ -54,8 +54,8 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                // Returns the live key table; changes made through it bypass the lock.
-                return _pEncrypt;
+                // Returns a copy of the key table; changes made to it do not affect the store.
+                return new Dictionary<string, IEncrypt>(_pEncrypt);
             }
         }
 
