@@ -341,9 +341,9 @@ namespace BasicDataContainer
                     else if (pEquipment is IDMRRepeaterMaster)
                     {
                         // The repeater list is keyed by the inner digit master's GUID (see
-                        // PushEquipment), so this indexer throws unless Guid equals that GUID. The
+                        // PushEquipment), so the entry is removed through that GUID. The
                         // digit-master entry stored alongside it is removed too.
-                        IDMRRepeaterMaster repeaterMaster = _pRepeaterMasterList[Guid];
+                        IDMRRepeaterMaster repeaterMaster = pEquipment as IDMRRepeaterMaster;
                         IDMRDigitMaster repeaterDigitMaster = repeaterMaster.RepeaterDigitMaster;
                         if (repeaterDigitMaster != null)
                         {
