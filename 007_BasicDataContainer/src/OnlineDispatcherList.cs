@@ -42,8 +42,11 @@ namespace BasicDataContainer
         /// <returns> 以键值对返回的在线调度 </returns>
         public Dictionary<string, IOnlineDispatcher> GetOnlineDispatchers()
         {
-            // Unlike the other readers this takes no lock at all and returns the live dictionary.
-            return _dispatcherList;
+            // Returns a copy taken under the lock, so callers can enumerate it safely.
+            lock (_lock)
+            {
+                return new Dictionary<string, IOnlineDispatcher>(_dispatcherList);
+            }
         }
 
         /// <summary>
