@@ -41,7 +41,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pTelemetry;
+                return new Dictionary<string, ITelemetry>(_pTelemetry);
             }
         }
         /// <summary>
