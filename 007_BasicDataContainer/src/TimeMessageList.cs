@@ -39,7 +39,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pTimeMessage;
+                return new Dictionary<string, ITimeMessage>(_pTimeMessage);
             }
         }
         /// <summary>
