@@ -135,15 +135,7 @@ namespace BasicDataContainer
             foreach (TreeNodeEquipment tn in treeNode.Nodes)
             {
                 TreeNodeEquipment equipmentNode = TreeNodeClone(tn);
-                // Each child is copied again into a fresh node with only type, object, GUIDs and
-                // text, so the recursive copy's own Nodes and status are not attached.
-                TreeNodeEquipment _node = new TreeNodeEquipment();
-                _node.EquipmentNodeType = equipmentNode.EquipmentNodeType;
-                _node.EquipmentObject = equipmentNode.EquipmentObject;
-                _node.OneselfGUID = equipmentNode.OneselfGUID;
-                _node.ParentGUID = equipmentNode.ParentGUID;
-                _node.ShowText = equipmentNode.ShowText;
-                parentNode.Nodes.Add(_node);
+                parentNode.Nodes.Add(equipmentNode);
             }
             // Nodes of other types are never produced; an empty Nodes collection gives a node with
             // no children.
