@@ -58,7 +58,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pUserAccounts;
+                return new Dictionary<string, IUserAccount>(_pUserAccounts);
             }
         }
 
