@@ -564,8 +564,11 @@ namespace BusinessCenter
             }
             catch (Exception ex)
             {
-                GetWriteLogFileContent(PluginName.BusinessCenter, (int)LogLevel.Fatal,
-                    string.Format("ProcessBusinessData is error {0}:", ex.Message));
+                if (!(pData is WriteLogFileBusinessData))
+                {
+                    GetWriteLogFileContent(PluginName.BusinessCenter, (int)LogLevel.Fatal,
+                        string.Format("ProcessBusinessData is error {0}:", ex.Message));
+                }
             }
         }
 
