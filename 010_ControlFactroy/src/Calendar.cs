@@ -332,9 +332,12 @@ namespace ControlFactroy
             {
                 string dateTimeText = string.Format("{0}/{1} {2}:{3}:{4}", _dateYearMonth, _selectDate, _tbHour.Text, _tbMinute.Text, _tbSecond.Text);
 
-                DateTime timeVal = DateTime.Parse(dateTimeText);
+                DateTime timeVal;
 
-                OnSelecedDateTime(timeVal);
+                if (DateTime.TryParse(dateTimeText, out timeVal))
+                {
+                    OnSelecedDateTime(timeVal);
+                }
             }
 
             g.Dispose();
@@ -881,8 +884,8 @@ namespace ControlFactroy
         /// Steps a time field by addNum and wraps it. When bSix is true the range is 0 to 59,
         /// otherwise 0 to 23. An empty box is first treated as "00". Because of that, the
         /// constructor can pass the start value as addNum: an hour of 9 gives "00" + 9 = "09". The
-        /// wrap only checks for exactly 60/24 and -1, so addNum is expected to be +1 or -1 except
-        /// on that first empty-box call.
+        /// wrap resets 60/24 or more to 0 and any negative value to the top, so addNum is expected
+        /// to be +1 or -1 except on that first empty-box call.
         /// </summary>
         void SetDateTime(TextBox tb, int addNum, bool bSix)
         {
@@ -897,11 +900,11 @@ namespace ControlFactroy
 
                 val += addNum;
 
-                if (val == 60)
+                if (val >= 60)
                 {
                     val = 0;
                 }
-                else if (val == -1)
+                else if (val < 0)
                 {
                     val = 59;
                 }
@@ -923,11 +926,11 @@ namespace ControlFactroy
 
                 val += addNum;
 
-                if (val == 24)
+                if (val >= 24)
                 {
                     val = 0;
                 }
-                else if (val == -1)
+                else if (val < 0)
                 {
                     val = 23;
                 }
