@@ -744,6 +744,15 @@ namespace ControlFactroy
                            Panel pElement = (Panel)this.Controls.Find("PListItem" + i.ToString(), true)[0];
                            if (pElement != null)
                            {
+                               foreach (Panel p in this.pListResult.Controls)
+                               {
+                                   if (p != pElement && p.Tag != null && p.Tag.Equals(1))
+                                   {
+                                       p.Tag = 0;
+                                       p.BackColor = ((int.Parse(p.Name.Substring(9, p.Name.Length - 9)) + 1) % 2 == 0) ? this._nodecolor2 : this._nodecolor;
+                                       p.Controls[0].ForeColor = this._listTextForeColr;
+                                   }
+                               }
                                this._firstPnl = pElement;
                                pElement.BackColor = Color.FromArgb(241, 189, 1);
                                pElement.Controls[0].ForeColor = Color.Black;
@@ -2063,7 +2072,7 @@ namespace ControlFactroy
                                     // is lowered again further down.
                                     this.TreeDoubleClick = true;
                                     this.SetTxtContent(((DataRow)item)[1].ToString(), "");
-                                    this._returnSelectTag = ((DataRow)item)[1].ToString();
+                                    this._returnSelectTag = ((DataRow)item)[0].ToString();
                                     this._selectTargetID = ((DataRow)item)[0].ToString();
                                     // As in the click path, 189 takes its SelectID from the third
                                     // column.
