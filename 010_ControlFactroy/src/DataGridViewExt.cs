@@ -365,6 +365,10 @@ namespace ControlFactroy
             {
                 value = this.OwningColumn.Name;
             }
+            if (bg != null) bg.Dispose();
+            if (a1 != null) a1.Dispose();
+            if (a2 != null) a2.Dispose();
+
             Rectangle t = new Rectangle(cellBounds.Location.X + (int)(cellBounds.Width - graphics.MeasureString(value.ToString(), new Font("Arial", 10f)).Width) / 2, cellBounds.Location.Y + 3, cellBounds.Size.Width - 26, cellBounds.Size.Height);
             graphics.DrawString(value.ToString(), cellStyle.Font, new SolidBrush(Color.White), t);
            
