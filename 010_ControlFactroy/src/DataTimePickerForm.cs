@@ -276,8 +276,8 @@ namespace ControlFactroy
             }
             else
             {
-                int hour = int.Parse(_tbHour.Text);
-                if (hour >= 24)
+                int hour;
+                if (!int.TryParse(_tbHour.Text, out hour) || hour >= 24)
                 {
                     _tbHour.Text = "00";
                 }
@@ -354,13 +354,13 @@ namespace ControlFactroy
 
             if (e.KeyCode == Keys.Up)
             {
-                // The arrow keys step the value with the 60-step wrap, and this handler is wired
-                // to the hour box as well.
-                this.SetDateTime(tb, 1, true, false);
+                // The arrow keys step the value. The hour box uses the 24-step wrap, the
+                // minute and second boxes the 60-step one.
+                this.SetDateTime(tb, 1, tb != _tbHour, false);
             }
             else if (e.KeyCode == Keys.Down)
             {
-                this.SetDateTime(tb, -1, true, false);
+                this.SetDateTime(tb, -1, tb != _tbHour, false);
             }
         }
 
