@@ -26,13 +26,13 @@ namespace ControlFactroy
         {
             get
             {
-                // Parses the shown text with the invariant culture and the format from AppConfig.
+                // Parses the shown text with the invariant culture and the display format.
                 // Any parse failure returns the current time rather than throwing, so callers
                 // cannot tell a failure from a real value.
                 try
                 {
                     CultureInfo cu = System.Globalization.CultureInfo.InvariantCulture;
-                    DateTime _dt = DateTime.ParseExact(_tbSelecedDateTime.Text, AppConfig.GetInstance.TimeFormat, cu);
+                    DateTime _dt = DateTime.ParseExact(_tbSelecedDateTime.Text, _datetimeFormat, cu);
                     return _dt;
                 }
                 catch
@@ -42,8 +42,8 @@ namespace ControlFactroy
             }
             set
             {
-                // Only the stored value changes here. SetValue also rewrites the displayed text.
-                _dtVaule = value;
+                // SetValue stores the value and rewrites the displayed text.
+                SetValue(value);
             }
         }
 
