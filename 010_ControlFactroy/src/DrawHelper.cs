@@ -21,9 +21,9 @@ namespace ControlFactroy
             GraphicsPath gp = new GraphicsPath();
             //起点坐标及圆弧大小  
             gp.AddArc(x, y, radius, radius, 180, 90);
-            gp.AddArc(width - radius, y, radius, radius, 270, 90);
-            gp.AddArc(width - radius, height - radius, radius, radius, 0, 90);
-            gp.AddArc(x, height - radius, radius, radius, 90, 90);
+            gp.AddArc(x + width - radius, y, radius, radius, 270, 90);
+            gp.AddArc(x + width - radius, y + height - radius, radius, radius, 0, 90);
+            gp.AddArc(x, y + height - radius, radius, radius, 90, 90);
             //finish figure  
             gp.CloseAllFigures();
             return gp;
