@@ -119,6 +119,7 @@ namespace ControlFactroy
             set
             {
                 _foreColor = value;
+                txt.ForeColor = value;
             }
         }
 
@@ -201,7 +202,7 @@ namespace ControlFactroy
 
             this.CalculateSizeAndPosition();
 
-            Draw(e.ClipRectangle, e.Graphics);
+            Draw(this.ClientRectangle, e.Graphics);
 
             base.OnPaint(e);
         }
