@@ -169,6 +169,7 @@ namespace ControlFactroy
                 {
                     value=BarMinValue;
                     PlayValue=value;
+                    this.Invalidate();
                     if(ValueChanged!=null)
                     {
                         ValueChanged(value);
@@ -180,6 +181,7 @@ namespace ControlFactroy
                 {
                     value=BarMaxValue;
                     PlayValue=value;
+                    this.Invalidate();
                     if (ValueChanged != null)
                     {
                         ValueChanged(value);
@@ -257,6 +259,7 @@ namespace ControlFactroy
                 {
                     value = BarMinValue;
                     PlayValue = value;
+                    this.Invalidate();
                     if (ValueChanged != null)
                     {
                         ValueChanged(value);
@@ -268,6 +271,7 @@ namespace ControlFactroy
                 {
                     value = BarMaxValue;
                     PlayValue = value;
+                    this.Invalidate();
                     if (ValueChanged != null)
                     {
                         ValueChanged(value);
