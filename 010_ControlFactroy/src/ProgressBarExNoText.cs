@@ -40,8 +40,8 @@ namespace ControlFactroy
                 , true);
             Width = 50;
             Height = 20;
-            // Keeping Width at 50 or more keeps the divisor ClientSize.Width - 2 * _Span at 48 or
-            // more in the mouse handlers.
+            // Keeping Width at 50 or more keeps the divisors in the mouse handlers at 44 or
+            // more.
             MinimumSize = new Size(50, 20);
             MaximumSize = new Size(200, 30);
             BarMinValue = 0;
@@ -126,10 +126,9 @@ namespace ControlFactroy
                  * 游标倍数 = （BarLeftValue - 控件范围值左侧）/控件区域范围；
                  */
                 //这里ClientSize.Width要减去游标的范围才是游标走过的区域
-                int value = ((BarLeftValue - this._Span) * (BarMaxValue - BarMinValue)) / (ClientSize.Width - 2 * this._Span) + BarMinValue;//游标代表的Bar值
-                // With Width 50, _Span 1 and range 0..100, x 25 gives (24 * 100) / 48 = 50. The
-                // right clamp x 45 gives 4400 / 48 = 91 after integer truncation, so dragging
-                // alone stops short of the maximum.
+                int value = ((BarLeftValue - this._Span) * (BarMaxValue - BarMinValue)) / (ClientSize.Width - 2 * this._Span - 4) + BarMinValue;//游标代表的Bar值
+                // With Width 50, _Span 1 and range 0..100, x 25 gives (24 * 100) / 44 = 54. The
+                // right clamp x 45 gives 4400 / 44 = 100, so dragging reaches the maximum.
                 if (value <= BarMinValue) //值小于等于最小值
                 {
                     PlayValue = value = BarMinValue;                   
@@ -181,16 +180,16 @@ namespace ControlFactroy
                 if (BarLeftValue <= this._Span)
                 {
                     BarLeftValue = this._Span;//刷新图像时候，游标显示不全情况
-                    // With the fixed 0..100 range, a release at the left edge reports 1 because 1
-                    // is above BarMinValue. A release at the right edge reports 100 through the
+                    // A release at the left edge reports BarMinValue through the minimum branch
+                    // below. A release at the right edge reports BarMaxValue through the
                     // maximum branch below.
-                    m = 1;
+                    m = BarMinValue;
                 }
                 //处理右边界  处理游标右边滑块显示不全的情况
                 if (BarLeftValue >= ClientSize.Width - _Span - 4)
                 {
                     BarLeftValue = ClientSize.Width - _Span - 4;
-                    m = 100;
+                    m = BarMaxValue;
                 }
                 //这里还需要改变游标的宽度值，就比如这里赋值宽度为200，但是传进去我的控件显示之后，宽度为50
                 //控件Max值为200，而控件的Width值为50(默认)，这个极值之间相差4倍
