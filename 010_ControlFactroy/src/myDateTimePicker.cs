@@ -20,13 +20,13 @@ namespace ControlFactroy
             }
             set 
             {
-                _dtVaule = value;
+                SetValue(value);
             }
         }
 
         /// <summary>
-        /// This updates both the displayed text and the stored field; the Value setter changes only
-        /// the field, and the getter reads only the text.
+        /// This updates both the displayed text and the stored field; the Value setter calls it,
+        /// and the getter reads only the text.
         /// </summary>
         public void SetValue(DateTime dt)
         {
