@@ -1089,6 +1089,12 @@ namespace DataCenter
                     // The analog master gets a MasterVolume object whenever one Volume element
                     // exists.
                     var mastervolume = new MasterVolume();
+                    var iRecord = 0;
+                    Int32.TryParse(record, out iRecord);
+                    mastervolume.SetRecord(iRecord);
+                    var iPlayback = 0;
+                    Int32.TryParse(playback, out iPlayback);
+                    mastervolume.SetPlayback(iPlayback);
                     analogMaster.SetVolume(mastervolume);
                 }
 
@@ -1764,7 +1770,7 @@ namespace DataCenter
             // Update and delete relationship notifications read flat properties, giving a single
             // entry each.
             LogicGroupShipBusinessData item = new LogicGroupShipBusinessData();
-            item.SetLogicGroupGUID(param.GetPropertyValue("LogicGrouGUID"));
+            item.SetLogicGroupGUID(param.GetPropertyValue("LogicGroupGUID"));
             item.SetDeviceGUID(param.GetPropertyValue("DeviceGUID"));
             item.SetDeviceType(param.GetPropertyValue("DeviveType"));
             if (item != null)
