@@ -32,9 +32,8 @@ namespace DispatcherClient
 
 		private IntPtr StructToIntPtr(Object pStruct)
 		{
-			byte[] Result = new byte[Marshal.SizeOf(pStruct)];
-			IntPtr TempStructIntPtr = Marshal.UnsafeAddrOfPinnedArrayElement(Result, 0);
-			Marshal.StructureToPtr(pStruct, TempStructIntPtr, true);
+			IntPtr TempStructIntPtr = Marshal.AllocHGlobal(Marshal.SizeOf(pStruct));
+			Marshal.StructureToPtr(pStruct, TempStructIntPtr, false);
 			return TempStructIntPtr;
 		}
 
