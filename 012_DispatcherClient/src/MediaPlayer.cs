@@ -86,7 +86,7 @@ namespace DispatcherClient
                     
                     // The buffer is rebuilt only when the requested file name changes; it compares
                     // CurrentMusicFile, not the resolved fallback path.
-                    if (buffer == null||!PreviousMusicFile.Equals(CurrentMusicFile))
+                    if (buffer == null||!string.Equals(PreviousMusicFile, CurrentMusicFile))
                     {
                         buffer = new SecondaryBuffer(musicFile, buffDes, sound_device_output);
                         PreviousMusicFile = CurrentMusicFile;
