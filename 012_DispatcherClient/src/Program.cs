@@ -154,7 +154,7 @@ namespace DispatcherClient
                 Process[] processes = Process.GetProcessesByName(current.ProcessName);//获取所有与当前进程名一样的进程
                 foreach (Process process in processes)//遍历所有找到的进程
                 {
-                    if ((process.Id != current.Id) && (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName))//根据进程ID不同及程序集在内存中的位置是否在进程所在的exe路径中来判断进程是否相同
+                    if ((process.Id != current.Id) && (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName))//根据进程ID不同及程序集在内存中的位置是否在进程所在的exe路径中来判断进程是否相同
                     {
                         if (config != null && config.Equals("1"))//如果IsLogout==1，则强行关闭进程
                         {
