@@ -626,6 +626,7 @@ namespace DispatcherClient
                         micInitValue = _micMaxValue / 2;
                     }
                     int micMinInitValue = AudioControlLib.Volum_GetRecordValue(AudioControlLib.VOLUM_MIN_VALUE);
+                    _isInitAudio = false;
 
                     // The device level is mapped back onto the 0..110 bar, and the division is
                     // skipped when the maximum is 0. For example, a level of 32767 with a maximum
@@ -643,6 +644,7 @@ namespace DispatcherClient
                     {
                         _ucProgressBarMic.Value = 110 * micInitValue / _micMaxValue;
                     }
+                    _isInitAudio = true;
 
 
                 }
@@ -765,8 +767,8 @@ namespace DispatcherClient
                 // The old volume control is only destroyed when either name actually changes.
                 if (!_soundCardName.Equals(soundName) || !_micCardName.Equals(micName))
                 {
-                    _soundCardName = soundName;
-                    _micCardName = micName;
+                    _soundCardName = string.Empty;
+                    _micCardName = string.Empty;
                     AudioControlLib.VolumCtrl_Destory();
                     InitSoundAdjustor();
                 }
