@@ -287,8 +287,8 @@ namespace DispatchPlugin
                             else
                             {
                                 callSession.IsMute = ClientConfig.AppConfig.GetInstance.IsMute;
-                                // The fallback uses IntercommVoice for all three panel kinds, SIP
-                                // and base stations included.
+                                // The fallback uses IntercommVoice for the intercom panel. SIP
+                                // and base stations use their own settings.
                                 SoundDirection _interPhoneSound = (AppConfig.GetInstance.IntercommVoice == "0") ? SoundDirection.SoundLeft : SoundDirection.SoundRight;
                                 callSession.SoundDirection = _interPhoneSound;
                             }
@@ -312,7 +312,7 @@ namespace DispatchPlugin
                             {
                                 //由配置文件决定
                                 callSession.IsMute = ClientConfig.AppConfig.GetInstance.IsMute;
-                                SoundDirection _interPhoneSound = (AppConfig.GetInstance.IntercommVoice == "0") ? SoundDirection.SoundLeft : SoundDirection.SoundRight;
+                                SoundDirection _interPhoneSound = (AppConfig.GetInstance.SipConnectVoice == "0") ? SoundDirection.SoundLeft : SoundDirection.SoundRight;
                                 callSession.SoundDirection = _interPhoneSound;
                             }
                             // SIP panels are registered under the group guid.
@@ -338,7 +338,7 @@ namespace DispatchPlugin
                             {
                                 //FrmMasterCallPanel的静音、音频左右声道由配置文件决定
                                 session.IsMute = ClientConfig.AppConfig.GetInstance.IsMute;
-                                SoundDirection _interPhoneSound = (AppConfig.GetInstance.IntercommVoice == "0") ? SoundDirection.SoundLeft : SoundDirection.SoundRight;
+                                SoundDirection _interPhoneSound = (AppConfig.GetInstance.DSCallVoice == "0") ? SoundDirection.SoundLeft : SoundDirection.SoundRight;
                                 session.SoundDirection = _interPhoneSound;
                             }
                             // The online status is set after mute and direction.
