@@ -370,9 +370,9 @@ namespace DispatchPlugin
             try
             {
                 Monitor.Enter(_lock, ref isLock);
-                // Returns the live dictionary, not a copy. The lock covers only fetching the
-                // reference.
-                return _logicGroupNodeList;
+                // Returns a copy taken under the lock, so callers can enumerate it without the
+                // lock.
+                return new Dictionary<string, DrawLogicGroupNode>(_logicGroupNodeList);
             }
             finally
             {

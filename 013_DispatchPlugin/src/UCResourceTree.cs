@@ -4110,7 +4110,7 @@ namespace DispatchPlugin
             bool exist = logicGroupNode.GetLogicGroupList().ContainsKey(logicGroupGuid);
             if (exist)
             {
-                logicGroupNode.GetLogicGroupList().Remove(logicGroupGuid);
+                logicGroupNode.RemoveLogicGroupNode(logicGroupGuid);
             }
             else
             {
