@@ -204,13 +204,18 @@ namespace DispatchPlugin
         /// <summary>
         /// The group counts as shown only when every GPS-equipped radio in it is shown; one hidden
         /// radio gives NotShow. If no radio has GPS, _groupOnMapImage and the group object keep
-        /// their previous values. The radio list is read here without taking _lock.
+        /// their previous values. The radio list is copied under _lock before it is read.
         /// </summary>
         public void GetRadioImage()
         {
             _isExistGroupOnMap = false;
             bool isShow = true;
-            foreach (var item in _radioNodeList)
+            List<KeyValuePair<string, DrawRadioNode>> radioList;
+            lock (_lock)
+            {
+                radioList = new List<KeyValuePair<string, DrawRadioNode>>(_radioNodeList);
+            }
+            foreach (var item in radioList)
             {
                 string radioGuid = item.Key;
                 IDMRRadio idmrRadio = EquipmentList.GetIntance.GetDMRRadioByRadioGuid(radioGuid);
@@ -241,16 +246,24 @@ namespace DispatchPlugin
             if (idmrGroup != null)
             {
                 bool enableFlag = false;
+                bool isMuted = false;
                 string[] mutegroups = new string[] { "" };
                 Dictionary<string, MuteGroupBusinessData> b = EquipmentList.GetIntance.GetMuteGroupList();
-                // Each pass overwrites enableFlag and mutegroups, so only the last mute group
-                // entry decides the result. An empty list leaves enableFlag false and clears the
-                // icon.
+                // Every enabled mute group entry is checked; the group is muted if any of them
+                // lists it. When no entry is enabled, including an empty list, the icon is cleared.
                 foreach (KeyValuePair<string, MuteGroupBusinessData> item in b)
                 {
-                    enableFlag = item.Value.GetEnableFlag();
+                    if (!item.Value.GetEnableFlag())
+                    {
+                        continue;
+                    }
+                    enableFlag = true;
                     string Groupguidlist = item.Value.GetGroups().ToString().TrimEnd(',');
                     mutegroups = Groupguidlist.Split(',');
+                    if (mutegroups.Contains(idmrGroup.GetRadioID().ToString()))
+                    {
+                        isMuted = true;
+                    }
                 }
                 if (!enableFlag)
                 {
@@ -259,7 +272,7 @@ namespace DispatchPlugin
                 }
 
                 // Matches on the group's radio ID as text, not on its GUID.
-                _muteImage = mutegroups.Contains(idmrGroup.GetRadioID().ToString()) ? ImageName.MuteSpeak : ImageName.CancelMuteSpeak;
+                _muteImage = isMuted ? ImageName.MuteSpeak : ImageName.CancelMuteSpeak;
             }
         }
 
