@@ -82,6 +82,7 @@ namespace DispatchPlugin
         private bool _isPressTrigger = false;
         private bool _bLongPress;//是否长按
         private bool _bShortFlag;//是否短按
+        private DateTime _dtPressStart;//按下时间
         private bool _isUserExterPTT;
         private bool _isMasterCall;
         private SoundDirection _soundDirection = SoundDirection.RightSound;
@@ -855,6 +856,7 @@ namespace DispatchPlugin
                 {
                     this.CallPanelStatus = CallPanelStatus.CallOut;
                     this.SessionID = sessionID;
+                    _bInitSendSuccess = true;
                     Invoke(new Action(() => 
                     {
                         //绘制单向音频包的动态图片
@@ -1210,15 +1212,15 @@ namespace DispatchPlugin
             try
             {
                 CloseChooseInfoForm();
-                // The incoming parameter is stored even when the panel is busy and the request is
-                // turned down.
-                _pCallStatusParam = callSendRequest;
+                // The incoming parameter is stored only when the panel is idle and takes the
+                // call.
                 // Returns true when the panel is not idle and does not take the call, and false
                 // when it has taken it. An exception also returns true.
                 if (CallPanelStatus != CallPanelStatus.CallNormal)
                 {
                     return true;
                 }
+                _pCallStatusParam = callSendRequest;
                 GlobalDispatch.GetInstance.IsDispatchCall = true;
                 CallPanelStatus = CallPanelStatus.CallIn;
                 SessionID = callSendRequest.SessionID;
@@ -1456,16 +1458,16 @@ namespace DispatchPlugin
                 // so the following key-up in CallOut cancels the call.
                 if (_isPressTrigger)//按压触发
                 {
-                    // dtStart is local and is set again on every key event, so on key-up it holds
-                    // the key-up time, not the time of the earlier key-down.
-                    DateTime dtStart = DateTime.Now;
+                    // dtStart is read from _dtPressStart, so on key-up it holds the time of the
+                    // key-down that started the call.
+                    DateTime dtStart = _dtPressStart;
                     if (bKeyDown)
                     {
                         //当且仅当处于正常状态并且也没有正在应答的时候才产生短按操作
                         if (_callPanelStatus == CallPanelStatus.CallNormal && this.SessionID==0)
                         {
                             _bShortFlag = false;
-                            dtStart = System.DateTime.Now;
+                            _dtPressStart = dtStart = System.DateTime.Now;
                             SendCallResquest(_callType, this.SessionID, _callRevName);
                         }
                         else
@@ -1491,8 +1493,8 @@ namespace DispatchPlugin
                     if (bKeyDown)
                     {
                         // In hold-to-talk mode, _bLongPress stops keyboard auto-repeat key-downs
-                        // from sending a second request while the key is held. It is cleared only
-                        // by a key-up that finds the panel in CallOut.
+                        // from sending a second request while the key is held. It is cleared by
+                        // every key-up.
                         if (_callPanelStatus == CallPanelStatus.CallNormal && _bLongPress == false && this.SessionID == 0)
                         {
                             _bLongPress = true;
@@ -1501,9 +1503,9 @@ namespace DispatchPlugin
                     }
                     else
                     {
+                        _bLongPress = false;
                         if (_callPanelStatus == CallPanelStatus.CallOut)
                         {
-                            _bLongPress = false;
                             CancelCallRequest();
                         }
                     }
@@ -1560,9 +1562,9 @@ namespace DispatchPlugin
                 }
                 else
                 {
-                    // Releasing the button cancels only once a session exists. A release that
-                    // comes before the server has answered sends no cancel.
-                    if (_callPanelStatus == CallPanelStatus.CallOut && this.SessionID != 0)
+                    // Releasing the button cancels the outgoing call, whether or not the server
+                    // has answered yet.
+                    if (_callPanelStatus == CallPanelStatus.CallOut)
                     {
                         CancelCallRequest();
                     }
