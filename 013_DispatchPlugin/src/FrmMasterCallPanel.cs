@@ -1786,9 +1786,9 @@ namespace DispatchPlugin
             {
                 _CallEquipmentRecord = new CallRecord(callRecordReport.SendAlias, true);
                 _CallEquipmentRecord.CallStatus = CallPanelStatus;
-                // int.Parse throws here for a non-numeric SendID, even though the picture lookup
-                // above used TryParse. The rest of this report is then not applied.
-                _CallEquipmentRecord.CallID = int.Parse(callRecordReport.SendID);
+                // The ID parsed for the picture lookup above is reused, so a non-numeric SendID
+                // gives 0.
+                _CallEquipmentRecord.CallID = id;
                 _CallEquipmentRecord.CallType = CallType.CallRadio;
                 _CallEquipmentRecord.CallKind = _CallKind;
             }
@@ -1880,7 +1880,7 @@ namespace DispatchPlugin
                     _callSendAlias = GlobalDispatch.GetInstance.AllCallName;
                     if (int.TryParse(callStatusParam.ReceiverID, out callerID))
                     {
-                        _callSendID = int.Parse(callStatusParam.SendID);
+                        _callSendID = int.Parse(callStatusParam.ReceiverID);
                     }
                 }
                 else
