@@ -252,8 +252,7 @@ namespace DispatchPlugin
                 _tracklineColor = System.Drawing.Color.FromArgb(_pDMRRadio.TrackingLineColor);
                 _bShowRoutes = _pDMRRadio.IsDrawTrackingLine;
                 int nAndOrFlag = _pDMRRadio.GetAndOrFlag();
-                // Unlike the constructor, flag 0 is not handled here, so it keeps whatever tick
-                // and AND/OR state the previous radio left.
+                // As in the constructor, flags 0 and 2 both load as time only.
                 if (nAndOrFlag == 1)
                 {
                     //distance only
@@ -262,7 +261,7 @@ namespace DispatchPlugin
                     _bOr = 0;
                     _bAnd = 0;
                 }
-                else if (nAndOrFlag == 2)
+                else if (nAndOrFlag == 0 || nAndOrFlag == 2)
                 {
                     //time only
                     _bDistance = false;
