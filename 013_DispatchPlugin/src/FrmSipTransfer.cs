@@ -226,7 +226,7 @@ namespace DispatchPlugin
                     {
                         _imageTransfer = Resource.transfer_btn;
                         var radio = EquipmentList.GetIntance.GetDMRRadioByRadioID(_selecedID);
-                        if (radio != null)
+                        if (radio != null && string.IsNullOrEmpty(_selecedMasterGuid))
                         {
                             _selecedMasterGuid = radio.GetLoginMasterGUID();
                         }
@@ -273,6 +273,8 @@ namespace DispatchPlugin
                 // disabled and any earlier group ID is dropped, so transfer cannot go ahead.
                 if (!string.IsNullOrEmpty(_selecedMasterGuid))
                 {
+                    _selecedID = 0;
+                    _imageTransfer = Resource.transfer_btn_disable;
                     _cbxGroup.Enabled = true;
                     _cbxGroup.SetNormalImage = Resource.dropdown1;
                     this.SetGroupListInfo(_cbxGroup, _selecedMasterGuid);
