@@ -132,6 +132,8 @@ namespace DispatchPlugin
         {
             base.OnSizeChanged(e);
             _treeViewScrollbar.Location = new Point(Width - 12, 0);
+            InitLogicGroupInfo();
+            Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -397,9 +399,9 @@ namespace DispatchPlugin
                     SizeF blankSize = new SizeF();
                     Dictionary<string, DrawRadioNode> radioList = logicGroupNode.GetRadioNodeList();
 
-                    // Returns as soon as a group has no radios, so radios in deeper subgroups of
-                    // such a group are never reached by this search.
-                    if (radioList.Count == 0)
+                    // Returns only when a group has neither radios nor subgroups, so radios in
+                    // deeper subgroups are still reached by this search.
+                    if (radioList.Count == 0 && logicGroupNode.GetLogicGroupList().Count == 0)
                     {
                         return false;
                     }
@@ -734,8 +736,7 @@ namespace DispatchPlugin
         /// Shortens the name one character at a time until "name...count" fits in length, so the
         /// count suffix is never cut. Example: "Group North (12)" too wide becomes "Group Nort...
         /// (12)", then "Group Nor... (12)" and so on. If even the bare "..." plus suffix is wider
-        /// than length, the loop keeps removing until Remove is called on an empty string and
-        /// throws.
+        /// than length, the loop stops once the name is empty and returns "..." plus the suffix.
         /// </summary>
         private string InterceptString(string showText, string addText, Font f, float length, out SizeF sizeName)
         {
@@ -749,13 +750,12 @@ namespace DispatchPlugin
             }
             // Each pass measures the full string again, so the cost grows with how much has to be
             // cut; this runs for every visible and hidden node on each layout pass.
-            do
+            while (sizeName.Width >= length && showText.Length > 0)
             {
                 showText = showText.Remove(showText.Length - 1);
                 endShowText = string.Format("{0}...{1}", showText, addText);
                 sizeName = g.MeasureString(endShowText, f);
             }
-            while (sizeName.Width >= length);
             g.Dispose();
             return endShowText;
         }
@@ -1124,8 +1124,8 @@ namespace DispatchPlugin
                     }
                     // Called for every top-level group, even collapsed ones, so stale selection on
                     // hidden children is cleared as well.
-                    SetChildLogicGroupExpand(logicGroupNode,p, MouseStatus.MouseUp, e.Button,
-                        ref _selecedGuid, ref rect);
+                    SetChildLogicGroupExpand(logicGroupNode, logicGroupNode.IsExpand ? p : new Point(-1, -1),
+                        MouseStatus.MouseUp, e.Button, ref _selecedGuid, ref rect);
 
                     InitLogicGroupInfo();
                 }
@@ -1356,6 +1356,7 @@ namespace DispatchPlugin
                 }
                 else
                 {
+                    _nScrollbarValue = 0;
                     _treeViewScrollbar.Value = 0;
                 }
             }
