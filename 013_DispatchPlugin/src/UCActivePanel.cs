@@ -91,8 +91,19 @@ namespace DispatchPlugin
             {
                 Action action = () =>
                 {
+                    var removedPanels = new List<miniCallPanel>(_miniCallPanelList);
+                    foreach (var tile in removedPanels)
+                    {
+                        tile.OnCloseMiniCallPanel -= pCallPanel_OnCloseMiniCallPanel;
+                        tile.OnSendCancelResponse -= pCallPanel_OnSendCancelResponse;
+                        tile.OnClickPopUpCallPanel -= pCallPanel_OnClickPopUpCallPanel;
+                    }
                     _miniCallPanelList.Clear();
                     this.Controls.Clear();
+                    foreach (var tile in removedPanels)
+                    {
+                        tile.Dispose();
+                    }
                     ResetMiniCallPannels();
                 };
                 this.Invoke(action);
