@@ -110,7 +110,7 @@ namespace DispatchPlugin
         /// </summary>
         private string[] MeasureStringName(float width, string name)
         {
-            SizeF sizeF = base.CreateGraphics().MeasureString(name, _font);
+            SizeF sizeF = MeasureWithPanel(name);
 
             if (sizeF.Width < width)
             {
@@ -133,7 +133,7 @@ namespace DispatchPlugin
                 }
 
                 tempText = name.Substring(0, index);
-                sizeF = base.CreateGraphics().MeasureString(tempText, _font);
+                sizeF = MeasureWithPanel(tempText);
 
             } while (sizeF.Width <= width);
 
@@ -143,7 +143,7 @@ namespace DispatchPlugin
             index--;
             firstLineName = name.Substring(0, index);
             name = name.Substring(index);
-            sizeF = base.CreateGraphics().MeasureString(name, _font);
+            sizeF = MeasureWithPanel(name);
 
             // 120 is the panel width of 128 minus the 8 px left margin, so the second line may use
             // the whole row.
@@ -157,11 +157,19 @@ namespace DispatchPlugin
             {
                 name = name.Remove(name.Length - 1);
                 tempText = string.Format("{0}...", name);
-                sizeF = base.CreateGraphics().MeasureString(tempText, _font);
+                sizeF = MeasureWithPanel(tempText);
 
             } while (sizeF.Width >= 120);
 
             return new string[] { firstLineName, tempText };
+        }
+
+        private SizeF MeasureWithPanel(string text)
+        {
+            using (Graphics g = base.CreateGraphics())
+            {
+                return g.MeasureString(text, _font);
+            }
         }
 
         private Image GetDrawImageGroup()
