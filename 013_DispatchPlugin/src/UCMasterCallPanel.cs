@@ -878,7 +878,7 @@ namespace DispatchPlugin
                     _callSendAlias = GlobalDispatch.GetInstance.AllCallName;
                     if (int.TryParse(callStatusParam.ReceiverID, out crrentCallID))
                     {
-                        _callSendID = int.Parse(callStatusParam.SendID);
+                        _callSendID = int.Parse(callStatusParam.ReceiverID);
                     }
                 }
                 else
@@ -915,22 +915,25 @@ namespace DispatchPlugin
         private string InterceptString(string showText, string addText, Font f, float length)
         {
             string textReturn = string.Format("{0}{1}", showText, addText);
-            SizeF textSize = base.CreateGraphics().MeasureString(textReturn, f);
-
-            if (textSize.Width < length)
+            using (Graphics graphics = base.CreateGraphics())
             {
+                SizeF textSize = graphics.MeasureString(textReturn, f);
+
+                if (textSize.Width < length)
+                {
+                    return textReturn;
+                }
+
+
+                do
+                {
+                    showText = showText.Remove(showText.Length - 1);
+                    textReturn = string.Format("{0}...{1}", showText, addText);
+                    textSize = graphics.MeasureString(textReturn, f);
+
+                } while (!(textSize.Width < length));
                 return textReturn;
             }
-
-
-            do
-            {
-                showText = showText.Remove(showText.Length - 1);
-                textReturn = string.Format("{0}...{1}", showText, addText);
-                textSize = base.CreateGraphics().MeasureString(textReturn, f);
-
-            } while (!(textSize.Width < length));
-            return textReturn;
         }
 
         private void ChangeCallPanelStatus(CallPanelStatus panelStatus)
@@ -2484,7 +2487,6 @@ namespace DispatchPlugin
                             && !_bLongPress)
                         {
                             longPressKeyDownTime = DateTime.Now;
-                            _bLongPress = true;
                             if (_callSendType == BusinessCenter.CallType.CallTypeRadio)
                             {
                                 bool bOffLine = IsRadioOffLine(_callSendID);
@@ -2498,6 +2500,7 @@ namespace DispatchPlugin
                                 _pBusinessCenter.GetWriteLogFileContent(className + "SetPressKeyBoard-longPress", (int)MsgLogChannel.MsgLogFive, "user has no permission to call");
                                 return;
                             }
+                            _bLongPress = true;
                             SendCallResquest(_callSendType, SessionID, _callSendID.ToString());
                         }
                     }
