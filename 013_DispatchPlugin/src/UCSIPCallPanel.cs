@@ -714,9 +714,9 @@ namespace DispatchPlugin
                 int n = _phoneNum.Length - 12;
                 _phoneNum0 = _phoneNum.Substring(0, n);
                 _phoneNum1 = _phoneNum.Substring(n);
-                // After the split, row 0 holds at most 12 characters, because the 24-character cap
-                // in PutInKeypad keeps n at 12 or less. The pad loop therefore always reaches 12.
-                while (_phoneNum0.Length != 12)
+                // After the split, row 0 is padded up to 12 characters. A reported number longer
+                // than 24 characters leaves row 0 longer than 12, and it is kept unpadded.
+                while (_phoneNum0.Length < 12)
                 {
                     _phoneNum0 = _phoneNum0.Insert(0, " ");
                 }
