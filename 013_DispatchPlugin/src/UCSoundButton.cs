@@ -243,6 +243,7 @@ namespace DispatchPlugin
             set
             {
                 _soundStatus = value;
+                _imageBack = Resource.SoundBar;
                 switch (_soundStatus)
                 {
                     case SoundStatus.NotSound:
