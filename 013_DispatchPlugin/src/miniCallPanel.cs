@@ -260,7 +260,11 @@ namespace DispatchPlugin
         /// </summary>
         private string InterceptString(string showText, Font f, float length)
         {            
-            SizeF sz = base.CreateGraphics().MeasureString(showText, f);
+            SizeF sz;
+            using (Graphics mg = base.CreateGraphics())
+            {
+                sz = mg.MeasureString(showText, f);
+            }
             if (sz.Width < length)
             {
                 return showText;
@@ -274,7 +278,10 @@ namespace DispatchPlugin
                     // characters and throw once it is empty.
                     showText = showText.Remove(showText.Length - 1);
                     string newShowText = showText + "...";
-                    sz = base.CreateGraphics().MeasureString(newShowText, f);
+                    using (Graphics mg = base.CreateGraphics())
+                    {
+                        sz = mg.MeasureString(newShowText, f);
+                    }
                 } while (sz.Width >= length);
                 return showText + "...";
             }
