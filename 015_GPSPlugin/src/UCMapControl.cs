@@ -869,7 +869,7 @@ namespace GPSPlugin
                                         PatrolLocationList.GetInstance.CurrentLocation.LineGuid = PatrolLineList.GetInstance.CurrentLineInfo.LineGUID;
                                         // Stored as "X,Y". GetPatrolLocations splits on ',' and
                                         // drops any value that does not give exactly two parts.
-                                        PatrolLocationList.GetInstance.CurrentLocation.Coordinates = newDataX + "," + newDataY;
+                                        PatrolLocationList.GetInstance.CurrentLocation.Coordinates = newDataX.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + newDataY.ToString(System.Globalization.CultureInfo.InvariantCulture);
                                         message.Location = PatrolLocationList.GetInstance.CurrentLocation;
                                         this._pBusinessCenter.ProcessBusinessData(message);
                                     }
