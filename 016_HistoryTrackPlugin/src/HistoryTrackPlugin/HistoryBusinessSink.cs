@@ -259,6 +259,7 @@ namespace HistoryTrackPlugin
             {
                 if (_pBackGroundWorker != null)
                 {
+                    _pBackGroundWorker.CancelAsync();
                     _pBackGroundWorker.Dispose();
                 }
                 _pBackGroundWorker = null;
@@ -283,7 +284,7 @@ namespace HistoryTrackPlugin
             {
                 while (_playIndex < _sortedGpsNodeList.Count)
                 {
-                    if (_pBackGroundWorker.CancellationPending)
+                    if (((BackgroundWorker)sender).CancellationPending)
                     {
                         break;
                     }
