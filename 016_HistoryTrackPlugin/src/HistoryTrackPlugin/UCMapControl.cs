@@ -1140,23 +1140,20 @@ namespace HistoryTrackPlugin
                     //编辑提示框X坐标位置，使其不超出显示屏幕的右边界
                     int tmp_y = p.Y;
                     //编辑提示框Y坐标位置，使其不超出显示屏幕的下边界
-                    int screenWidth = ss.Bounds.Width;
-                    int screenHeight = ss.Bounds.Height;
-
                     // Keeps the tooltip inside the screen's right edge. Example: width 1920,
                     // tooltip 300, x 1800 moves it to 1620.
-                    if (tmp_x + _ucEquipmentToolTip.Width > screenWidth)
+                    if (tmp_x + _ucEquipmentToolTip.Width > ss.Bounds.Right)
                     {
-                        tmp_x = ss.Bounds.Width - _ucEquipmentToolTip.Width;
+                        tmp_x = ss.Bounds.Right - _ucEquipmentToolTip.Width;
                     }
 
                     // Same clamp against the bottom edge.
-                    if (tmp_y + _ucEquipmentToolTip.Height > screenHeight)
+                    if (tmp_y + _ucEquipmentToolTip.Height > ss.Bounds.Bottom)
                     {
-                        tmp_y = ss.Bounds.Height - _ucEquipmentToolTip.Height;
+                        tmp_y = ss.Bounds.Bottom - _ucEquipmentToolTip.Height;
                     }
                     //设置提示信息显示的坐标位置
-                    _ucEquipmentToolTip.Location = new Point(ss.Bounds.Left + tmp_x, tmp_y);
+                    _ucEquipmentToolTip.Location = new Point(tmp_x, tmp_y);
 
                     // Show is called only while the tooltip is hidden, with the parent as owner.
                     // Later moves only update Location.
