@@ -179,6 +179,9 @@ namespace LogFileLibrary
         {
             try
             {
+                appender.File = string.Empty;
+                appender.ActivateOptions();
+
                 DirectoryInfo directoryInfo = new DirectoryInfo(LogPath);
 
                 foreach (FileInfo fileInfo in directoryInfo.GetFiles())
@@ -207,8 +210,8 @@ namespace LogFileLibrary
         }
 
         /// <summary>
-        /// This method differs from ClearLogFile only in releasing the appender's file before the
-        /// delete loop, so that the currently open file can also be removed.
+        /// Like ClearLogFile, this method releases the appender's file before the delete loop, so
+        /// that the currently open file can also be removed.
         /// </summary>
         private void ClearAllLogFile(string LogPath)
         {
