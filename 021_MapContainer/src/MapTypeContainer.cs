@@ -38,8 +38,7 @@ namespace MapContainer
         }
 
         /// <summary>
-        /// Reads fall back to "GoogleMap" when unset, but lookups use the raw _mapName, so the
-        /// default never selects a plugin.
+        /// Reads fall back to "GoogleMap" when unset, and lookups use the same default.
         /// </summary>
         public string CurrentMapName
         {
@@ -90,9 +89,9 @@ namespace MapContainer
         {
             lock (_lock)
             {
-                if (_mapNameToFullName.ContainsKey(_mapName))
+                if (_mapNameToFullName.ContainsKey(CurrentMapName))
                 {
-                    string fullName = _mapNameToFullName[_mapName];
+                    string fullName = _mapNameToFullName[CurrentMapName];
 
                     if (!string.IsNullOrEmpty(fullName))
                     {
@@ -135,9 +134,9 @@ namespace MapContainer
         {
             lock (_lock)
             {
-                if (_mapConfigParameter.ContainsKey(_mapName))
+                if (_mapConfigParameter.ContainsKey(CurrentMapName))
                 {
-                    return _mapConfigParameter[_mapName];
+                    return _mapConfigParameter[CurrentMapName];
                 }
                 return string.Empty;
             }
