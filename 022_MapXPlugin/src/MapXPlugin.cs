@@ -882,6 +882,7 @@ namespace MapXPlugin
                     // Type.Missing updates the geometry and style and leaves the row values as
                     // they are.
                     pTempFeature.Update(pTempFeature, Type.Missing);
+                    return true;
                 }
 
                 return false;
@@ -924,6 +925,7 @@ namespace MapXPlugin
                         }
                     }
                     pTempFeature.Update(pTempFeature, Type.Missing);
+                    return true;
                 }
 
                 return false;
@@ -1241,6 +1243,11 @@ namespace MapXPlugin
                 {
                     g_layerTrackLine.DeleteFeature(g_featureMarker.FeatureID);
                 }
+                foreach (object obj in g_trackingPoints.ToArray())
+                {
+                    g_layerTrackLine.DeleteFeature(obj);
+                }
+                g_trackingPoints.Clear();
                 g_featureLine = null;
                 g_featureMarker = null;
                 //创建线
@@ -1374,10 +1381,10 @@ namespace MapXPlugin
                     ppPoint.Set(longitude, latitude);
 
                     Points points = g_featureLine.Parts[1];
-                    points.Add(ppPoint);
                     //排序
                     Point preXY = new PointClass();
-                    preXY.Set(g_featureMarker.CenterX, g_featureMarker.CenterY);
+                    preXY.Set(points[points.Count].X, points[points.Count].Y);
+                    points.Add(ppPoint);
                     int direct = MapPointsBearing(preXY, ppPoint);
                     //draw
                     Feature pTempFeature = this.axMapX.FeatureFactory.CreateSymbol(ppPoint, g_layerFollowLine.Style);
@@ -1788,7 +1795,7 @@ namespace MapXPlugin
                         case UrlOperateTool.SCREENSHOT:
                             // The map is exported as PNG and then opened with the program Windows
                             // associates with that file type.
-                            string strPath = @"c:\\map.png";
+                            string strPath = Path.Combine(Path.GetTempPath(), "map.png");
                             this.axMapX.ExportMap(strPath, ExportFormatConstants.miFormatPNG);
                             if (System.IO.File.Exists(strPath))
                             {
@@ -1883,6 +1890,7 @@ namespace MapXPlugin
             // the layer references are dropped before reloading, so later calls do not act on
             // stale features.
             this.g_marker.Clear();
+            this.g_trackingPoints.Clear();
             this.g_followPoints.Clear();
             this.g_followLine.Clear();
             this.g_region.Clear();
