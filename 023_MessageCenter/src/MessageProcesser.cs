@@ -82,7 +82,7 @@ namespace MessageCenter
                         {
                             // Slots are handed out in first-seen order. The first module gets
                             // queue 0 and the second gets queue 1.
-                            iiii = this._mapModule.Count;
+                            iiii = this._mapModule.Count % MessageProcesser.QUEUETHREADCOUNT;
                             this._mapModule.Add(segMsg.ModelCode, iiii );
                         }
                         this._mapMessageQueue[iiii].PushMessage(new MessageNode(messageProcess, segMsg ));
