@@ -50,8 +50,17 @@ namespace OpenStreetMapPlugin
                 foreach (object obj in GetPointList)
                 {
                     PointF pf = (PointF)obj;
+                    if (listX.Count > 0 && (float)listX[listX.Count - 1] == pf.X && (float)listY[listY.Count - 1] == pf.Y)
+                    {
+                        continue;
+                    }
                     listX.Add(pf.X);
                     listY.Add(pf.Y); 
+                }
+                if (listX.Count > 1 && (float)listX[0] == (float)listX[listX.Count - 1] && (float)listY[0] == (float)listY[listY.Count - 1])
+                {
+                    listX.RemoveAt(listX.Count - 1);
+                    listY.RemoveAt(listY.Count - 1);
                 }
                 //S平方米 
                 double S = CalPolygonArea(listX, listY, true);// 由多个点求得的图形面积注意第3个参数，会影响面积大小，一定要注意设置
@@ -216,9 +225,9 @@ namespace OpenStreetMapPlugin
                             mq = mq + 1;
                         }
                     }
-                    // The larger group is taken as interior angles. Each angle in the other group
+                    // The group that yields the smaller area is taken as interior angles. Each angle in the other group
                     // is replaced by 2π minus that angle.
-                    if (S > mn)// *逆时针和顺时针情况下，算出来的余量面积是不同的，所以还要具体考察pointx,pointy的储存情况，还有旋转方向（这个与地理测量X,Y方向的定义差异有关的） 
+                    if (S + ((2 * PI) * mq - mn) < 2 * PI * jarea - S + mn)// *逆时针和顺时针情况下，算出来的余量面积是不同的，所以还要具体考察pointx,pointy的储存情况，还有旋转方向（这个与地理测量X,Y方向的定义差异有关的） 
                     {
                         mL = S + ((2 * PI) * mq - mn);
                     }
