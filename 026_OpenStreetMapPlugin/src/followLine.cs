@@ -132,11 +132,14 @@ namespace OpenStreetMapPlugin
         {
             // Unlike DeletePoint, an empty queue returns null here instead of throwing. A returned
             // point is removed from the line.
-            if (_lineNodeList.Count > 0)
+            lock (_lock)
             {
-                return _lineNodeList.Dequeue();
+                if (_lineNodeList.Count > 0)
+                {
+                    return _lineNodeList.Dequeue();
+                }
+                return null;
             }
-            return null;
         }
         /// <summary>
         /// 得到线占的范围点
@@ -221,10 +224,10 @@ namespace OpenStreetMapPlugin
             double bearing;
             const double radToDeg = 180.0 / Math.PI;  
             // Y is read as latitude and X as longitude.
-            double lat1 = from.Y;
-            double lon1 = from.X;
-            double lat2 = to.Y;
-            double lon2 = to.X;   
+            double lat1 = from.Y / radToDeg;
+            double lon1 = from.X / radToDeg;
+            double lat2 = to.Y / radToDeg;
+            double lon2 = to.X / radToDeg;   
             bearing = -Math.Atan2(Math.Sin(lon1 - lon2) * Math.Cos(lat2), Math.Cos(lat1) * Math.Sin(lat2) - Math.Sin(lat1) * Math.Cos(lat2) * Math.Cos(lon1 - lon2));   
             // Atan2 yields (-π, π]. After the negation, adding 2π moves negative results into [0,
             // 2π).
