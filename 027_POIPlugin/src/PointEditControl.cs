@@ -97,10 +97,10 @@ namespace POIPlugin
             base.OnPaint(e);
             using (Pen pen = new Pen(System.Drawing.ColorTranslator.FromHtml("#1a1d29")))
             {
-                SizeF Regname = e.Graphics.MeasureString(_regionName, AppConfig.GetInstance.LittleFontBold);
-                SizeF Regcolor = e.Graphics.MeasureString(_regionColor, AppConfig.GetInstance.LittleFontBold);
+                SizeF Regname = e.Graphics.MeasureString(_regionName, AppConfig.GetInstance.BigFontRegular);
+                SizeF Regcolor = e.Graphics.MeasureString(_regionColor, AppConfig.GetInstance.BigFontRegular);
                 // The label column is as wide as the wider of the two labels, measured in
-                // LittleFontBold. For widths 40 and 55, the name box and combo start at x = 70.
+                // BigFontRegular. For widths 40 and 55, the name box and combo start at x = 70.
                 float biaohao = Regname.Width > Regcolor.Width ? Regname.Width : Regcolor.Width;
                 // Layout is recalculated on every paint and overrides the designer positions, so
                 // the fields follow the control's current width.
