@@ -339,6 +339,11 @@ namespace DrareRio
                         buffertemp = null;
                     }
                 }
+                else
+                {
+                    CloseSocket();
+                    return;
+                }
                 int byteLen = 0;
                 while (true)
                 {
@@ -504,11 +509,11 @@ namespace DrareRio
             {
                 if (dncryptCommand == 1)
                 {
-                    byte[] bDncrypt = DencryptAlgorithm(decryptBytes);
+                    byte[] bDncrypt = decryptBytes;
                     dncryptCommand = bDncrypt[0];
                     length = bDncrypt.Length;
                     decryptBytes = new byte[length - 1];
-                    Array.Copy(decryptBytes, 1, bDncrypt, 0, length - 1);
+                    Array.Copy(bDncrypt, 1, decryptBytes, 0, length - 1);
                 }
                 else if (dncryptCommand == 2)
                 {
@@ -516,7 +521,7 @@ namespace DrareRio
                     dncryptCommand = bDncrypt[0];
                     length = bDncrypt.Length;
                     decryptBytes = new byte[length - 1];
-                    Array.Copy(decryptBytes, 1, bDncrypt, 0, length - 1);
+                    Array.Copy(bDncrypt, 1, decryptBytes, 0, length - 1);
                 }
                 else
                 {
@@ -555,15 +560,15 @@ namespace DrareRio
                     dncryptCommand = bDncrypt[0];
                     length = bDncrypt.Length;
                     decryptBytes = new byte[length - 1];
-                    Array.Copy(decryptBytes, 1, bDncrypt, 0, length - 1);
+                    Array.Copy(bDncrypt, 1, decryptBytes, 0, length - 1);
                 }
                 else if (dncryptCommand == 2)
                 {
-                    byte[] bDncrypt = DecompressionAlgorithm(decryptBytes);
+                    byte[] bDncrypt = decryptBytes;
                     dncryptCommand = bDncrypt[0];
                     length = bDncrypt.Length;
                     decryptBytes = new byte[length - 1];
-                    Array.Copy(decryptBytes, 1, bDncrypt, 0, length - 1);
+                    Array.Copy(bDncrypt, 1, decryptBytes, 0, length - 1);
                 }
                 else
                 {
