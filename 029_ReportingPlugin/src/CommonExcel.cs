@@ -36,7 +36,7 @@ namespace ReportingPlugin
 
                 _dtTemp = dtTemp;
            //初始化Excel应用程序接口
-                Excel.Application oExcel = new Excel.Application();
+                Excel.Application oExcel = xlApp = new Excel.Application();
                 Excel.Workbook wbook = oExcel.Workbooks.Add(System.Reflection.Missing.Value);
 
                 // The loop runs exactly once, so the workbook always gets a single added sheet
@@ -109,7 +109,7 @@ namespace ReportingPlugin
                     wbook.Saved = true;
                     // This dereferences _dtTemp without the null check above, so a null table ends
                     // in the catch block and the failure message.
-                    if (_dtTemp.TableName != null)
+                    if (!string.IsNullOrEmpty(_dtTemp.TableName))
                         wsheet.Name = _dtTemp.TableName.ToString();
                 }
 
@@ -123,6 +123,7 @@ namespace ReportingPlugin
                 // wrapper can be released.
                 oExcel.Quit();
                 oExcel = null;
+                xlApp = null;
                 GC.Collect();
 
 
@@ -133,6 +134,8 @@ namespace ReportingPlugin
             }
             catch (Exception ex)
             {
+                Dispose();
+
                 // The finished notification is sent on failure as well, so the host always leaves
                 // its exporting state whatever the outcome.
                 ReportingPluginBusinessRequest tPluginBusinessRequest = new ReportingPluginBusinessRequest();
@@ -166,7 +169,7 @@ namespace ReportingPlugin
                 // The current thread's priority is lowered and never restored, so this lasts after
                 // the export returns.
                 Thread.CurrentThread.Priority = ThreadPriority.Lowest;
-                Excel.Application xlApp = new Excel.Application();
+                xlApp = new Excel.Application();
                 if (xlApp == null)
                 {
                     return;
@@ -175,9 +178,8 @@ namespace ReportingPlugin
                 Excel.Workbook workbook = workbooks.Add(Excel.XlWBATemplate.xlWBATWorksheet);
 
                 Excel.Worksheet worksheet = (Excel.Worksheet)workbook.Worksheets[1];
-                // The title goes in row 1 at the middle column; with one column this is column 0,
-                // which Excel rejects, and the export fails into the catch block.
-                worksheet.Cells[1, (dtTemp.Columns.Count / 2)] = dtTemp.TableName;//标题 
+                // The title goes in row 1 at the middle column, never left of column 1.
+                worksheet.Cells[1, Math.Max(1, dtTemp.Columns.Count / 2)] = dtTemp.TableName;//标题 
                 //写入标题
                 for (int i = 0; i < dtTemp.Columns.Count; i++)
                 {
@@ -263,13 +265,13 @@ namespace ReportingPlugin
 
 
                 xlApp.Quit();
+                xlApp = null;
                 GC.Collect();//强行销毁 
 
             }
             catch (Exception ex)
             {
-                // Dispose acts on the xlApp field, which this method never sets because it uses a
-                // local of the same name.
+                // Dispose quits the Excel instance held in the xlApp field.
                 Dispose();
 
                 ReportingPluginBusinessRequest tPluginBusinessRequest = new ReportingPluginBusinessRequest();
@@ -289,12 +291,18 @@ namespace ReportingPlugin
         }
         private void Dispose()
         {
-            if (xlApp != null)
+            try
             {
-                // Alerts are turned off around Quit so no save prompt blocks the shutdown.
-                xlApp.DisplayAlerts = false;
-                xlApp.Quit();
-                xlApp.DisplayAlerts = true;
+                if (xlApp != null)
+                {
+                    // Alerts are turned off around Quit so no save prompt blocks the shutdown.
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                    xlApp.DisplayAlerts = true;
+                }
+            }
+            catch
+            {
             }
         }
     }
