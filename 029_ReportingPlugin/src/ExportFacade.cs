@@ -147,7 +147,7 @@ namespace ReportingPlugin
                             // while the shell launches elsewhere can throw to the caller.
                             try
                             {
-                                System.Diagnostics.Process.Start("Excel.exe", fileExportPathName);
+                                System.Diagnostics.Process.Start("Excel.exe", "\"" + fileExportPathName + "\"");
                             }
                             catch (Exception exp)
                             {
