@@ -294,9 +294,10 @@ namespace ReportingPlugin
             drOverSpeedAlarm[1] = GetLanguageName("ReportingPlugin", "txtOverSpeedUnAlarm");
             dtOverSpeedAlarm.Rows.Add(drOverSpeedAlarm);
             this.cbxAlarmType.TextFont = this._font;
-            // The alarm box ends up holding the over-speed table. initGridCol swaps in
-            // resultDtAlarm or dtOverSpeedAlarm by reference for the alarm types.
-            this.cbxAlarmType.ShowDataTable = dtOverSpeedAlarm;
+            // The alarm box holds the region alarm table while that report is selected and the
+            // over-speed table otherwise. initGridCol swaps in resultDtAlarm or dtOverSpeedAlarm
+            // by reference for the alarm types.
+            this.cbxAlarmType.ShowDataTable = QueryEnum.RegionAlarm.ToString().Equals(this.cbxContents.ReturnSelectTag) ? resultDtAlarm : dtOverSpeedAlarm;
 
             this.dtEnd.DateTimeFormat = AppConfig.GetInstance.TimeFormat;
             this.dtStart.DateTimeFormat = AppConfig.GetInstance.TimeFormat;
