@@ -407,6 +407,11 @@ namespace ReportingPlugin
                                 // the action inline.
                                 this.Invoke(act);
 
+                                if (secondary_buffer != null && !secondary_buffer.Disposed)
+                                {
+                                    secondary_buffer.Stop();
+                                    secondary_buffer.Dispose();
+                                }
                                 secondary_buffer = new SecondaryBuffer(filePathName, buffDes, sound_device_output);
                                 secondary_buffer.Volume = currentVoice;
                                 // 仅在特定模式下使用 -10000声道只有左声道-10000~10000 左右声道不断的转换
