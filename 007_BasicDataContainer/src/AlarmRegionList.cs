@@ -82,10 +82,9 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                // Returns the live dictionary, so the lock only covers handing it over; callers
-                // that enumerate it while another thread appends or deletes can hit an enumeration
-                // exception.
-                return _RegionInfoList;
+                // Returns a copy taken under the lock, so callers may enumerate it while another
+                // thread appends or deletes.
+                return new Dictionary<string, RegionInfo>(_RegionInfoList);
             }
         }
 
@@ -182,8 +181,8 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                // Same as the region list: the live dictionary escapes the lock.
-                return _RuleInfoList;
+                // Same as the region list: a copy is taken under the lock.
+                return new Dictionary<string, RuleInfo>(_RuleInfoList);
             }
         }
 

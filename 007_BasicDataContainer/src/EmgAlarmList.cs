@@ -45,9 +45,8 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                // Returns the live dictionary; callers enumerating it are not protected by this
-                // lock.
-                return _pEmgAlarmLists;
+                // Returns a copy taken under the lock, so callers may enumerate it safely.
+                return new Dictionary<string, EmgAlarmInfo>(_pEmgAlarmLists);
             }
         }
 

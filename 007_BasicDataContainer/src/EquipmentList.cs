@@ -463,12 +463,11 @@ namespace BasicDataContainer
         /// <returns></returns>
         public Dictionary<string, IDMRDigitMaster> GetDigitMaster()
         {
-            // These getters return the live dictionaries, and the lock covers only the return, not
-            // the caller's enumeration. Iterating while another thread pushes or removes can
-            // throw, so callers should copy first.
+            // These getters return copies taken under the lock, so callers may enumerate them
+            // while another thread pushes or removes.
             lock (_lock)
             {
-                return _pDigitMasterList;
+                return new Dictionary<string, IDMRDigitMaster>(_pDigitMasterList);
             }
         }
 
@@ -480,7 +479,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pAnalogMasterList;
+                return new Dictionary<string, IDMRAnalogMaster>(_pAnalogMasterList);
             }
         }
 
@@ -492,7 +491,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pRepeaterMasterList;
+                return new Dictionary<string, IDMRRepeaterMaster>(_pRepeaterMasterList);
             }
         }
 
@@ -504,7 +503,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pGroupList;
+                return new Dictionary<string, IDMRGroup>(_pGroupList);
             }
         }
 
@@ -647,7 +646,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pRadioList;
+                return new Dictionary<string, IDMRRadio>(_pRadioList);
             }
         }
 
@@ -681,7 +680,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pGroupList;
+                return new Dictionary<string, IDMRGroup>(_pGroupList);
             }
         }
 
@@ -693,7 +692,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pMuteGroupList;
+                return new Dictionary<string, MuteGroupBusinessData>(_pMuteGroupList);
             }
         }
         
@@ -705,7 +704,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pLogicGroupList;
+                return new Dictionary<string, ILogicGroup>(_pLogicGroupList);
             }
         }
 

@@ -32,7 +32,7 @@ namespace BasicDataContainer
         {
             lock (_lock)
             {
-                return _pMailServer;
+                return new Dictionary<string, MailServer>(_pMailServer);
             }
         }
 
