@@ -1731,8 +1731,8 @@ namespace DispatchPlugin
             {
                 _CallEquipmentRecord = new CallRecord(callRecordReport.SendAlias, true);
                 _CallEquipmentRecord.CallStatus = CallPanelStatus;
-                // SendID must parse here, even though the lookup above allows it to fail.
-                _CallEquipmentRecord.CallID = int.Parse(callRecordReport.SendID);
+                // The ID parsed for the lookup above is reused, so a non-numeric SendID gives 0.
+                _CallEquipmentRecord.CallID = nSendID;
                 _CallEquipmentRecord.CallType = BusinessCenter.CallType.CallTypeRadio;
                 _CallEquipmentRecord.CallKind = _CallKind;
             }
