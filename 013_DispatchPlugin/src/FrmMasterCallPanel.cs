@@ -2674,7 +2674,6 @@ namespace DispatchPlugin
                             if (_callStatusReport == null || _callStatusReport.CallStatus == 2 && !_callStatusReport.IsCallMonitor)
                             {
                                 longPressKeyDownTime = DateTime.Now;
-                                _bLongPress = true;
                                 if (_callSendType == CallType.CallRadio)
                                 {
                                     bool isRadioOffLine = IsRadioOffLine(_callSendID);
@@ -2688,6 +2687,7 @@ namespace DispatchPlugin
                                     BusinessCenter.BusinessCenter.GetInstance.GetWriteLogFileContent(className + "SetPressKeyBoard-longPress", 4, "user has no permission to call");
                                     return;
                                 }
+                                _bLongPress = true;
                                 //发起呼叫
                                 SendCallResquest(_callSendType, SessionID, _callSendID.ToString());
                             }
