@@ -768,6 +768,7 @@ namespace DispatchPlugin
                 {
                     this.CallPanelStatus = CallPanelStatus.CallOut;
                     SessionID = sessionID;
+                    _bInitSendSuccess = true;
                     Invoke(new Action(() => Invalidate(_rectMic)));
                     if (_CallTimeRecord == null)
                     {
@@ -1298,10 +1299,13 @@ namespace DispatchPlugin
                         SendCallResquest(_callType, SessionID, _callRevName);
                     }
                 }
-                else if (_callPanelStatus == CallPanelStatus.CallOut)
+                else
                 {
                     _bLongPress = false;
-                    CancelCallRequest();
+                    if (_callPanelStatus == CallPanelStatus.CallOut)
+                    {
+                        CancelCallRequest();
+                    }
                 }
             }
             catch
@@ -1336,7 +1340,7 @@ namespace DispatchPlugin
 
         /// <summary>
         /// The external talk switch only acts when this panel is ticked and external PTT is
-        /// enabled. Release cancels only when a server session exists.
+        /// enabled. Release cancels the outgoing call, whether or not the server has answered yet.
         /// </summary>
         public void SetUserExterPTT(bool bDown)
         {
@@ -1349,7 +1353,7 @@ namespace DispatchPlugin
                         SendCallResquest(_callType, SessionID, _callRevName);
                     }
                 }
-                else if (_callPanelStatus == CallPanelStatus.CallOut && SessionID != 0u)
+                else if (_callPanelStatus == CallPanelStatus.CallOut)
                 {
                     CancelCallRequest();
                 }
