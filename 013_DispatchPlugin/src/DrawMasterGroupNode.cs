@@ -173,25 +173,34 @@ namespace DispatchPlugin
             if (mrEquipment != null)
             {
                 bool isMute = false;
+                bool isListed = false;
                 string[] groups = new string[] { "" };
                 Dictionary<string, MuteGroupBusinessData> muteGroupList = EquipmentList.GetIntance.GetMuteGroupList();
-                // Each entry overwrites isMute and groups, so the entry enumerated last decides.
-                // With no entries, isMute stays false.
+                // Every enabled entry is checked; the group is muted if any of them lists it. With
+                // no enabled entry, isMute stays false.
                 foreach (var mute in muteGroupList)
                 {
-                    isMute = mute.Value.GetEnableFlag();
+                    if (!mute.Value.GetEnableFlag())
+                    {
+                        continue;
+                    }
+                    isMute = true;
                     // Trimming the trailing comma keeps Split from yielding an empty last item:
                     // "12,34," becomes {"12", "34"}.
                     string str = mute.Value.GetGroups().ToString().TrimEnd(',');
                     groups = str.Split(',');
+                    // The match is exact text against the decimal radio ID, so 12 does not match 120.
+                    if (groups.Contains(mrEquipment.GetRadioID().ToString()))
+                    {
+                        isListed = true;
+                    }
                 }
                 if (!isMute)
                 {
                     _muteImage = ImageName.Null;
                     return;
                 }
-                // The match is exact text against the decimal radio ID, so 12 does not match 120.
-                _muteImage = groups.Contains(mrEquipment.GetRadioID().ToString()) ? ImageName.mutegroup : ImageName.mutegroup_no;
+                _muteImage = isListed ? ImageName.mutegroup : ImageName.mutegroup_no;
             }
         }
     }
