@@ -825,7 +825,9 @@ namespace AdminSetPlugin
 
                 // The form widens to fit the text. If the text is narrower than the form, or wider
                 // than the screen width plus 282, the form's own width is kept.
-                int width = (int)this.CreateGraphics().MeasureString(text, AppConfig.GetInstance.BigFontRegular).Width;
+                Graphics graphics = this.CreateGraphics();
+                int width = (int)graphics.MeasureString(text, AppConfig.GetInstance.BigFontRegular).Width;
+                graphics.Dispose();
                 if (width < _tipsFrm.Width)
                 {
                     width = _tipsFrm.Width;

@@ -930,9 +930,11 @@ namespace DispatchPlugin
         private string InterceptString(string showText, string addText, Font f, float length)
         {
             string totalText = string.Format("{0}{1}", showText, addText);
-            SizeF sz = this.CreateGraphics().MeasureString(totalText, f);
+            Graphics graphics = this.CreateGraphics();
+            SizeF sz = graphics.MeasureString(totalText, f);
             if (sz.Width < length)
             {
+                graphics.Dispose();
                 return totalText;
             }
             else
@@ -941,9 +943,10 @@ namespace DispatchPlugin
                 {
                     showText = showText.Remove(showText.Length - 1);
                     totalText = string.Format("{0}...{1}", showText, addText);
-                    sz = this.CreateGraphics().MeasureString(totalText, f);
+                    sz = graphics.MeasureString(totalText, f);
 
                 } while (sz.Width >= length);
+                graphics.Dispose();
                 return totalText;
             }
         }

@@ -2096,9 +2096,11 @@ namespace DispatchPlugin
             // example, "ABCDEF" with addText "(2)" could become "ABC...(2)".
             string result = string.Format("{0}{1}", showText, addText);
 
-            SizeF mySize = this.CreateGraphics().MeasureString(result, f);
+            Graphics graphics = this.CreateGraphics();
+            SizeF mySize = graphics.MeasureString(result, f);
             if (mySize.Width < length)
             {
+                graphics.Dispose();
                 return result;
             }
 
@@ -2106,8 +2108,9 @@ namespace DispatchPlugin
             {
                 showText = showText.Remove(showText.Length - 1);
                 result = string.Format("{0}...{1}", showText, addText);
-                mySize = this.CreateGraphics().MeasureString(result, f);
+                mySize = graphics.MeasureString(result, f);
             } while (mySize.Width >= length);
+            graphics.Dispose();
 
             return result;
         }

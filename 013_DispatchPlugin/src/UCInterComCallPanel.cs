@@ -462,20 +462,23 @@ namespace DispatchPlugin
         private string InterceptString(string showText, string addText, Font f, float length)
         {
             string result = string.Format("{0}{1}", showText, addText);
-            SizeF size = CreateGraphics().MeasureString(result, f);
+            Graphics graphics = CreateGraphics();
+            SizeF size = graphics.MeasureString(result, f);
             // The comparison is strictly less-than, so text exactly as wide as length is still
             // shortened.
             if (size.Width < length)
             {
+                graphics.Dispose();
                 return result;
             }
             do
             {
                 showText = showText.Remove(showText.Length - 1);
                 result = string.Format("{0}...{1}", showText, addText);
-                size = CreateGraphics().MeasureString(result, f);
+                size = graphics.MeasureString(result, f);
             }
             while (!(size.Width < length));
+            graphics.Dispose();
             return result;
         }
 

@@ -202,9 +202,11 @@ namespace DispatchPlugin
         private string InterceptString(string showText, string addText, Font f, float length)
         {
             string showStr = string.Format("{0}{1}", showText, addText);
-            SizeF size = this.CreateGraphics().MeasureString(showStr, f);
+            Graphics graphics = this.CreateGraphics();
+            SizeF size = graphics.MeasureString(showStr, f);
             if (size.Width < length)
             {
+                graphics.Dispose();
                 return showStr;
             }
             do
@@ -212,9 +214,10 @@ namespace DispatchPlugin
                 int l = showText.Length - 1;
                 showText = showText.Remove(l);
                 showStr = string.Format("{0}...{1}", showText, addText);
-                size = this.CreateGraphics().MeasureString(showStr, f);
+                size = graphics.MeasureString(showStr, f);
 
             } while (size.Width >= length);
+            graphics.Dispose();
             return showStr;
         }
         #endregion Methods
