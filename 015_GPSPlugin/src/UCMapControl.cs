@@ -1026,15 +1026,14 @@ namespace GPSPlugin
                     int x = p.X - screen.Bounds.Left;
                     int y = p.Y;
                     int width = screen.Bounds.Width;
-                    int height = screen.Bounds.Height;
                     if ((x + this._ucEquipmentToolTip.Width) > width)
                     {
                         x = screen.Bounds.Width - this._ucEquipmentToolTip.Width;
                     }
-                    // y is compared with the screen height as is, without the screen's top offset.
-                    if ((y + this._ucEquipmentToolTip.Height) > height)
+                    // y stays a screen coordinate, so it is kept above the screen's bottom edge.
+                    if ((y + this._ucEquipmentToolTip.Height) > screen.Bounds.Bottom)
                     {
-                        y = screen.Bounds.Height - this._ucEquipmentToolTip.Height;
+                        y = screen.Bounds.Bottom - this._ucEquipmentToolTip.Height;
                     }
                     this._ucEquipmentToolTip.Location = new Point(screen.Bounds.Left + x, y);
                     if (!this._ucEquipmentToolTip.Visible)
