@@ -82,11 +82,11 @@ namespace AlarmRegionPlugin
             base.OnPaint(e);
             using (Pen pen = new Pen(ColorTranslator.FromHtml("#1a1d29")))
             {
-                SizeF ef = e.Graphics.MeasureString(this._regionName, ClientConfig.AppConfig.GetInstance.LittleFontBold);
-                SizeF ef2 = e.Graphics.MeasureString(this._regionColor, ClientConfig.AppConfig.GetInstance.LittleFontBold);
+                SizeF ef = e.Graphics.MeasureString(this._regionName, ClientConfig.AppConfig.GetInstance.BigFontRegular);
+                SizeF ef2 = e.Graphics.MeasureString(this._regionColor, ClientConfig.AppConfig.GetInstance.BigFontRegular);
                 float num = (ef.Width > ef2.Width) ? ef.Width : ef2.Width;
                 // The name box and colour panel start 15px right of the wider label, as measured
-                // in LittleFontBold. For label widths 40 and 52, x is 67.
+                // in BigFontRegular, the font they are drawn in. For label widths 40 and 52, x is 67.
                 this.tbRegionName.Location = new Point(15 + ((int) num), 12);
                 // The name box is stretched to 12px short of the right edge. At width 259 with x
                 // 67, it is 259 - 67 - 12 = 180.
