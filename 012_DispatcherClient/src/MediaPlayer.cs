@@ -88,6 +88,11 @@ namespace DispatcherClient
                     // CurrentMusicFile, not the resolved fallback path.
                     if (buffer == null||!string.Equals(PreviousMusicFile, CurrentMusicFile))
                     {
+                        if (buffer != null && !buffer.Disposed)
+                        {
+                            buffer.Stop();
+                            buffer.Dispose();
+                        }
                         buffer = new SecondaryBuffer(musicFile, buffDes, sound_device_output);
                         PreviousMusicFile = CurrentMusicFile;
                     }
