@@ -29,7 +29,7 @@ namespace HistoryTrackPlugin
 
                 // TableName is read before the null check, so a null table throws here and takes
                 // the failure path.
-                string title = dtTemp.TableName;
+                string title = System.Net.WebUtility.HtmlEncode(dtTemp.TableName);
 
                 string head = "<html>" +
                     "<head>" +
@@ -57,7 +57,7 @@ namespace HistoryTrackPlugin
                                 //表头
                                 htmlBodySb.Append(Environment.NewLine);
                                 for (int c = 0; c < cols; c++)
-                                    htmlBodySb.Append(string.Format("<th  nowrap=false>{0}</th>", _dtTemp.Columns[c].ColumnName));
+                                    htmlBodySb.Append(string.Format("<th  nowrap=false>{0}</th>", System.Net.WebUtility.HtmlEncode(_dtTemp.Columns[c].ColumnName)));
                                 htmlBodySb.Append(Environment.NewLine);
                                 //表格数据
                                 for (int r = 0; r < rows; r++)
@@ -66,8 +66,9 @@ namespace HistoryTrackPlugin
                                     for (int c = 0; c < cols; c++)
                                     {
                                         // Values are written with their default formatting in the
-                                        // current culture.
-                                        htmlBodySb.Append(string.Format("<td  >{0}</td>", _dtTemp.Rows[r][c]));
+                                        // current culture and HTML-encoded, so markup characters
+                                        // in the data are shown as text.
+                                        htmlBodySb.Append(string.Format("<td  >{0}</td>", System.Net.WebUtility.HtmlEncode(Convert.ToString(_dtTemp.Rows[r][c]))));
                                     }
                                     htmlBodySb.Append("</tr>");
                                     htmlBodySb.Append(Environment.NewLine);
