@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -128,6 +129,48 @@ namespace Tests
                     _businessCenter.CloseSocketConnect();
                 }
                 _server.Dispose();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The first commit's socket layer as the login joins it, when the server goes away: the
+    /// closed connection reaches the processors as SocketDisconnect, and nothing spins until then.
+    /// </summary>
+    [Collection("BusinessCenter")]
+    public class ConnectionLossTests : BusinessCenter.IBusinessProcessor
+    {
+        private readonly ManualResetEvent _lost = new ManualResetEvent(false);
+
+        public void ProcessBusinessData(BusinessCenter.IBusinessData data)
+        {
+            if (data.GetCommandName() == "SocketDisconnect")
+            {
+                _lost.Set();
+            }
+        }
+
+        [Fact]
+        public void ServerClosingTheConnectionIsNoticedWithoutSpinning()
+        {
+            StandInServer server = new StandInServer();
+            StandInServer.LogIn(server.Port, "admin", "admin");
+            BusinessCenter.BusinessCenter.GetInstance.RegisterProcessor(this);
+            try
+            {
+                DateTime start = DateTime.Now;
+                TimeSpan cpuBefore = Process.GetCurrentProcess().TotalProcessorTime;
+                server.Dispose();
+                // the connection check notices within a heartbeat interval (30 s) and a reconnect
+                Assert.True(_lost.WaitOne(90000));
+                // the receive loop must not spin on the closed connection in the meantime
+                TimeSpan cpu = Process.GetCurrentProcess().TotalProcessorTime - cpuBefore;
+                Assert.True(cpu.TotalSeconds < (DateTime.Now - start).TotalSeconds / 2, "CPU " + cpu + " while waiting");
+            }
+            finally
+            {
+                BusinessCenter.BusinessCenter.GetInstance.UnRegisterProcessor(this);
+                StandInServer.LogOut();
             }
         }
     }
