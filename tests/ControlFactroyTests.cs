@@ -344,6 +344,14 @@ namespace Tests
                     Assert.Equal("Radio 19", combo.SelectName);
                     Assert.Equal("119", combo.ReturnSelectTag);
                     Assert.Equal(combo.ControlHeight, combo.Height);
+
+                    // a row typed by its ID is completed to its name when the box is left, and its
+                    // ID is the choice, as when it is clicked
+                    TextBox text = (TextBox)Field(combo, "txtContent");
+                    text.Text = "107";
+                    Raise(text, "OnLeave", EventArgs.Empty);
+                    Assert.Equal("Radio 7", text.Text);
+                    Assert.Equal("107", combo.ReturnSelectTag);
                 }
             });
         }
