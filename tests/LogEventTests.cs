@@ -18,7 +18,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The event log (019) in the bottom panel, its history built and parsed by the reporting
+    /// The event log in the bottom panel, its history built and parsed by the reporting
     /// plug-in's stack, against the stand-in server.
     /// </summary>
     public class LogEventTests : IClassFixture<LogEventTests.LogClient>

@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Geofences (004), points of interest (027) and over-speed alarms (030) from the program's
+    /// Geofences, points of interest and over-speed alarms from the program's
     /// start: the client runs in its own process (bin/ClientDriver.exe, job "regions") against the
     /// stand-in server, licensed by the test for the dispatch, location, geofence and over-speed
     /// modules; the GPS view hosts the geofence and point pages in its right panel, and the map's

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The reports (029) through their left panel and view, as the user queries, pages, exports
+    /// The reports through their left panel and view, as the user queries, pages, exports
     /// and plays, against the stand-in server's log and alarms.
     /// </summary>
     public class ReportingTests : IClassFixture<ReportingTests.ReportClient>

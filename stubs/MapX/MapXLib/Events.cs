@@ -1,5 +1,5 @@
 // Stand-in for the MapX ActiveX interop (MapXLib), a map renderer that can't be had here: the
-// control's event sink types that the interop's CMapXEvents_EventProvider (017) uses.
+// control's event sink types that the interop's CMapXEvents_EventProvider (MapXLib) uses.
 namespace MapXLib
 {
     public delegate void CMapXEvents_ClickEventHandler();

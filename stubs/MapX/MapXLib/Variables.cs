@@ -1,5 +1,5 @@
 // Stand-in for the MapX ActiveX interop (MapXLib), a map renderer that can't be had here: the
-// interfaces of the interop's VariablesClass (017).
+// interfaces of the interop's VariablesClass (MapXLib).
 using System.Collections;
 
 namespace MapXLib
