@@ -486,10 +486,10 @@ namespace DataCenter
             {
                 foreach (var item in teleList)
                 {
-                    var ii = ProcessTelemetryList(item);
-                    if (ii != null)
+                    var telemetry = ProcessTelemetryList(item);
+                    if (telemetry != null)
                     {
-                        business.AppendTelemetryList(ii);
+                        business.AppendTelemetryList(telemetry);
                     }
                 }
             }
@@ -888,8 +888,7 @@ namespace DataCenter
                 // <Online>1</Online> sets "Online" to 1. Non-numeric values store 0.
                 if (status.Count > 0 && status[0].GetChildCount() > 0)
                 {
-                    var ss = status[0].GetChild(); 
-                    foreach (var item in ss)
+                    foreach (var item in status[0].GetChild())
                     {
                         var value = item.GetValue();
                         var iValue = 0;
@@ -1415,8 +1414,7 @@ namespace DataCenter
                 var status = para.GetChild("Status");
                 if (status.Count > 0 && status[0].GetChildCount() > 0)
                 {
-                    var ss = status[0].GetChild();
-                    foreach (var item in ss)
+                    foreach (var item in status[0].GetChild())
                     {
                         var value = item.GetValue();
                         var iValue = 0;
@@ -2094,8 +2092,7 @@ namespace DataCenter
                 var status = devices[0].GetChild("Status");
                 if (status.Count > 0 && status[0].GetChildCount() > 0)
                 {
-                    var ss = status[0].GetChild();
-                    foreach (var item in ss)
+                    foreach (var item in status[0].GetChild())
                     {
                         var value = item.GetValue();
                         var iValue = 0;

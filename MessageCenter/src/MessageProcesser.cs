@@ -73,19 +73,19 @@ namespace MessageCenter
                 {
                     lock (_lock)
                     {
-                        int iiii = 0;
+                        int queueIndex = 0;
                         if (this._mapModule.ContainsKey(segMsg.ModelCode))
                         {
-                            iiii = this._mapModule[segMsg.ModelCode];
+                            queueIndex = this._mapModule[segMsg.ModelCode];
                         }
                         else
                         {
                             // Slots are handed out in first-seen order. The first module gets
                             // queue 0 and the second gets queue 1.
-                            iiii = this._mapModule.Count % MessageProcesser.QUEUETHREADCOUNT;
-                            this._mapModule.Add(segMsg.ModelCode, iiii );
+                            queueIndex = this._mapModule.Count % MessageProcesser.QUEUETHREADCOUNT;
+                            this._mapModule.Add(segMsg.ModelCode, queueIndex);
                         }
-                        this._mapMessageQueue[iiii].PushMessage(new MessageNode(messageProcess, segMsg ));
+                        this._mapMessageQueue[queueIndex].PushMessage(new MessageNode(messageProcess, segMsg ));
                     }
                 }
             }
