@@ -483,7 +483,7 @@ namespace AdminSetPlugin
             // RadioType is sent under the key AnalogHDC1200.
             hashList["AnalogHDC1200"] = _ucDeviceManage.RadioType;
             // New radios start with Status 1, no GPS date and coordinates 0,0.
-            hashList["Status"] = (int)1;
+            hashList["Status"] = 1;
             hashList["Alias"] = _ucDeviceManage.Alias;
             hashList["GroupGUID"] = _ucDeviceManage.GroupGUID;
             hashList["HasGps"] = _ucDeviceManage.HasGps;
@@ -493,8 +493,8 @@ namespace AdminSetPlugin
             hashList["IconGUID"] = _ucDeviceManage.IconGUID;
             hashList["HasTms"] = _ucDeviceManage.HasTms;
             hashList["GpsDate"] = string.Empty;
-            hashList["Longitude"] = (int)0;
-            hashList["Latitude"] = (int)0;
+            hashList["Longitude"] = 0;
+            hashList["Latitude"] = 0;
             hashList["Description"] = _ucDeviceManage.Description;
             hashList["PictureGUID"] = hashlistImage["PictureGUID"];
             hashList["Andorflag"] = _ucDeviceManage.Andorflag;

@@ -99,9 +99,9 @@ namespace AlarmRegionPlugin
                 this.btnCancel.Size = new Size(0x56, 40);
                 this.btnCancel.Location = new Point(0xa4, 192);
                 this.btnSave.Size = new Size(0x56, 40);
-                e.Graphics.DrawString(this._regionName, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), (float) 8f, (float) 13f);
-                e.Graphics.DrawString(this._regionColor, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), (float) 8f, (float) 50f);
-                e.Graphics.DrawString(this._regionDes, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), (float) 8f, (float) 82f);
+                e.Graphics.DrawString(this._regionName, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), 8f, 13f);
+                e.Graphics.DrawString(this._regionColor, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), 8f, 50f);
+                e.Graphics.DrawString(this._regionDes, ClientConfig.AppConfig.GetInstance.BigFontRegular, new SolidBrush(ColorTranslator.FromHtml("#1a1d29")), 8f, 82f);
                 // The boxes have no border, so a 1px frame is drawn just outside each one.
                 e.Graphics.DrawRectangle(pen, new Rectangle(this.tbRegionName.Location.X - 1, this.tbRegionName.Location.Y - 1, this.tbRegionName.Width + 2, this.tbRegionName.Height + 2));
                 e.Graphics.DrawRectangle(pen, new Rectangle(this.ColorPanel.Location.X - 1, this.ColorPanel.Location.Y - 1, this.ColorPanel.Width + 2, this.ColorPanel.Height + 2));
