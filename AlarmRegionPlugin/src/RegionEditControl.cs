@@ -84,15 +84,15 @@ namespace AlarmRegionPlugin
             {
                 SizeF ef = e.Graphics.MeasureString(this._regionName, ClientConfig.AppConfig.GetInstance.BigFontRegular);
                 SizeF ef2 = e.Graphics.MeasureString(this._regionColor, ClientConfig.AppConfig.GetInstance.BigFontRegular);
-                float num = (ef.Width > ef2.Width) ? ef.Width : ef2.Width;
+                float labelWidth = (ef.Width > ef2.Width) ? ef.Width : ef2.Width;
                 // The name box and colour panel start 15px right of the wider label, as measured
                 // in BigFontRegular, the font they are drawn in. For label widths 40 and 52, x is 67.
-                this.tbRegionName.Location = new Point(15 + ((int) num), 12);
+                this.tbRegionName.Location = new Point(15 + (int)labelWidth, 12);
                 // The name box is stretched to 12px short of the right edge. At width 259 with x
                 // 67, it is 259 - 67 - 12 = 180.
                 this.tbRegionName.Width = (base.Width - this.tbRegionName.Location.X) - 12;
                 this.ColorPanel.Height = 24;
-                this.ColorPanel.Location = new Point(15 + ((int) num), 46);
+                this.ColorPanel.Location = new Point(15 + (int)labelWidth, 46);
                 this.tbRegionDes.Width = base.Width - 20;
                 this.tbRegionDes.Location = new Point(12, 103);
                 this.btnSave.Location = new Point(12, 192);

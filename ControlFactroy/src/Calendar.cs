@@ -752,12 +752,12 @@ namespace ControlFactroy
             }
 
             int switchd = System.DateTime.DaysInMonth(year, month);
-            // mm starts one column before the first day because the loop increments it before
+            // column starts one column before the first day because the loop increments it before
             // drawing. For a month whose 1st is a Wednesday, startDay is 3 and day 1 lands at x =
             // 14 + 28 * 3 = 98.
-            int mm = startDay - 1;
+            int column = startDay - 1;
 
-            paintX = startX + 28 * mm;
+            paintX = startX + 28 * column;
 
             int moveV = 0;
 
@@ -767,15 +767,15 @@ namespace ControlFactroy
 
             for (int i = startDay; i < switchd + startDay; i++)
             {
-                mm++;
+                column++;
 
-                paintX = startX + 28 * mm;
+                paintX = startX + 28 * column;
 
                 // Wraps to the next row after Saturday. Rows are 25 px apart starting at y = 49.
-                if (mm == 7)
+                if (column == 7)
                 {
                     moveV++;
-                    mm = 0;
+                    column = 0;
 
                     paintY = startY + 25 * moveV;
 

@@ -190,9 +190,9 @@ namespace DispatchPlugin
         {
             get
             {
-                // Centers the text vertically in the 20 px row. A 14 px high string gets hh = 3.
-                float hh = (20 - DrawStringSizeF.Height) / 2;
-                return new PointF(48 + _nodeLength * 16, (LocationY + hh));
+                // Centers the text vertically in the 20 px row. A 14 px high string gets textTop = 3.
+                float textTop = (20 - DrawStringSizeF.Height) / 2;
+                return new PointF(48 + _nodeLength * 16, (LocationY + textTop));
             }
         }
         public Rectangle DrawImageLocation

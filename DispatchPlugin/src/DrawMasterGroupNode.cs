@@ -126,8 +126,8 @@ namespace DispatchPlugin
         {
             get
             {
-                float hh = (20 - DrawStringSizeF.Height) / 2;
-                return new PointF(48, LocationY + hh);
+                float textTop = (20 - DrawStringSizeF.Height) / 2;
+                return new PointF(48, LocationY + textTop);
             }
         }
         public Rectangle DrawImageLocation

@@ -101,12 +101,12 @@ namespace POIPlugin
                 SizeF Regcolor = e.Graphics.MeasureString(_regionColor, AppConfig.GetInstance.BigFontRegular);
                 // The label column is as wide as the wider of the two labels, measured in
                 // BigFontRegular. For widths 40 and 55, the name box and combo start at x = 70.
-                float biaohao = Regname.Width > Regcolor.Width ? Regname.Width : Regcolor.Width;
+                float labelWidth = Regname.Width > Regcolor.Width ? Regname.Width : Regcolor.Width;
                 // Layout is recalculated on every paint and overrides the designer positions, so
                 // the fields follow the control's current width.
-                tbRegionName.Location = new Point(15 + (int)biaohao, 12);
+                tbRegionName.Location = new Point(15 + (int)labelWidth, 12);
                 tbRegionName.Width = this.Width - tbRegionName.Location.X - 12;
-                cbx_image.Location = new Point(15 + (int)biaohao, 42);
+                cbx_image.Location = new Point(15 + (int)labelWidth, 42);
                 cbx_image.Width = this.Width - cbx_image.Location.X - 12;
                 tbRegionDes.Width = this.Width - 20;
                 tbRegionDes.Location = new Point(12, 103);
