@@ -138,8 +138,8 @@ namespace AdminSetPlugin
                         {
                             // The account record saved below then carries the GUID that the upload
                             // further down uses, so the account points at the new picture.
-                            picGUID = newPicGUID;
                             settingPluginBusiness.DeletePicture_Req(picGUID);
+                            picGUID = newPicGUID;
                         }
                     }
 
