@@ -107,6 +107,23 @@ namespace Tests
                 {
                     Assert.NotNull(client.WaitLine("main", 60));
                 }
+
+                // refused (the account was deleted meanwhile): the form shows why for 3 s, then closes
+                string go = Path.Combine(ClientRun.NewFolder(), "go");
+                using (ClientRun client = new ClientRun("changepwd", server.Port, "disp", "dispatch2", "dispatch3", go))
+                {
+                    Assert.NotNull(client.WaitLine("main", 60));
+                    using (RawClient admin = new RawClient(server.Port, "admin", "admin"))
+                    {
+                        admin.Send("Delete Account", "AccountGUID", "{be3242af-d88b-4067-a80d-4b949ab77cf8}");
+                        Assert.True(server.WaitLogged("-> Delete Account", 10));
+                    }
+                    File.WriteAllText(go, "");
+                    Assert.Equal("info: The password could not be changed.", client.WaitLine("info: ", 30));
+                    Stopwatch shown = Stopwatch.StartNew();
+                    Assert.Equal("closed: True", client.WaitLine("closed: ", 20));
+                    Assert.True(shown.Elapsed.TotalSeconds > 1, "closed " + shown.Elapsed + " after the message showed");
+                }
             }
         }
 

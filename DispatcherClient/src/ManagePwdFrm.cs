@@ -217,18 +217,18 @@ namespace DispatcherClient
                                 btnCancel.Enabled = false;
                                 btnSure.BackgroundImage = global::DispatcherClient.Properties.Resources.btn1_disable;
                                 btnCancel.BackgroundImage = global::DispatcherClient.Properties.Resources.btn1_disable;
-
-                                Thread.Sleep(3000);
-
-                                _doSuccess = true;
-                                _duringWork = false;
-                                if (_thread != null)
-                                {
-                                    _thread.Abort();
-                                }
-                                this.Close();
                             });
                             this.Invoke(ded);
+
+                            Thread.Sleep(3000);
+
+                            _doSuccess = true;
+                            _duringWork = false;
+                            if (_thread != null)
+                            {
+                                _thread.Abort();
+                            }
+                            this.Invoke(new MethodInvoker(() => this.Close()));
                         }
                     }
                 }

@@ -95,6 +95,8 @@ namespace ClientDriver
                         break;
                     case "changepwd":
                         Form mainForm = LogIn();
+                        // with a file path after the passwords: the form is opened once that file is there
+                        while (_args.Length > 5 && !File.Exists(_args[5])) Thread.Sleep(100);
                         ClickLater(mainForm, MenuItem(mainForm, "TSMI_ChangePsw"));
                         Form pwd = WaitForm("ManagePwdFrm", 10);
                         Set(pwd, "txtOldPwd", _args[3]);
