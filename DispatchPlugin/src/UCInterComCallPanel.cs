@@ -655,7 +655,8 @@ namespace DispatchPlugin
         }
 
         /// <summary>
-        /// Builds and sends a call request, then prepares the caller picture and the info panel.
+        /// Builds and sends a call request, with the panel put in CallOut before it goes out, then
+        /// prepares the caller picture and the info panel.
         /// Every path into it first checks for CallNormal with SessionID 0, so the session ID sent
         /// is always 0, and the server supplies the real one in SendCallResponse.
         /// </summary>
@@ -669,7 +670,7 @@ namespace DispatchPlugin
                 string cmdGuid = BusinessCenter.GlobalCommandName.GUID;
                 // The new command GUID ties the send resource, the request and the later response
                 // together. SendCallResponse ignores rejections for any other GUID.
-                CmdGUID = cmdGuid;
+                _cmdGuid = cmdGuid;
                 int sendPort = VOIPClientLib.VOIP_GetSendResource(cmdGuid, 0, 0, 0);
                 requestData.SetCommandGUID(cmdGuid);
                 requestData.SetCommandName("Send Call Request");
@@ -701,6 +702,7 @@ namespace DispatchPlugin
                 statusParam.CodecType = 0;
                 statusParam.EncryptType = 0;
                 _pCallStatusParam = statusParam;
+                this.CallPanelStatus = CallPanelStatus.CallOut;
                 _pBusinessCenter.SendBusinessData(requestData, 0);
                 _pBusinessCenter.GetWriteLogFileContent("DispatchPlugin", 4, string.Format("Send Call Request---CallType:{0};  ReceiverID:{1};   SrvIP:{2};   SrvPort:{3}",
                     callType.ToString(), receiverID, ClientConfig.AppConfig.GetInstance.ServerIP, ClientConfig.AppConfig.GetInstance.ServerRTPPort.ToString()));
@@ -1057,17 +1059,18 @@ namespace DispatchPlugin
         /// <summary>
         /// Returns true when the incoming call is not taken. That happens when the panel is already
         /// busy, offline or ringing, or when setup fails. Returns false when the panel switches to
-        /// CallIn. _pCallStatusParam is overwritten even in the busy case.
+        /// CallIn. _pCallStatusParam is only replaced when the call is taken.
         /// </summary>
         public bool OnSendCallRequest(BusinessCenter.ICallStatusParam callSendRequest)
         {
             try
             {
-                _pCallStatusParam = callSendRequest;
                 if (this.CallPanelStatus != CallPanelStatus.CallNormal)
                 {
                     return true;
                 }
+                _pCallStatusParam = callSendRequest;
+                _SrcRTPPort = callSendRequest.SrcRTPPort;
                 GlobalDispatch.GetInstance.IsDispatchCall = true;
                 this.CallPanelStatus = CallPanelStatus.CallIn;
                 SessionID = callSendRequest.SessionID;
