@@ -1814,15 +1814,16 @@ namespace DispatchPlugin
                         IDMRRadio busyRadio = EquipmentList.GetIntance.GetEquipment(pair.Key) as IDMRRadio;
                         if (busyRadio != null)
                         {
-                            // The delegate captures pair, and Invoke blocks until it has run, so
-                            // it reads the current entry.
+                            // The delegate captures this iteration's own copy of pair and reads
+                            // only its key, so it stays correct when it runs after _lock is left.
+                            // BeginInvoke does not wait for the UI thread while _lock is held.
                             Action updateRadioMasterTreeView = new Action(delegate()
                             {
                                 _masterTreeview.UpdateMasterInfo(EquipmentType.DIGITALRADIO, pair.Key);
                                 _groupTreeview.UpdateMasterInfo(EquipmentType.DIGITALRADIO, pair.Key);
                                 _logicGroupTreeview.UpdateLogicGroupInfo(EquipmentType.DIGITALRADIO, pair.Key);
                             });
-                            this.Invoke(updateRadioMasterTreeView);
+                            this.BeginInvoke(updateRadioMasterTreeView);
                         }
                     }
                     foreach (String radioGuid in overRadio)
@@ -1835,19 +1836,26 @@ namespace DispatchPlugin
                         _radioBusyCommand.Remove(radioGuid);
                     }
                     // The boolean seems to switch the trees' busy refresh on while any radio is
-                    // pending and off once none are left. These calls run on this pool thread, not
-                    // through Invoke.
+                    // pending and off once none are left. Each refresh calls Invoke itself, so
+                    // they are posted with BeginInvoke and run on the UI thread, where that Invoke
+                    // runs at once, instead of waiting on the UI thread while _lock is held.
                     if (_radioBusyCommand.Count > 0)
                     {
-                        _masterTreeview.MasterTreeViewRefresh(true);
-                        _groupTreeview.GroupTreeViewRefresh(true);
-                        _logicGroupTreeview.LogicGroupTreeViewRefresh(true);
+                        this.BeginInvoke(new Action(delegate()
+                        {
+                            _masterTreeview.MasterTreeViewRefresh(true);
+                            _groupTreeview.GroupTreeViewRefresh(true);
+                            _logicGroupTreeview.LogicGroupTreeViewRefresh(true);
+                        }));
                     }
                     else
                     {
-                        _masterTreeview.MasterTreeViewRefresh(false);
-                        _groupTreeview.GroupTreeViewRefresh(false);
-                        _logicGroupTreeview.LogicGroupTreeViewRefresh(false);
+                        this.BeginInvoke(new Action(delegate()
+                        {
+                            _masterTreeview.MasterTreeViewRefresh(false);
+                            _groupTreeview.GroupTreeViewRefresh(false);
+                            _logicGroupTreeview.LogicGroupTreeViewRefresh(false);
+                        }));
                         if (_timeOut != null)
                         {
                             _timeOut.Dispose();
