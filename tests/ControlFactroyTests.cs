@@ -17,13 +17,13 @@ namespace Tests
         /// <summary>
         /// Calls a control's protected mouse handler, as the pointer would.
         /// </summary>
-        private static void Raise(Control control, string handler, EventArgs e)
+        internal static void Raise(Control control, string handler, EventArgs e)
         {
             control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null,
                 new Type[] { e.GetType() }, null).Invoke(control, new object[] { e });
         }
 
-        private static MouseEventArgs Left(Point p)
+        internal static MouseEventArgs Left(Point p)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
         }
@@ -103,6 +103,22 @@ namespace Tests
                     }
                     Assert.Equal(0, bar.Value);
                     Assert.Equal(0, grid.FirstDisplayedScrollingRowIndex);
+
+                    // a thumb drawn taller than its share (20 px) is grabbed on its lower part too,
+                    // and dragged to the end gives the last value of the range above Minimum
+                    CustomScrollbarV small = new CustomScrollbarV();
+                    small.Location = new Point(320, 0);
+                    small.Height = 200;
+                    small.Minimum = 50;
+                    small.Maximum = 150;
+                    form.Controls.Add(small);
+                    Application.DoEvents();
+                    Point lowerThumb = new Point(5, small.UpArrowImage.Height + 3 + 18);
+                    Cursor.Position = small.PointToScreen(lowerThumb);
+                    Raise(small, "OnMouseDown", Left(lowerThumb));
+                    Raise(small, "OnMouseMove", Left(new Point(5, 1000)));
+                    Raise(small, "OnMouseUp", Left(new Point(5, 1000)));
+                    Assert.Equal(small.Maximum - small.Minimum - small.LargeChange, small.Value);
                 }
             });
         }

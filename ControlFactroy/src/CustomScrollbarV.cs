@@ -256,6 +256,7 @@ namespace ControlFactroy
             float newThumbHeight = ((float)LargeChange / (float)Maximum) * trackHeight;
             int thumbHeight = (int)newThumbHeight;
             if (thumbHeight > trackHeight) { thumbHeight = trackHeight; newThumbHeight = trackHeight; }
+            if (thumbHeight < 20) { thumbHeight = 20; newThumbHeight = 20; }
 
             int thumbTop = moThumbTop;
             thumbTop += UpArrowImage.Height;
@@ -293,10 +294,10 @@ namespace ControlFactroy
                         moThumbTop -= SmallChange;
                     }
                     // The value is the thumb position over MaxThumbTop, scaled to Maximum -
-                    // LargeChange and truncated. Example: thumb 75 of 150 with Maximum 100 and
+                    // Minimum - LargeChange and truncated. Example: thumb 75 of 150 with Maximum 100 and
                     // LargeChange 10 gives 0.5 * 90 = 45.
                     float ThumbTop = moThumbTop == 3 ? 0 : (float)moThumbTop / (float)MaxThumbTop;
-                    float newValue = ThumbTop * (Maximum - LargeChange);
+                    float newValue = ThumbTop * (Maximum - Minimum - LargeChange);
                     moValue = (int)newValue;
                     if (ValueChanged != null)
                     {
@@ -333,7 +334,7 @@ namespace ControlFactroy
                         moThumbTop += SmallChange;
                     }
                     float ThumbTop = (float)moThumbTop / (float)MaxThumbTop;
-                    float newValue = ThumbTop * (Maximum - LargeChange);
+                    float newValue = ThumbTop * (Maximum - Minimum - LargeChange);
                     moValue = (int)newValue;
                     if (ValueChanged != null)
                     {
@@ -442,6 +443,7 @@ namespace ControlFactroy
             float newThumbHeight = ((float)LargeChange / (float)Maximum) * trackHeight;
             int thumbHeight = (int)newThumbHeight;
             if (thumbHeight > trackHeight) { thumbHeight = trackHeight; newThumbHeight = trackHeight; }
+            if (thumbHeight < 20) { thumbHeight = 20; newThumbHeight = 20; }
 
             int ClickPoint = nClickPoint;
             int MaxThumbTop = trackHeight - thumbHeight - ThumbBottomImage.Height - ThumbTopImage.Height + 3;
@@ -469,7 +471,7 @@ namespace ControlFactroy
 
                 // Example: MaxThumbTop 120 and thumb at 60 give 0.5 * (100 - 10) = 45.
                 float ThumbTop = (float)thumbPos / (float)MaxThumbTop;
-                float newValue = ThumbTop * (Maximum - LargeChange);
+                float newValue = ThumbTop * (Maximum - Minimum - LargeChange);
                 moValue = (int)newValue;
                 Invalidate();
             }
