@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
 using BusinessCenter;
 using DispatchPlugin;
 using Xunit;
@@ -223,6 +226,41 @@ namespace Tests
             CancelCallResponseBusinessData other = new CancelCallResponseBusinessData();
             other.SetCommandName("Send Call Request");
             Assert.Null(stack.GetNetBuffer(other));
+        }
+
+        /// <summary>
+        /// The call panels' sound button: a press and release on it toggles mute; a press on it
+        /// released on the other side moves it there and keeps the sound on.
+        /// </summary>
+        [Fact]
+        public void SoundButtonMutesOnAClickAndMovesToTheSideOfARelease()
+        {
+            Ui.Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    UCSoundButton button = new UCSoundButton();
+                    form.Controls.Add(button);
+                    form.Show();
+                    button.Refresh();
+                    List<string> changes = new List<string>();
+                    button.OnChangeSoundStatus += muted => changes.Add("muted " + muted);
+                    button.OnChangeSoundDirection += side => changes.Add(side == SoundDirection.LeftSound ? "left" : "right");
+
+                    Point onButton = new Point(40, 10);
+                    button.Capture = true;
+                    ControlFactroyTests.Raise(button, "OnMouseDown", ControlFactroyTests.Left(onButton));
+                    ControlFactroyTests.Raise(button, "OnMouseUp", ControlFactroyTests.Left(new Point(5, 10)));
+                    Assert.Equal(new[] { "left" }, changes);
+
+                    button.Refresh();
+                    onButton = new Point(15, 10);
+                    button.Capture = true;
+                    ControlFactroyTests.Raise(button, "OnMouseDown", ControlFactroyTests.Left(onButton));
+                    ControlFactroyTests.Raise(button, "OnMouseUp", ControlFactroyTests.Left(onButton));
+                    Assert.Equal(new[] { "left", "muted True" }, changes);
+                }
+            });
         }
     }
 }

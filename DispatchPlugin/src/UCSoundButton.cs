@@ -123,10 +123,11 @@ namespace DispatchPlugin
         {
             if (this.Capture && e.Button == System.Windows.Forms.MouseButtons.Left && _soundStatus != SoundStatus.DisableSound)
             {
-                // Toggles between muted and unmuted, keeping whether a call is present, then
-                // reports the new mute flag. The button image is not changed here; the next mouse
-                // move or SoundStatus set picks it from the new state.
-                if (_bMouseDown)
+                // A press and release on the button toggles between muted and unmuted, keeping
+                // whether a call is present, then reports the new mute flag. The button image is
+                // not changed here; the next mouse move or SoundStatus set picks it from the new
+                // state.
+                if (_bMouseDown && _rectSoundButton.Contains(e.Location))
                 {
                     _bMouseDown = false;
                     switch (_soundStatus)
@@ -182,6 +183,7 @@ namespace DispatchPlugin
                         }
                     }
                 }
+                _bMouseDown = false;
                 Invalidate();
             }
         }
