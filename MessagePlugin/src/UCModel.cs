@@ -87,7 +87,6 @@ namespace MessagePlugin
 
                 //加载事件
                 this.dgvTMModel.Click += new EventHandler(dgvTMModel_Click);
-                this.dgvTMModel.CellContentDoubleClick += new DataGridViewCellEventHandler(dgvTMModel_CellContentDoubleClick);
                 this.dgvTMModel.DoubleClick += new EventHandler(dgvTMModel_DoubleClick);
                 this.dgvTMModel.MouseDown += new MouseEventHandler(dgvTMModel_MouseDown);
                 this.dgvTMModel.MouseLeave += new EventHandler(dgvTMModel_MouseLeave);
