@@ -33,7 +33,7 @@ namespace AnalyseXML
 
         public void LoadXml(string xml)
         {
-            // Parse errors are ignored, so a caller cannot tell a failed load from a good one.
+            // A parse error is passed on to the caller, so a failed load is not taken for a good one.
             try
             {
                 // An empty string is not parsed, and any previously loaded document stays in
@@ -45,7 +45,7 @@ namespace AnalyseXML
             }
             catch
             {
-
+                throw;
             }
         }
 
