@@ -1504,7 +1504,7 @@ namespace OpenStreetMapPlugin
                 {
                     this.g_InterestPointOverlay.Remove(pointCode);
                     Invalidate();
-
+                    return true;
                 }
                 return false;
             }
