@@ -113,9 +113,11 @@ namespace Tests
                 using (ClientRun client = new ClientRun("changepwd", server.Port, "disp", "dispatch2", "dispatch3", go))
                 {
                     Assert.NotNull(client.WaitLine("main", 60));
+                    XmlDocument data = new XmlDocument();
+                    data.Load(Path.Combine(StandInServer.BinDirectory, "ServerData.xml"));
                     using (RawClient admin = new RawClient(server.Port, "admin", "admin"))
                     {
-                        admin.Send("Delete Account", "AccountGUID", "{be3242af-d88b-4067-a80d-4b949ab77cf8}");
+                        admin.Send("Delete Account", "AccountGUID", data.SelectSingleNode("/ServerData/Accounts/Account[UserName='disp']/AccountGUID").InnerText);
                         Assert.True(server.WaitLogged("-> Delete Account", 10));
                     }
                     File.WriteAllText(go, "");

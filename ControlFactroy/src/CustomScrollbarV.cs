@@ -294,8 +294,8 @@ namespace ControlFactroy
                         moThumbTop -= SmallChange;
                     }
                     // The value is the thumb position over MaxThumbTop, scaled to Maximum -
-                    // Minimum - LargeChange and truncated. Example: thumb 75 of 150 with Maximum 100 and
-                    // LargeChange 10 gives 0.5 * 90 = 45.
+                    // Minimum - LargeChange and truncated. Example: thumb 75 of 150 with Maximum
+                    // 100 and LargeChange 10 gives 0.5 * 90 = 45.
                     float ThumbTop = moThumbTop == 3 ? 0 : (float)moThumbTop / (float)MaxThumbTop;
                     float newValue = ThumbTop * (Maximum - Minimum - LargeChange);
                     moValue = (int)newValue;
