@@ -439,7 +439,8 @@ namespace GPSPlugin
 
         /// <summary>
         /// Draws every repeater that is not a data master, using its current online status and
-        /// location. It is called after a map load and on reconnect.
+        /// location. It is called after a map load and on reconnect. It takes no lock: after a map
+        /// load it runs on the UI thread, which OnShowRadioOnMap invokes while it holds _lock.
         /// </summary>
         private void RefreshMasterMap()
         {
@@ -447,25 +448,22 @@ namespace GPSPlugin
             {
                 if (_ucMapControl != null)
                 {
-                    lock (_lock)
+                    Dictionary<string, IDMRDigitMaster> digitMuster = EquipmentList.GetIntance.GetDigitMaster();
+                    foreach (KeyValuePair<string, IDMRDigitMaster> info in digitMuster)
                     {
-                        Dictionary<string, IDMRDigitMaster> digitMuster = EquipmentList.GetIntance.GetDigitMaster();
-                        foreach (KeyValuePair<string, IDMRDigitMaster> info in digitMuster)
+                        IDMRDigitMaster dataMaster = info.Value;
+                        bool isMaster = dataMaster.GetIsDataMaster();
+                        if (!isMaster)
                         {
-                            IDMRDigitMaster dataMaster = info.Value;
-                            bool isMaster = dataMaster.GetIsDataMaster();
-                            if (!isMaster)
+                            int online = dataMaster.GetStatus("Online");
+                            string masterName = dataMaster.GetEquipmentName();
+                            if (dataMaster.MasterType == MasterType.Repeater)
                             {
-                                int online = dataMaster.GetStatus("Online");
-                                string masterName = dataMaster.GetEquipmentName();
-                                if (dataMaster.MasterType == MasterType.Repeater)
-                                {
-                                    string repeaterAlias = dataMaster.RepeaterAlias;
-                                    masterName = string.Format("{0}_{1}", repeaterAlias, masterName);
-                                }
-                                _ucMapControl.MasterChangeOnMap(dataMaster.GetEquipmentGUID(), false, masterName,
-                                    dataMaster.MasterType, online, dataMaster.GetLocation().Longitude, dataMaster.GetLocation().Latitude);
+                                string repeaterAlias = dataMaster.RepeaterAlias;
+                                masterName = string.Format("{0}_{1}", repeaterAlias, masterName);
                             }
+                            _ucMapControl.MasterChangeOnMap(dataMaster.GetEquipmentGUID(), false, masterName,
+                                dataMaster.MasterType, online, dataMaster.GetLocation().Longitude, dataMaster.GetLocation().Latitude);
                         }
                     }
                 }

@@ -156,6 +156,8 @@ namespace ClientDriver
                     UI(main, () =>
                     {
                         ((NumericUpDown)Find(reset, "numRRSTimers")).Value = 10;
+                        // the buttons' places are set when the form paints, as a user sees it
+                        reset.Refresh();
                         reset.Capture = true;
                         MouseEvent(reset, "OnMouseUp", MouseButtons.Left, new System.Drawing.Point(143, 251));
                         return 0;
