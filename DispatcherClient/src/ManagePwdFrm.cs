@@ -228,7 +228,13 @@ namespace DispatcherClient
                             {
                                 _thread.Abort();
                             }
-                            this.Invoke(new MethodInvoker(() => this.Close()));
+
+                            //Close form
+                            MethodInvoker xed = new MethodInvoker(() =>
+                            {
+                                this.Close();
+                            });
+                            this.Invoke(xed);
                         }
                     }
                 }
